@@ -1,0 +1,55 @@
+using System.Globalization;
+
+namespace belvoRix.Infrastructure
+{
+    internal static class StringExtension
+    {
+        /// <summary>
+        /// An empty string yields 0; parsing always uses en-US, so '.' is the decimal separator
+        /// whatever the machine culture.
+        /// </summary>
+        public static double ToDouble(this string s)
+        {
+            if (s.Length == 0) return 0;
+            return double.Parse(s, new CultureInfo("en-US"));
+        }
+
+        public static float ToFloat(this string s)
+        {
+            if (s.Length == 0) return 0;
+            return float.Parse(s, new CultureInfo("en-US"));
+        }
+
+        /// <summary>
+        /// Ordinal equality; a null argument matches only a null receiver.
+        /// </summary>
+        public static bool Is(this string s, string other)
+        {
+            return s == other;
+        }
+
+        public static bool IsEmpty(this string s)
+        {
+            return s == "";
+        }
+
+        /// <summary>
+        /// Only "1" and "true" count as true; "True" and anything else give false.
+        /// </summary>
+        public static bool ToBool(this string s)
+        {
+            return s == "1" || s == "true";
+        }
+
+        /// <summary>
+        /// Upper-cases the first character only, so "abc" becomes "Abc" and the rest is kept as it
+        /// is.
+        /// </summary>
+        public static string Capitalize(this string s)
+        {
+            if (s.Length == 0) return "";
+            if (s.Length == 1) return char.ToUpper(s[0]).ToString();
+            return char.ToUpper(s[0]).ToString() + s.Substring(1);
+        }
+    }
+}

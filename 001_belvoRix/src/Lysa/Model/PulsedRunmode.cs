@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using belvoRix.Logic;
+
+namespace belvoRix.Lysa.Model
+{
+    /// <summary>
+    /// Pulsed run mode driven by legacy command ids; setpoints are sent as plain number strings
+    /// without a unit.
+    /// </summary>
+    public class PulsedRunmode : Runmode
+    {
+        private string _triggerSource;
+        private double _pulseFrequencySetpoint;
+        private double _maxPulseFrequencySetpoint;
+        private double _highCurrentSetpoint;
+        private double _lowCurrentSetpoint;
+        private double _maxCurrentSetpoint;
+        private double _pulseLengthSetpoint;
+        private bool _showTrigToPulseDelayFlag;
+
+        public List<KeyValuePair<string,string>> TriggerSources { get; private set; }
+
+        public string TriggerSource {
+            get => _triggerSource;
+            set {
+                // An unchanged trigger source is not resent.
+                if (value != _triggerSource)
+                {
+                    _laser.SendCommand(CommandId.LEGACY_SetPulseTriggerSource, value);
+                    _triggerSource = value;
+                }
+            }
+        }
+
+        public double PulseFrequencySetpoint {
+            get => _pulseFrequencySetpoint;
+            set {
+                // Values above the maximum are ignored silently, without a message.
+                if (value <= MaxPulseFrequencySetpoint)
+                {
+                    _pulseFrequencySetpoint = value;
+                    _laser.SendCommand(CommandId.LEGACY_SetPulseFrequency, _pulseFrequencySetpoint.ToString());
+                }
+            }
+        }
+
+        public bool IsPulseFrequencySetpointSettable {
+            // With an external trigger the device takes the repetition rate from the trigger, so
+            // the frequency is not set here.
+            get => TriggerSource != "external";
+        }
+
+        public double MaxPulseFrequencySetpoint {
+            get => _maxPulseFrequencySetpoint;
+            private set => _maxPulseFrequencySetpoint = value;
+        }
+
+        public double PulseLengthSetpoint {
+            get => _pulseLengthSetpoint;
+            set {
+                _pulseLengthSetpoint = value;
+                _laser.SendCommand(CommandId.LEGACY_SetPulseLength, _pulseLengthSetpoint.ToString());
+            }
+        }
+
+        public double HighCurrentSetpoint {
+            get => _highCurrentSetpoint;
+            set {
+                if (value <= MaxCurrentSetpoint)
+                {
+                    _highCurrentSetpoint = value;
+                    _laser.SendCommand(CommandId.LEGACY_SetPulseCurrentHigh, _highCurrentSetpoint.ToString());
+                }
+            }
+        }
+
+        public double LowCurrentSetpoint {
+            get => _lowCurrentSetpoint;
+            set {
+                // Unlike the high setpoint, an oversized low value is clamped to the maximum
+                // instead of being rejected.
+                _lowCurrentSetpoint = Math.Min(value, MaxCurrentSetpoint);
+                _laser.SendCommand(CommandId.LEGACY_SetPulseCurrentLow, _lowCurrentSetpoint.ToString());
+            }
+        }
+
+        public double MaxCurrentSetpoint
+        {
+            get => _maxCurrentSetpoint;
+            private set => _maxCurrentSetpoint = value;
+        }
+
+        public bool ShowTrigToPulseDelayFlag
+        {
+            get => _showTrigToPulseDelayFlag;
+            set {
+                _showTrigToPulseDelayFlag = value;
+                // The mode name is sent wrapped in double quotes.
+                _laser.SendCommand(CommandId.LEGACY_SetPdFlankMode, $"\"{(_showTrigToPulseDelayFlag ? "pulse_delay" : "reprate")}\"");
+            }
+        }
+
+        public double FrequencyOrPulseDelayReading { get; private set; }
+        public double CurrentReading { get; private set; }
+
+        public PulsedRunmode(int id, Laser laser) : base("pulse_mode", laser)
+        {
+            TriggerSources = new List<KeyValuePair<string, string>>();
+            TriggerSources.Add(new KeyValuePair<string, string>("external", "External"));
+            TriggerSources.Add(new KeyValuePair<string, string>("internal", "Internal"));
+            TriggerSources.Add(new KeyValuePair<string, string>("gated", "Gated"));
+        }
+        
+        protected override void OnGetCommandResponse(CommandPath context)
+        {
+            base.OnGetCommandResponse(context);
+        }
+    }
+}
