@@ -47,7 +47,7 @@ namespace belvoRix
             InitializeComponent();
 
             _laser = laser;
-            _productNameLabel.Text = _laser.Name;
+            _productNameLabel.Text = _laser.CommercialName;
             laser.LaserUpdatedEvent += UpdateGui;
             serialNumberLabel.Text = laser.SerialNumber;
 
@@ -102,7 +102,7 @@ namespace belvoRix
 
         private bool LaserInCorrectState()
         {
-            if (!_laser.Emitting)
+            if (!_laser.Shining)
             {
                 LogString("Laser must be on to recalibrate. Aborting");
                 return false;
@@ -170,7 +170,7 @@ namespace belvoRix
 
                 float currentTec6Temp = _tec6.TemperatureReading;
                 float prevPD1Voltage = latestPD1Voltage;
-                latestPD1Voltage = _laser.PhotoDiode1Voltage;
+                latestPD1Voltage = _laser.PhotoDiodeVoltage;
                 this.chart.Series["Data"].Points.AddXY(currentTec6Temp, latestPD1Voltage);
 
                 if (latestPD1Voltage > _multimodePowerThreshold)
@@ -216,7 +216,7 @@ namespace belvoRix
 
                 float currentTec6Temp = _tec6.TemperatureReading;
                 float prevPD1Voltage = latestPD1Voltage;
-                latestPD1Voltage = _laser.PhotoDiode1Voltage;
+                latestPD1Voltage = _laser.PhotoDiodeVoltage;
 
                 this.chart.Series["Data"].Points.AddXY(currentTec6Temp, latestPD1Voltage);
                 // The backward scan ends on the first stabilised reading that is below the
@@ -364,14 +364,14 @@ namespace belvoRix
                 {
                     case CommandId.LEGACY_GetAttenuatorTecParameters:
                         // Note that this assumes the TEC5 lookup table has been 'manually' reduced to having only one entry
-                        string[] tec5LUTParameters = e.CommandResponse.Response.Split(' ');
+                        string[] tec5LUTParameters = e.CommandResponse.Resp.Split(' ');
                         // Reads the sixth space-separated field. A reply with fewer than six
                         // fields makes the index throw.
                         if (float.TryParse(tec5LUTParameters[5], NumberStyles.Float, new CultureInfo("en-US"), out tempFloat))
                             _tec5PostCalibrationSetpoint = tempFloat;
                         break;
                     case CommandId.LEGACY_GetOpoRecalParameters:
-                        ParseOpoRecalibrationParameters(e.CommandResponse.Response);
+                        ParseOpoRecalibrationParameters(e.CommandResponse.Resp);
                         break;
                 }
             }

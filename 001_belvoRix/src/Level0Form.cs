@@ -3,15 +3,12 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using belvoRix.Logic.Protocol;
 using System.IO.Ports;
 using belvoRix.GUI;
 using belvoRix.GUI.Base;
 using belvoRix.Logic;
 using System.Threading;
 using System.Reflection;
-using belvoRix.Logic.Microsoft_hid;
-using belvoRix.Logic.Native;
 
 namespace belvoRix {
     public partial class Level0Form : CustomForm {
@@ -111,9 +108,12 @@ namespace belvoRix {
                     // Marshals to the UI thread with BeginInvoke, because laser list events can
                     // arrive from a worker thread. The ports handled here are tracked only in
                     // mapPortCtrl, which is touched on the UI thread alone.
-                    if (!mapPortCtrl.ContainsKey(e._portname) && e._status != LaserListUpdated.StatusId.PORT_REMOVED)
+                    if (!mapPortCtrl.ContainsKey(e._portname) && e._status != LaserListUpdated.StatusId.LASER_SCAN_MESSAGE)
                     {
-                        return;
+                        // A laser added by hand arrives with no scan message first.
+                        if (e._status != LaserListUpdated.StatusId.LASER_ADDED) return;
+                        mapPortCtrl.Add(e._portname, new FlowControlContainer(flowPnlLevel1List));
+                        flowPnlLevel1List.Controls.Add(mapPortCtrl[e._portname]);
                     }
                     switch(e._status) {
                         case LaserListUpdated.StatusId.PORT_REMOVED:

@@ -65,7 +65,7 @@ namespace belvoRix
 
         protected CurrentModeControl currentModeControl        = null;
         protected PowerModeControl powerModeControl            = null;
-        protected ModulationModeControl modulationModeControl  = null;
+        protected DigitalModulationModeControl modulationModeControl  = null;
         protected ReprateModeControl reprateModeControl        = null;
         protected BurstModeControl burstModeControl            = null;
         protected ModulationModeControlMDPL modulationModeControlMDPL   = null;
@@ -270,7 +270,7 @@ namespace belvoRix
             // skapa modeControls
             currentModeControl = new CurrentModeControl(_laser);
             powerModeControl = new PowerModeControl(_laser);
-            modulationModeControl = new ModulationModeControl(_laser);
+            modulationModeControl = new DigitalModulationModeControl(_laser);
             reprateModeControl = new ReprateModeControl(_laser);
             burstModeControl = new BurstModeControl(_laser, _session.IsLoggedIn);
             modulationModeControlMDPL = new ModulationModeControlMDPL(_laser, _session.IsLoggedIn);

@@ -83,7 +83,7 @@ namespace belvoRix
             //write laser type and commercial name
             lbLaserTypeWrite.Text = laser.GetPortName();
             // An unknown driver shows an empty commercial name rather than the laser's value.
-            if (laser.Driver == Driver.Unknown) { lbLaserCommercialName.Text = ""; }
+            if (laser.Driver == LaserPlatform.Unknown) { lbLaserCommercialName.Text = ""; }
             else { lbLaserCommercialName.Text = laser.CommercialName; }
             // This reflects the connection state at construction only. Connecting later does not
             // re-enable these controls here.

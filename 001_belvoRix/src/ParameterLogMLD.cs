@@ -1,6 +1,8 @@
 using System.IO;
 
 using belvoRix.Logic;
+using belvoRix.Logic.Lasers;
+using belvoRix.Logic.Lasers.Support;
 
 namespace belvoRix
 {
@@ -9,7 +11,7 @@ namespace belvoRix
     /// </summary>
     public class ParameterLogMLD : ParameterLog
     {
-        public ParameterLogMLD(LaserCommon laser) : base(laser)
+        public ParameterLogMLD(Laser laser) : base(laser)
         {
         }
 

@@ -14,7 +14,7 @@ namespace belvoRix
             lbAddLaser.Text = "Select Port, Baud Rate and Laser Type";
 
             this.cbConnectAsDriver.BeginUpdate();
-            foreach (LaserDriver e in LaserDriver.GetValues(typeof(LaserDriver)))
+            foreach (LaserPlatform e in LaserPlatform.GetValues(typeof(LaserPlatform)))
             {
                  this.cbConnectAsDriver.Items.Add(LaserType.GetEnumDescription(e));
             }
@@ -92,7 +92,7 @@ namespace belvoRix
             // The selected index is cast straight to the enum, so list position must equal the
             // enum's numeric value. That holds only while values run 0, 1, 2… in GetValues order
             // and the head filter drops nothing below 9.
-            Lasertype = new LaserType((LaserDriver)Enum.Parse(typeof(LaserDriver), ((LaserDriver)cbConnectAsDriver.SelectedIndex).ToString()),
+            Lasertype = new LaserType((LaserPlatform)Enum.Parse(typeof(LaserPlatform), ((LaserPlatform)cbConnectAsDriver.SelectedIndex).ToString()),
                                 (LaserHead)Enum.Parse(typeof(LaserHead), ((LaserHead)cbConnectAsHead.SelectedIndex).ToString()));
 
             // The int item becomes a string, e.g. 115200 gives "115200".

@@ -21,7 +21,7 @@ namespace belvoRix
             // Registered after the visual-style calls and before Run, so any exception that
             // escapes on any thread reaches the handler below.
             currentDomain.UnhandledException += new UnhandledExceptionEventHandler(MyHandler);
-            Application.Run(new Level0Form(new Session()));
+            Application.Run(new Level0Form(Registry.Instance.Session));
         }
 
         /// <summary>

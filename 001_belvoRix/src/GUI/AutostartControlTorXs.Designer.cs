@@ -35,12 +35,12 @@ namespace belvoRix.GUI
       CButtonLib.DesignerRectTracker designerRectTracker3 = new CButtonLib.DesignerRectTracker();
       CButtonLib.DesignerRectTracker designerRectTracker4 = new CButtonLib.DesignerRectTracker();
       this.lblAutostart = new System.Windows.Forms.Label();
-      this.grouper1 = new belvoRix.GUI.Grouper();
+      this.grouper1 = new belvoRix.Grouper();
       this.cbDirectInput = new System.Windows.Forms.CheckBox();
       this.btnRestart = new CButtonLib.CButton();
       this.btnAbort = new CButtonLib.CButton();
       this.lblAutostartMode = new System.Windows.Forms.Label();
-      this.grpBoxAutostartMode = new belvoRix.GUI.Grouper();
+      this.grpBoxAutostartMode = new belvoRix.Grouper();
       this.lbAutostartState = new System.Windows.Forms.ListBox();
       this.cbKeySwitch = new System.Windows.Forms.CheckBox();
       this.cbAutoStart = new System.Windows.Forms.CheckBox();
@@ -64,7 +64,7 @@ namespace belvoRix.GUI
             | System.Windows.Forms.AnchorStyles.Right));
       this.grouper1.BackgroundColor = System.Drawing.SystemColors.Control;
       this.grouper1.BackgroundGradientColor = System.Drawing.Color.White;
-      this.grouper1.BackgroundGradientMode = belvoRix.GUI.Grouper.GroupBoxGradientMode.None;
+      this.grouper1.BackgroundGradientMode = belvoRix.Grouper.GroupBoxGradientMode.None;
       this.grouper1.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(166)))), ((int)(((byte)(235)))));
       this.grouper1.BorderThickness = 2F;
       this.grouper1.Controls.Add(this.cbDirectInput);
@@ -181,7 +181,7 @@ namespace belvoRix.GUI
       this.grpBoxAutostartMode.AutoSize = true;
       this.grpBoxAutostartMode.BackgroundColor = System.Drawing.Color.White;
       this.grpBoxAutostartMode.BackgroundGradientColor = System.Drawing.Color.White;
-      this.grpBoxAutostartMode.BackgroundGradientMode = belvoRix.GUI.Grouper.GroupBoxGradientMode.None;
+      this.grpBoxAutostartMode.BackgroundGradientMode = belvoRix.Grouper.GroupBoxGradientMode.None;
       this.grpBoxAutostartMode.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(166)))), ((int)(((byte)(235)))));
       this.grpBoxAutostartMode.BorderThickness = 2F;
       this.grpBoxAutostartMode.Controls.Add(this.lbAutostartState);

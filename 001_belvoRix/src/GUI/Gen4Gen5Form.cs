@@ -69,7 +69,7 @@ namespace belvoRix.GUI
             measuredControl1.AddDelegate(2, 1, "RMS", delegate { return laser.RmsPercent.ToString("0.000", new CultureInfo("en-US")) + "%"; });
 
             // A PSU-driven laser has its model-number labels hidden.
-            if (_laser.Driver == LaserDriver.PSU)
+            if (_laser.Driver == LaserPlatform.PSU)
             {
                 this.lbModelNumber.Visible = false;
                 this.lbModelNumberWrite.Visible = false;

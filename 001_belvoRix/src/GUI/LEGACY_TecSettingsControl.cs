@@ -185,7 +185,7 @@ namespace belvoRix.GUI
             }
             foreach (Control ctrl in flowPnlTecList.Controls)
             {
-                if (ctrl is TecControl && _laser.Head == LaserType.Multiline)
+                if (ctrl is TecControl && _laser.Head == LaserHead.Multiline)
                 {
                     // Between 520 and 540 the current setting is kept, a gap that stops the name
                     // from toggling at one exact width.

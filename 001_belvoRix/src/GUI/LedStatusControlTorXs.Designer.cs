@@ -16,7 +16,7 @@ namespace belvoRix.GUI
     private void InitializeComponent()
     {
       this.lblLedStatus = new System.Windows.Forms.Label();
-      this.grpBoxLedStatus = new belvoRix.GUI.Grouper();
+      this.grpBoxLedStatus = new belvoRix.Grouper();
       this.label24 = new System.Windows.Forms.Label();
       this.pbLed1 = new System.Windows.Forms.PictureBox();
       this.label27 = new System.Windows.Forms.Label();
@@ -45,7 +45,7 @@ namespace belvoRix.GUI
             | System.Windows.Forms.AnchorStyles.Right)));
       this.grpBoxLedStatus.BackgroundColor = System.Drawing.SystemColors.Control;
       this.grpBoxLedStatus.BackgroundGradientColor = System.Drawing.Color.White;
-      this.grpBoxLedStatus.BackgroundGradientMode = belvoRix.GUI.Grouper.GroupBoxGradientMode.None;
+      this.grpBoxLedStatus.BackgroundGradientMode = belvoRix.Grouper.GroupBoxGradientMode.None;
       this.grpBoxLedStatus.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(166)))), ((int)(((byte)(235)))));
       this.grpBoxLedStatus.BorderThickness = 2F;
       this.grpBoxLedStatus.Controls.Add(this.label24);

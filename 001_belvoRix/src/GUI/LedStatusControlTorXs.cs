@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
+using belvoRix.Logic;
 using belvoRix.Logic.Lasers;
 using belvoRix.Logic.Lasers.Support;
 using belvoRix.Properties;

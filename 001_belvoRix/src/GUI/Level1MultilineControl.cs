@@ -6,10 +6,8 @@ using belvoRix.Logic;
 using belvoRix.Logic.Lasers;
 using belvoRix.Logic.Lasers.Support;
 using belvoRix.Infrastructure;
-using belvoRix.Infrastructure.Util;
 using belvoRix.GUI.Base;
 using belvoRix.Properties;
-using belvoRix.Infrastructure.LaserControls.GUI.Controls;
 
 namespace belvoRix.GUI
 {
@@ -210,8 +208,8 @@ namespace belvoRix.GUI
 
         private void InitializeComponent()
         {
-            this.flowPanelWavelengths = new belvoRix.Infrastructure.LaserControls.GUI.Controls.CustomFlowLayoutPanel();
-            this.customGroupBox2 = new belvoRix.Infrastructure.LaserControls.GUI.Controls.CustomGroupBox();
+            this.flowPanelWavelengths = new belvoRix.CustomFlowLayoutPanel();
+            this.customGroupBox2 = new belvoRix.CustomGroupBox();
             ((System.ComponentModel.ISupportInitialize)(this.laserOnLed)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.laserLockLed)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.errorLed)).BeginInit();

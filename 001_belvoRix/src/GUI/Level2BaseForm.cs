@@ -21,7 +21,7 @@ namespace belvoRix.GUI
 	public class Level2BaseForm : CustomForm
 	{
 		protected Laser _laser;
-        protected Session aj;
+        protected Session _session;
         private ParameterLog parameterLogGUI;
 		private PIDMonitor pidMonitorGUI;
 		private ILog iLogGUI;
@@ -92,7 +92,7 @@ namespace belvoRix.GUI
 			// gradient bar from flickering when it repaints.
 			typeof(Panel).InvokeMember("DoubleBuffered", BindingFlags.NonPublic |
 		   BindingFlags.Instance | BindingFlags.SetProperty, null, pnlWaveLengthBar, new Object[] { true });
-            this.aj = session;
+            this._session = session;
 			_laser = laser;
 			if (_laser != null)
 			{
@@ -102,7 +102,7 @@ namespace belvoRix.GUI
 				lbWelcome.ForeColor = ThemeColors.AlvemexBlue();
 				lbLaserTypeWrite.Text = _laser.GetPortName();
                 lblInterface.Text = _laser.IsUSB ? "USB" : "Serial";
-				lbLaserCommercialName.Text = _laser.Driver == LaserDriver.Zouk ? "" : _laser.CommercialName;
+				lbLaserCommercialName.Text = _laser.Driver == LaserPlatform.Zouk ? "" : _laser.CommercialName;
 				lbLaserCommercialName.ForeColor = ThemeColors.AlvemexBlue();
 				lbModelNumberWrite.Text = _laser.Model;
 				lbSerialNumberWrite.Text = _laser.SerialNumber;
@@ -160,7 +160,7 @@ namespace belvoRix.GUI
 				
 				// Rep-rate calibration is hidden when the laser does not offer the constant
 				// repetition rate command at the current login level.
-				if (!_laser.CommandAvailable(CommandId.EnterConstantRepetitionRate, aj.IsLoggedIn))
+				if (!_laser.CommandAvailable(CommandId.EnterConstantRepetitionRate, _session.IsLoggedIn))
 				{
 					calibrateRepRateToolStripMenuItem.Visible = false;
 				}
@@ -174,10 +174,10 @@ namespace belvoRix.GUI
 
 			// Each login event has two handlers: one updates the title and log, the other
 			// refreshes which menu items are shown.
-			aj.LoggedIn += HandleLoginEvent;
-			aj.LoggedIn += LoginState_Changed;
-			aj.LoggedOut += HandleLogoutEvent;
-			aj.LoggedOut += LoginState_Changed;
+			_session.LoggedIn += HandleLoginEvent;
+			_session.LoggedIn += LoginState_Changed;
+			_session.LoggedOut += HandleLogoutEvent;
+			_session.LoggedOut += LoginState_Changed;
 			
 			// Power calibration stays disabled for this laser type regardless of login state,
 			// since only Visible is changed afterwards.
@@ -204,12 +204,12 @@ namespace belvoRix.GUI
 			{
 				_laser.LaserUpdatedEvent -= UpdateGui;
 			}
-			if(aj != null) 
+			if(_session != null) 
 			{
-				aj.LoggedIn -= HandleLoginEvent;
-				aj.LoggedIn -= LoginState_Changed;
-				aj.LoggedOut -= HandleLogoutEvent;
-				aj.LoggedOut -= LoginState_Changed;
+				_session.LoggedIn -= HandleLoginEvent;
+				_session.LoggedIn -= LoginState_Changed;
+				_session.LoggedOut -= HandleLogoutEvent;
+				_session.LoggedOut -= LoginState_Changed;
 			}
 		}
 		
@@ -308,12 +308,12 @@ namespace belvoRix.GUI
 
         private void loginToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			aj.PresentLoginDialog();
+			_session.PresentLoginDialog();
 		}
 
         private void logoutToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			aj.Logout();
+			_session.Logout();
 		}
 
         private void saveCMDToolStripMenuItem_Click(object sender, System.EventArgs e)
@@ -544,15 +544,15 @@ namespace belvoRix.GUI
 		/// </summary>
 		private void UpdateGuiAccordingToLoginState() 
 		{
-			loadCMDToolStripMenuItem.Visible = aj.IsLoggedIn;
-			saveCMDToolStripMenuItem.Visible = aj.IsLoggedIn;
-			loginToolStripMenuItem.Enabled = !aj.IsLoggedIn;
-			logoutToolStripMenuItem.Enabled = aj.IsLoggedIn;
-			pidMonitorToolStripMenuItem.Visible = aj.IsLoggedIn;
-			iLoggCurveToolStripMenuItem.Visible = aj.IsLoggedIn;
-			readAllRefreshrateToolStripMenuItem.Visible = aj.IsLoggedIn;
+			loadCMDToolStripMenuItem.Visible = _session.IsLoggedIn;
+			saveCMDToolStripMenuItem.Visible = _session.IsLoggedIn;
+			loginToolStripMenuItem.Enabled = !_session.IsLoggedIn;
+			logoutToolStripMenuItem.Enabled = _session.IsLoggedIn;
+			pidMonitorToolStripMenuItem.Visible = _session.IsLoggedIn;
+			iLoggCurveToolStripMenuItem.Visible = _session.IsLoggedIn;
+			readAllRefreshrateToolStripMenuItem.Visible = _session.IsLoggedIn;
 			
-			calibratePowerToolStripMenuItem.Visible = aj.IsLoggedIn;
+			calibratePowerToolStripMenuItem.Visible = _session.IsLoggedIn;
 			// OdinNb heads never show power calibration, even when logged in; this check must come
 			// after the login-based assignment.
 			if (_laser.Head == LaserHead.OdinNb)
@@ -560,8 +560,8 @@ namespace belvoRix.GUI
 				calibratePowerToolStripMenuItem.Visible = false;
 			}
 			
-			calibrateRepRateToolStripMenuItem.Visible = aj.IsLoggedIn; 
-			if (!_laser.CommandAvailable(CommandId.EnterConstantRepetitionRate, aj.IsLoggedIn))
+			calibrateRepRateToolStripMenuItem.Visible = _session.IsLoggedIn; 
+			if (!_laser.CommandAvailable(CommandId.EnterConstantRepetitionRate, _session.IsLoggedIn))
 			{
 				calibrateRepRateToolStripMenuItem.Visible = false;
 			}
@@ -576,7 +576,7 @@ namespace belvoRix.GUI
 
 			// On logout, windows that need login are closed; parameter logging and rep-rate
 			// calibration stay open.
-			if (!aj.IsLoggedIn)
+			if (!_session.IsLoggedIn)
 			{
 				if (pidMonitorGUI != null && pidMonitorGUI.Visible)
 				{

@@ -11,7 +11,6 @@ using belvoRix.Logic.Lasers.Support;
 using belvoRix.Infrastructure;
 using System.IO.Ports;
 using System.Collections.Generic;
-using belvoRix.Files;
 
 
 namespace belvoRix.GUI
@@ -282,7 +281,7 @@ namespace belvoRix.GUI
 
 						// A non-empty errorMessage is shown as a warning after the load has
 						// already run.
-						_laser.LoadMacroFile(ofd.FileName, out errorMessage);
+						_laser.RunCommandsFromFile(ofd.FileName, out errorMessage);
 						if (errorMessage.IsEmpty() == false)
 							MessageBox.Show(errorMessage, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					}

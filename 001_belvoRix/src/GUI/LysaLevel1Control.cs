@@ -6,7 +6,6 @@ using belvoRix.Infrastructure;
 using belvoRix.Logic;
 using belvoRix.Logic.Lasers;
 using belvoRix.Logic.Lasers.Support;
-using belvoRix.Infrastructure.Mvc;
 using belvoRix.GUI.TorXe;
 
 namespace belvoRix.GUI

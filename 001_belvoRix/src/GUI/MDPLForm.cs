@@ -24,9 +24,9 @@ namespace belvoRix.GUI
                 return;
             }
 
-            this.tecSettingsControl1.SetupWith(this.aj);
-            this.operationModesControl1.SetupWith(this.aj);
-            this.autostartControl1.SetupWith(this.aj);
+            this.tecSettingsControl1.SetupWith(this._session);
+            this.operationModesControl1.SetupWith(this._session);
+            this.autostartControl1.SetupWith(this._session);
 
             this.tecSettingsControl1.SetupWith(laser);
             this.ledStatusControl1.SetupWith(laser);
@@ -67,8 +67,8 @@ namespace belvoRix.GUI
         protected override void LoginState_Changed(Session session)
         {
             base.LoginState_Changed(session);
-            this.measuredControl1.Visible = this.aj.IsLoggedIn;
-            this.cmdControl1.Visible = this.aj.IsLoggedIn;
+            this.measuredControl1.Visible = this._session.IsLoggedIn;
+            this.cmdControl1.Visible = this._session.IsLoggedIn;
         }
     }
 }

@@ -29,7 +29,7 @@ namespace belvoRix.GUI
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MLDForm));
-            this.basePlateControl1 = new belvoRix.GUI.BasePlateControl();
+            this.basePlateControl1 = new belvoRix.BasePlateControl();
             this.operationModesControl1 = new belvoRix.GUI.OperationModesMLDControl();
             this.faultStatusControl1 = new belvoRix.GUI.FaultStatusControl();
             this.tecSettingsControl1 = new belvoRix.GUI.TecSettingsControl();

@@ -32,7 +32,7 @@ namespace belvoRix.GUI
             this.operationModesControl1.SetupWith(laser);
             // Only NLD_STM heads have modulation mode, and it is enabled only while logged in.
             if (laser.Head == LaserHead.NLD_STM) {
-                this.operationModesControl1.EnableModulationMode(this.aj.IsLoggedIn);
+                this.operationModesControl1.EnableModulationMode(this._session.IsLoggedIn);
             }
             this.autostartControl1.SetupWith(laser);
             this.faultStatusControl1.SetupWith(laser);

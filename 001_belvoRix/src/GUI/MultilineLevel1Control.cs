@@ -9,10 +9,7 @@ using belvoRix.Logic;
 using belvoRix.Logic.Lasers;
 using belvoRix.Logic.Lasers.Support;
 using belvoRix.Infrastructure;
-using belvoRix.Infrastructure.Util;
 using belvoRix.Properties;
-using belvoRix.Infrastructure.LaserControls.GUI.Controls;
-using belvoRix.Infrastructure.LaserControls.GUI.Forms;
 
 namespace belvoRix.GUI
 {

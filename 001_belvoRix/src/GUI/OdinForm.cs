@@ -20,8 +20,8 @@ namespace belvoRix.GUI
             if (DesignMode) return;
 
 			this.operationModesControl1.SetupWith(session);
-			this.tecSettingsControl1.SetupWith(this.session);
-			this.autostartControl1.SetupWith(this.session);
+			this.tecSettingsControl1.SetupWith(_session);
+			this.autostartControl1.SetupWith(_session);
 
 			this.tecSettingsControl1.SetupWith(laser);
 			this.ledStatusControl1.SetupWith(laser);
@@ -42,8 +42,8 @@ namespace belvoRix.GUI
 			base.LoginState_Changed(session);
 
 			// Measured voltages and the command panel are shown only while logged in.
-			this.measuredControl1.Visible = this.session.IsLoggedIn;
-            this.cmdControl1.Visible      = this.session.IsLoggedIn;
+			this.measuredControl1.Visible = _session.IsLoggedIn;
+            this.cmdControl1.Visible      = _session.IsLoggedIn;
 		}
 	}
 }

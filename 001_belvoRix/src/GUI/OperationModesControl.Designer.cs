@@ -191,6 +191,6 @@ namespace belvoRix.GUI
         protected CButtonLib.CButton _laserOffButton;
         protected CButtonLib.CButton _laserOnButton;
         protected CustomFlowLayoutPanel customFlowLayoutPanel1;
-        private System.Windows.Forms.Panel ButtonPanel;
+        protected System.Windows.Forms.Panel ButtonPanel;
     }
 }

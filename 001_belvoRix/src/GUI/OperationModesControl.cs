@@ -56,7 +56,7 @@ namespace belvoRix.GUI
             ReloadGui();
         }
 
-        public void SetupWith(Laser laser)
+        public virtual void SetupWith(Laser laser)
         {
             if (_laser != null)
             {

@@ -53,7 +53,7 @@ namespace belvoRix.GUI
                 _activeToggleButton.Text = "Active";
                 _activeToggleButton.Click += ActiveButton_Click;
                 _activeToggleButton.Size = new Size(65, 23);
-                _buttonPanel.Controls.Add(_activeToggleButton);
+                ButtonPanel.Controls.Add(_activeToggleButton);
             }
 
             // UpdateGui has to run after the button exists, or its null check skips the coloring.
@@ -65,8 +65,8 @@ namespace belvoRix.GUI
         public void EnableModulationMode(bool em)
         {
             // For NldStm heads the modulation controls keep their visibility and em is ignored.
-            if (_laser.Head != LaserType.NldStm)
-                foreach (Control ctrl in _operationModes.Controls)
+            if (_laser.Head != LaserHead.NLD_STM)
+                foreach (Control ctrl in customFlowLayoutPanel1.Controls)
                 {
                     if (ctrl is ModulationModeLevel2Control)
                     {
@@ -84,9 +84,9 @@ namespace belvoRix.GUI
             bool isMultiline = false;
             if (_laser.Parent != null)
             {
-                isMultiline = _laser.Parent.Head == LaserType.Multiline;
+                isMultiline = _laser.Parent.Head == LaserHead.Multiline;
             }
-            if (_laser.AutostartEnabled && !isMultiline)
+            if (_laser.AutoStart && !isMultiline)
             {
                 _laser.Restart();
             }
@@ -104,7 +104,7 @@ namespace belvoRix.GUI
             // Null here means the laser is not MLD or DPL, so there is no toggle to color.
             if (_activeToggleButton != null)
             {
-                if (_laser.Active)
+                if (_laser.LaserActive)
                 {
                     _activeToggleButton.ColorFillSolid = _activeToggleButtonActivatedFillColor;
                     _activeToggleButton.BorderColor = _activeToggleButtonActivatedBorderColor;
@@ -126,7 +126,7 @@ namespace belvoRix.GUI
         /// </summary>
         private void ActiveButton_Click(object sender, EventArgs e)
         {
-            _laser.SetLaserActive(!_laser.Active);
+            _laser.SetLaserActive(!_laser.LaserActive);
             UpdateGui();
         }
     }

@@ -97,10 +97,11 @@ namespace belvoRix.GUI
                 var diconnectActivePort = false;
                 var port = addPortIgnoreList.SelectedItem.ToString();
                 List<Laser> activeLasersList = new List<Laser>();
+                List.getLasers(activeLasersList);
 
                 foreach (var laser in activeLasersList)
                 {
-                    if (string.Equals(laser.GetPortName(), port))
+                    if (laser != null && string.Equals(laser.GetPortName(), port))
                     {
                         activePort = true;
                         break;

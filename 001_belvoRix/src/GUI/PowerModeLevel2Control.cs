@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using belvoRix.GUIUtils;
 using belvoRix.Logic;
 using belvoRix.Logic.Lasers;
-using belvoRix.Logic.Lasers.Classic;
 using belvoRix.Logic.Lasers.Support;
 
 #endregion

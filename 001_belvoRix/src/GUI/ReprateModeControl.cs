@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using belvoRix.Logic;
 using belvoRix.Logic.Lasers;
 using belvoRix.Logic.Lasers.Support;
-using belvoRix.Logic.Types;
 
 namespace belvoRix.GUI
 {

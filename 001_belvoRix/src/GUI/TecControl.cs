@@ -180,6 +180,12 @@ namespace belvoRix.GUI
             }
         }
 
+        /// <summary>The TEC this row shows.</summary>
+        public Tec Tec { get { return _tec; } }
+
+        /// <summary>Login state as the session reports it; setting it refreshes the row's inputs.</summary>
+        public bool LoggedIn { get { return IsLoggedIn(); } set { UpdateGuiAccordingToLoginState(); } }
+
         private bool IsLoggedIn()
         {
             return _session?.IsLoggedIn ?? false;

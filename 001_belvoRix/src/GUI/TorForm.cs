@@ -17,10 +17,10 @@ namespace belvoRix.GUI
             InitializeComponent();
             if (DesignMode) return;
 
-            // aj is used as the session from the base form; this and autostart are set up with the
+            // _session is used as the session from the base form; this and autostart are set up with the
             // session before the laser.
-            tecSettingsControl1.SetupWith(aj);
-            autostartControl1.SetupWith(aj);
+            tecSettingsControl1.SetupWith(_session);
+            autostartControl1.SetupWith(_session);
             operationModesControl1.SetupWith(session);  // Operation mode control should not have a gui and should be static, so setup only with session!?
             tecSettingsControl1.SetupWith(laser);
             ledStatusControl1.SetupWith(laser);
@@ -47,8 +47,8 @@ namespace belvoRix.GUI
         protected override void LoginState_Changed(Session session)
         {
             base.LoginState_Changed(session);
-            measuredControl1.Visible = aj.IsLoggedIn;
-            cmdControl1.Visible = aj.IsLoggedIn;
+            measuredControl1.Visible = _session.IsLoggedIn;
+            cmdControl1.Visible = _session.IsLoggedIn;
         }
     }
 }

@@ -15,8 +15,8 @@ namespace belvoRix.GUI
             if(this.DesignMode)
                 return;
 
-            tecSettingsControl1.SetupWith(aj);
-            autostartControl1.SetupWith(aj);
+            tecSettingsControl1.SetupWith(_session);
+            autostartControl1.SetupWith(_session);
             operationModesControl1.SetupWith(session);
 
             tecSettingsControl1.SetupWith(laser);

@@ -96,6 +96,31 @@ namespace belvoRix.GUIUtils
 
         public bool AllowSpace { get; set; }
 
+        /// <summary>
+        /// Light blue marks a value that differs from the backing value, as in CustomNumericUpDown.
+        /// </summary>
+        public void Highlight()
+        {
+            BackColor = Color.FromArgb(204, 238, 255);
+        }
+
+        public void Unhighlight()
+        {
+            BackColor = Color.White;
+        }
+
+        /// <summary>
+        /// Compares as CustomNumericUpDown.HighlightIfNotEqualTo does, trailing zeros and dots
+        /// trimmed.
+        /// </summary>
+        public void HighlightIfNotEqualTo(string backingValue)
+        {
+            if (Text.TrimEnd('0', '.') != backingValue.TrimEnd('0', '.'))
+                Highlight();
+            else
+                Unhighlight();
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -204,6 +229,12 @@ namespace belvoRix.GUIUtils
                 components.Dispose();
             }
             base.Dispose(disposing);
+        }
+
+        /// <summary>Appends the text and a line break.</summary>
+        public void AppendLine(string text)
+        {
+            AppendText(text + System.Environment.NewLine);
         }
 
         private void InitializeComponent()

@@ -15,7 +15,8 @@ namespace belvoRix.Infrastructure
             µHz,
             mHz,
             Hz,
-            kHz
+            kHz,
+            MHz
         }
 
         public double InUnit(Unit frequencyUnit)
@@ -24,6 +25,10 @@ namespace belvoRix.Infrastructure
             if (frequencyUnit == Unit.kHz) 
             {
                 return WithPrefix(SiUnitValue.Prefix.k);
+            }
+            else if (frequencyUnit == Unit.MHz)
+            {
+                return WithPrefix(SiUnitValue.Prefix.M);
             }
             else
             {
@@ -53,6 +58,10 @@ namespace belvoRix.Infrastructure
             if (unit == Unit.kHz) 
             {
                 return new Frequency(double.Parse(s, new CultureInfo("en-US")), SiUnitValue.Prefix.k);
+            }
+            else if (unit == Unit.MHz)
+            {
+                return new Frequency(double.Parse(s, new CultureInfo("en-US")), SiUnitValue.Prefix.M);
             }
             else
             {
@@ -103,6 +112,10 @@ namespace belvoRix.Infrastructure
             if (unit == Unit.kHz.ToString())
             {
                 return ToString(Unit.kHz);
+            }
+            else if (unit == Unit.MHz.ToString())
+            {
+                return ToString(Unit.MHz);
             }
             else
             {

@@ -45,7 +45,7 @@ namespace belvoRix.Infrastructure
                 // isMilli sends "250".
                 _laser.SendCommand(_setCommand, _setpoint.WithPrefix(_prefix).ToNumberString());
                 // The fetch afterwards lets the laser's readback replace the locally stored value.
-                _laser.RequestSettingsFetch();
+                _laser.GetSetPoints();
             }
         }
         /// <summary>
@@ -79,7 +79,7 @@ namespace belvoRix.Infrastructure
             _setCommand = setCommand;
             MaxSetpoint = maxSetpoint;
             _prefix = (isMilli) ? SiUnitValue.Prefix.m : SiUnitValue.Prefix.None;
-            _laser.RequestSettingsFetch();
+            _laser.GetSetPoints();
         }
         public LegacySetpointProxy(Laser laser, CommandId setCommand, _SiUnitValue setpoint, _SiUnitValue maxSetpoint, _SiUnitValue minSetpoint, bool isMilli)
         {
@@ -89,7 +89,7 @@ namespace belvoRix.Infrastructure
             MaxSetpoint = maxSetpoint;
             MinSetpoint = minSetpoint;
             _prefix = (isMilli) ? SiUnitValue.Prefix.m : SiUnitValue.Prefix.None;
-            _laser.RequestSettingsFetch();
+            _laser.GetSetPoints();
         }
         public LegacySetpointProxy(Laser laser, CommandId setCommand, _SiUnitValue setpoint, _SiUnitValue maxSetpoint, _SiUnitValue minSetpoint, SiUnitValue.Prefix unitPrefix )
         {
@@ -99,7 +99,7 @@ namespace belvoRix.Infrastructure
             MaxSetpoint = maxSetpoint;
             MinSetpoint = minSetpoint;
             _prefix = unitPrefix;
-            _laser.RequestSettingsFetch();
+            _laser.GetSetPoints();
         }
     }
 }

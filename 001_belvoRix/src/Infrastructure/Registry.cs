@@ -18,6 +18,11 @@ namespace belvoRix.Infrastructure
         public MvcFactory MvcFactory { get; private set; }
         public Session Session { get; private set; }
 
+        /// <summary>This build carries the Synotia name, logo and icon.</summary>
+        public bool Branded { get { return true; } }
+        public System.Drawing.Font DefaultLabelFont { get; } = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
+        public System.Drawing.Font DefaultTextBoxFont { get; } = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
+
         public static Registry Instance
         {
             get

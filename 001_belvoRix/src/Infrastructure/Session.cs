@@ -22,11 +22,11 @@ namespace belvoRix.Infrastructure
             get { return _isLoggedIn; }
         }
 
-        public void PresentLoginDialog()
+        public void PresentLoginDialog(IWin32Window owner = null)
         {
             var loginDialog = new LogInDlg();
             // Cancelling the dialog leaves the state unchanged and shows no message.
-            if (loginDialog.ShowDialog() == DialogResult.OK)
+            if (loginDialog.ShowDialog(owner) == DialogResult.OK)
             {
                 if (loginDialog.InputString != null && loginDialog.InputString.Equals("1960"))
                 {

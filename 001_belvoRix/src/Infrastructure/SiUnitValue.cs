@@ -15,7 +15,8 @@ namespace belvoRix.Infrastructure
             µ,
             m,
             None,
-            k
+            k,
+            M
         }
 
         /// <summary>
@@ -33,6 +34,8 @@ namespace belvoRix.Infrastructure
                     return _prefixlessValue * 1000;
                 case Prefix.k:
                     return _prefixlessValue / 1000;
+                case Prefix.M:
+                    return _prefixlessValue / 1e6;
                 default:
                     return _prefixlessValue;
             }
@@ -56,6 +59,9 @@ namespace belvoRix.Infrastructure
                     break;
                 case Prefix.k:
                     _prefixlessValue = value * 1000;
+                    break;
+                case Prefix.M:
+                    _prefixlessValue = value * 1e6;
                     break;
             }            
         }

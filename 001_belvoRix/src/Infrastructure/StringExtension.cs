@@ -20,6 +20,43 @@ namespace belvoRix.Infrastructure
             return float.Parse(s, new CultureInfo("en-US"));
         }
 
+        public static int ToInt(this string s)
+        {
+            if (s.Length == 0) return 0;
+            return int.Parse(s, new CultureInfo("en-US"));
+        }
+
+        /// <summary>
+        /// A device value read in the given unit; like Parse, unparseable text gives Zero.
+        /// </summary>
+        public static Current ToCurrent(this string s, Current.Unit unit)
+        {
+            return Current.Parse(s, unit);
+        }
+
+        public static Power ToPower(this string s, Power.Unit unit)
+        {
+            return Power.Parse(s, unit);
+        }
+
+        public static Frequency ToFrequency(this string s, Frequency.Unit unit)
+        {
+            return Frequency.Parse(s, unit);
+        }
+
+        public static Time ToTime(this string s, Time.Unit unit)
+        {
+            return Time.Parse(s, unit);
+        }
+
+        /// <summary>
+        /// "P I D" as the device sends it; see Pid(string).
+        /// </summary>
+        public static Pid ToPid(this string s)
+        {
+            return new Pid(s);
+        }
+
         /// <summary>
         /// Ordinal equality; a null argument matches only a null receiver.
         /// </summary>

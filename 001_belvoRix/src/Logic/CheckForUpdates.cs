@@ -42,7 +42,15 @@ namespace belvoRix.Logic
         {
             // A background thread keeps the UI responsive, but the message box it shows has no
             // owner window.
-            new Thread(() => { DownloadUrlSynchronously("https://www.downloads.example/downloads/"); }).Start();
+            new Thread(() => { DownloadUrlSynchronously(PageAddress(new UpdateSettingsFile())); }).Start();
+        }
+
+        /// <summary>
+        /// The download page, unless the config file names another one.
+        /// </summary>
+        public static string PageAddress(UpdateSettingsFile settings)
+        {
+            return settings.UpdatePage ?? "https://www.downloads.example/downloads/";
         }
 
         private void DownloadUrlSynchronously(string url)

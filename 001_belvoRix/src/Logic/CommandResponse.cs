@@ -175,6 +175,7 @@ namespace belvoRix.Logic
 		public string Sendstring
 		{
 			get { return _sendString; }
+			protected set { _sendString = value; }
 		}
 
 		public int SenderId

@@ -85,6 +85,10 @@ namespace belvoRix.Logic
                 removeWatcher = new ManagementEventWatcher(removeQuery);
                 removeWatcher.EventArrived += new EventArrivedEventHandler(DeviceRemovedEvent);
             }
+            catch (NotImplementedException)
+            {
+                // This runtime has no WMI events (Mono): the scan loop re-lists the ports every 2 s.
+            }
             catch (Exception e)
             {
                 // If the watchers fail to be created, the error is shown and the fields stay null,
@@ -99,8 +103,8 @@ namespace belvoRix.Logic
         /// </summary>
         public void Stop()
         {
-            insertWatcher.Stop();
-            removeWatcher.Stop();
+            insertWatcher?.Stop();
+            removeWatcher?.Stop();
             scanningPorts = false;
             semThreadClose.WaitOne();
             
@@ -109,8 +113,8 @@ namespace belvoRix.Logic
         public void Start()
         {
             serialPorts = GetSerialPortNames();
-            insertWatcher.Start();
-            removeWatcher.Start();
+            insertWatcher?.Start();
+            removeWatcher?.Start();
             Thread scanThread = new Thread(scanPorts);
             scanThread.Start();
 
@@ -652,18 +656,19 @@ namespace belvoRix.Logic
                         return false;
                     }
                     unkownLaser.LastType = l;
+                    // Raised while the unknown is still set and before LASER_ADDED, so its panel
+                    // leaves before the laser's panel is shown.
+                    list.laserListUpdated.Invoke(null, new LaserListUpdated(LaserListUpdated.StatusId.UNKNOWN_REMOVED, "", this));
 
                     if (!ConnectLaser(unkownLaser.LastType))
                     {
                         // The laser could not be added as a laser
+                        list.laserListUpdated.Invoke(null, new LaserListUpdated(LaserListUpdated.StatusId.UNKNOWN_ADDED, "", this));
                         return false;
                     }
                     unkownLaser = null;
                 }
                 
-                // This is raised outside portMonitor, so handlers can read Laser and Unkown
-                // without deadlocking on this server.
-                list.laserListUpdated.Invoke(null, new LaserListUpdated(LaserListUpdated.StatusId.UNKNOWN_REMOVED, "", this));
                 return true;
             }
 
@@ -780,7 +785,10 @@ namespace belvoRix.Logic
                         if (addUnkown && connectedLaser.SerialNumber.Equals(serialNum))
                         {
                             string modelNumber = AskForModelNumber();
-                            UnknownLaser newUnkown = new UnknownLaser(connectedLaser.GetPortName(), connectedLaser.SerialNumber,_laserTypeResolver.ResolveTypes(connectedLaser.FirmwareVersion,modelNumber));
+                            List<LaserType> types = _laserTypeResolver.ResolveTypes(connectedLaser.FirmwareVersion,modelNumber);
+                            // A laser added by hand may match no rule: it is then offered as its own type.
+                            if (types.Count == 0) types.Add(connectedLaser.Type);
+                            UnknownLaser newUnkown = new UnknownLaser(connectedLaser.GetPortName(), connectedLaser.SerialNumber,types);
                             newUnkown.IsUSB = IsUSB;
                             unkownLaser = newUnkown;
                         }
@@ -1053,7 +1061,16 @@ namespace belvoRix.Logic
 
                 // A null result from the factory is not checked here, and SetupWith would then
                 // throw.
-                Laser result = Registry.Instance.MvcFactory.CreateLaserModelObject(laserType);
+                Laser result;
+                try
+                {
+                    result = Registry.Instance.MvcFactory.CreateLaserModelObject(laserType);
+                }
+                catch (Exception)
+                {
+                    // No model class for this platform and head (e.g. chosen by hand): ConnectLaser fails.
+                    return null;
+                }
 
                 result.SetupWith(serialHandler);
                 

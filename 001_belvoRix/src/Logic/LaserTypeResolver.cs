@@ -86,7 +86,7 @@ namespace belvoRix.Logic
             // Matches firmware ending in "5.1" plus three digits, for example "5.1234". That
             // string also fits the four-digit Gen5b rules, so which type is returned depends on
             // which rule the lookup reaches first.
-            Register(new LaserIdentificationRule("5\\.1[0-9]{3}$", null), new LaserType(LaserPlatform.Gen5b, LaserHead.OdinNb), true);
+            Register(new LaserIdentificationRule("^5\\.1[0-9]{3}$", null), new LaserType(LaserPlatform.Gen5b, LaserHead.OdinNb), true);
 
             Register(new LaserIdentificationRule("^5\\.[0-9]{4}$", "^0640-05-41"), new LaserType(LaserPlatform.Gen5b, LaserHead.Rogue), true);
             Register(new LaserIdentificationRule("^5\\.[0-9]{4}$", "^1064-05-01"), new LaserType(LaserPlatform.Gen5b, LaserHead.Rumba), true);

@@ -18,13 +18,13 @@ namespace belvoRix.Logic
 
         //-- Load ------------
 
-        public static MessageHandlerContainer LoadFromDocumentFormat(string path)
+        public static MessageHandlerContainer LoadFromDocumentFormat(string xml)
         {
             MessageHandlerContainer container = null;
             // DTDs are prohibited and no resolver is set, so loading never fetches external
             // entities.
             XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };
-            using (TextReader reader = CreateTextReader(path))
+            using (TextReader reader = new StringReader(xml))
             using (XmlReader xmlReader = XmlReader.Create(reader, settings))
                 container = CreateXmlSerializer().Deserialize(xmlReader) as MessageHandlerContainer;
             return container;

@@ -56,7 +56,7 @@ namespace belvoRix.Logic
 
             RegisterEntry(new LaserType(LaserPlatform.TorXs, LaserHead.TorXs), typeof(TorXs), typeof(TorXsForm));
 
-            RegisterEntry(new LaserType(LaserPlatform.Multiline, LaserHead.Multiline), typeof(GenMultiline), typeof(MultilineForm));
+            RegisterEntry(new LaserType(LaserPlatform.Multiline, LaserHead.Multiline), typeof(Lasers.GenMultiline), typeof(MultilineForm));
 
             RegisterEntry(new LaserType(LaserPlatform.TorXe, LaserHead.TorXe), typeof(TorXeLaser), typeof(LysaForm));
         }

@@ -114,6 +114,7 @@ namespace belvoRix.Logic
                     serialPort.Open ();
                     serialPort.DiscardInBuffer ();
                     serialPort.DataReceived += SerialPort_DataReceived;
+                    StartMonoDataReceived(serialPort);
 
                     // The mode-select string is sent before the flag is set; the first data event
                     // after this is read and discarded.
@@ -203,6 +204,25 @@ namespace belvoRix.Logic
                     SendString (cmd.Sendstring);
             }
             return true;
+        }
+
+        /// <summary>
+        /// Mono never raises SerialPort.DataReceived: there a reader thread raises it while the port
+        /// is open and BytesToRead > 0, so the handlers subscribed to it run as on .NET.
+        /// </summary>
+        static void StartMonoDataReceived(SerialPort port)
+        {
+            if (Type.GetType("Mono.Runtime") == null)
+                return;
+            var raise = typeof(SerialPort).GetMethod("OnDataReceived", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new[] { typeof(SerialDataReceivedEventArgs) }, null);
+            new Thread(() =>
+            {
+                while (port.IsOpen)
+                {
+                    try { if (port.BytesToRead > 0) raise.Invoke(port, new object[] { null }); } catch { }
+                    Thread.Sleep(5);
+                }
+            }) { IsBackground = true }.Start();
         }
 
         private void SerialPort_DataReceived(object sender, SerialDataReceivedEventArgs e)

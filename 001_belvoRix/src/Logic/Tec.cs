@@ -29,6 +29,20 @@ namespace belvoRix.Logic
             set { _setpoint = value; }
         }
 
+        /// <summary>The setpoint under the name the calibration windows use.</summary>
+        public virtual float TemperatureSetpointAsFloat
+        {
+            get { return SetPoint; }
+            set { SetPoint = value; }
+        }
+
+        /// <summary>The measured temperature under the name the calibration windows use.</summary>
+        public virtual float TemperatureReading
+        {
+            get { return Temp; }
+            set { Temp = value; }
+        }
+
         float _temp;
         public float Temp
         {

@@ -21,6 +21,12 @@ namespace belvoRix.Logic
             private set { _updStatus = value; }
         }
 
+        /// <summary>
+        /// The download page set by the "updatepage" node, e.g. a page served on this machine;
+        /// null when the file has none.
+        /// </summary>
+        public string UpdatePage { get; private set; }
+
         protected override void ReadXmlFile()
         {
             if (LoadXmlFile())
@@ -31,6 +37,7 @@ namespace belvoRix.Logic
 
         private void GetUpdateSettings()
         {
+            UpdatePage = GetXmlNode("updatepage")?.InnerText;
             XmlNode configsNode = GetXmlNode("updates");
             if (configsNode != null)
             {

@@ -435,6 +435,19 @@ namespace belvoRix.Logic
         /// it shift nothing before them.
         /// </summary>
         SpecialCommand,
+        SetDigitalModulationOff,
+        SetDigitalModulationOff2,
+        EnableMultiLine,
+        DisableMultiLine,
+        GetSettingsValues,
+        LEGACY_GetOpoRecalParameters,
+        LEGACY_SetOpoRecalParameters,
+        LEGACY_GetAttenuatorTecParameters,
+        /// <summary>
+        /// Every command of the Lysa model (Lysa/Commands.cs): its path and arguments, not an id,
+        /// say what it does.
+        /// </summary>
+        LysaCommand,
     }
 
     /// <summary>
@@ -512,7 +525,13 @@ namespace belvoRix.Logic
         [Description("Unknown Head")]
         Unknown = 0x1B,
         [Description("Unknown")]
-        ANY = 0x1C
+        ANY = 0x1C,
+        [Description("None")]
+        None = 0x1D,
+        [Description("Wolfpack")]
+        Wolfpack = 0x1E,
+        [Description("MES")]
+        MES = 0x1F
 
     }
 
@@ -551,11 +570,26 @@ namespace belvoRix.Logic
         /// Unknown is last, so its value equals the count of the known platforms (10).
         /// </summary>
         [Description("Unknown")]
-        Unknown
+        Unknown,
+        [Description("Synotia06")]
+        Synotia06,
+        [Description("Zouk")]
+        Zouk,
+        [Description("PSU")]
+        PSU
     };
     #endregion
 
     #region Enumerators
+    /// <summary>
+    /// Bits of the LED word in the read-all reply: laser diode on, and interlock closed.
+    /// </summary>
+    public enum LedBit
+    {
+        LD_ON = 0x04,
+        INTERLOCK_CLOSED = 0x100
+    }
+
     /// <summary>
     /// Result of a software update check. WEB_UNDEFINED is 0, so a default or unset value reads as
     /// "not yet determined" rather than as success or failure.

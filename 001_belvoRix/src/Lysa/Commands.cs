@@ -129,7 +129,7 @@ namespace belvoRix.Lysa
             }
             if(Path == CommandPath.__undefined__)
             {
-                // Unknown paths leave SendString as passed to the base constructor and Arguments
+                // Unknown paths leave Sendstring as passed to the base constructor and Arguments
                 // unset.
                 return;
             }
@@ -137,7 +137,7 @@ namespace belvoRix.Lysa
             Arguments = arguments;
 
             // Rebuilding normalises the spacing between path and arguments to one space.
-            SendString = MakeString(Action, Path, arguments);
+            Sendstring = MakeString(Action, Path, arguments);
         }
         /// <summary>
         /// Sends the string verbatim. Action and Path stay __undefined__ because nothing is parsed.
@@ -146,7 +146,7 @@ namespace belvoRix.Lysa
         {
             return new Command()
             {
-                SendString = aliasCommandString,
+                Sendstring = aliasCommandString,
                 Sender = sender
             };
         }

@@ -2,8 +2,6 @@ using System;
 using System.Management;
 using System.IO.Ports;
 using System.Windows.Forms;
-using static belvoRix.Lysa.LaserCommands.LaserConnectionStates;
-using belvoRix.Lysa.LaserCommands;
 using belvoRix.Lysa.ViewController;
 
 namespace belvoRix.Lysa {

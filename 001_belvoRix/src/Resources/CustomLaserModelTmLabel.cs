@@ -1,13 +1,9 @@
 using System;
 using System.IO.Ports;
 using System.Drawing;
-using belvoRix.Lysa;
-using belvoRix.Lysa.LaserCommands;
-using static belvoRix.Lysa.LaserCommands.LaserConnectionStates;
-using belvoRix.Lysa.ViewController;
 using System.Windows.Forms;
 
-namespace belvoRix.Resources
+namespace belvoRix
 {
     /// <summary>
     /// Label whose text is always rebuilt from a stored model name and wavelength, so text assigned

@@ -82,6 +82,7 @@ namespace SelraTo {
         private void MainForm_Load(object sender, EventArgs e)
         {
             this.Text += " - " + Application.ProductVersion.ToString();
+            UpdateStatusBar();
         }
 
         #endregion

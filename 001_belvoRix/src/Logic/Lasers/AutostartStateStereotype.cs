@@ -32,7 +32,11 @@ namespace belvoRix.Logic.Lasers
         /// label is empty.
         /// </summary>
         [Description("")]
-        __count__
+        __count__,
+        [Description("Laser shut down")]
+        laserShutDown,
+        [Description("Laser shut down, idle")]
+        laserShutDownIdle
     }
 
     #endregion

@@ -1,6 +1,5 @@
 namespace belvoRix.Logic.Lasers
 {
-    using LogicUtility;
     using System;
     using System.Diagnostics;
     using System.Globalization;

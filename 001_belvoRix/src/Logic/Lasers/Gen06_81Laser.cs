@@ -105,7 +105,7 @@ namespace belvoRix.Logic.Lasers
             // 17-19.
             if (values.Length == 20)
             {
-                this.ParseFloatResponse(values[(int)ReadAllOffset.BOARD_TEMP], out this.boardTemp);
+                this.ParseFloatResponse(values[(int)ReadAllOffset.BOARD_TEMP], out this.boardTemp, this.boardTemp);
                 for (int i = 0; i < tecs.Length; ++i)
                 {
                     ParseReadTempResponse(values[(int)ReadAllOffset.TEC_TEMP + i], i);

@@ -1,4 +1,3 @@
-using belvoRix.Comm;
 using System;
 using System.Globalization;
 using System.Linq;

@@ -2994,7 +2994,7 @@ namespace belvoRix.Logic.Lasers
                                 val = tecs[_tec].Temp;
                                 break;
                             case "Fault":
-                                val = tecs[_tec].Fault;
+                                val = tecs[_tec].Fault.Code;
                                 break;
                             case "Drive":
                                 val = tecs[_tec].Drive;
@@ -3023,6 +3023,13 @@ namespace belvoRix.Logic.Lasers
         /// Send polling commands and check if polling commands are successful.
         /// </summary>
         bool IsGettingValues = false;
+
+        /// <summary>Completes once the poll that is running (if any) has sent its commands.</summary>
+        public async System.Threading.Tasks.Task WaitForIsFetchingValuesFromDevice()
+        {
+            while (IsGettingValues)
+                await System.Threading.Tasks.Task.Delay(50);
+        }
     	/// <summary>
     	/// Polls the laser once per timer tick. IsGettingValues guards against overlapping ticks,
     	/// and it is reset on every exit path so the next tick can run. When GetValues is set, the

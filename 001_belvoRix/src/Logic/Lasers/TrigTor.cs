@@ -15,6 +15,15 @@ namespace belvoRix.Logic.Lasers
   /// </summary>
   public class TrigTor : Laser
   {
+    /// <summary>TEC positions, in the order of the enable bits in the settings flags.</summary>
+    private enum TecIndex { Heatsink, Laser, XTal, WaterCooled, Ld }
+
+    /// <summary>Autostart state ids of the read-all reply.</summary>
+    private enum CommonAutostartStateId { OFF, WAIT_FOR_TEC_TEMP, WAIT_FOR_KEY, WARMUP, COMPLETED, FAULT, ABORTED }
+
+    /// <summary>Operation mode ids of the read-all reply.</summary>
+    private enum LaserModeOfOperation { CC, APC, CCL, BURST, EXTERN_TRIGG }
+
     #region Constants
     /// <summary>
     /// This fixes the ADC map length. The constructor, the GetAdChannels check and SaveCommand all
@@ -109,13 +118,13 @@ namespace belvoRix.Logic.Lasers
 
       // Each common autostart id is mapped to a generic stereotype, so the raw AutostartStateId
       // from the read-all reply can be shown without device-specific codes.
-      MapAutostartStateToStereotype((uint)CommonAutostartStateId.OFF, AutostartStateStereotype.off);
-      MapAutostartStateToStereotype((uint)CommonAutostartStateId.WAIT_FOR_TEC_TEMP, AutostartStateStereotype.wait_tec);
-      MapAutostartStateToStereotype((uint)CommonAutostartStateId.WAIT_FOR_KEY, AutostartStateStereotype.wait_key);
-      MapAutostartStateToStereotype((uint)CommonAutostartStateId.WARMUP, AutostartStateStereotype.warmup);
-      MapAutostartStateToStereotype((uint)CommonAutostartStateId.COMPLETED, AutostartStateStereotype.completed);
-      MapAutostartStateToStereotype((uint)CommonAutostartStateId.FAULT, AutostartStateStereotype.fault);
-      MapAutostartStateToStereotype((uint)CommonAutostartStateId.ABORTED, AutostartStateStereotype.aborted);
+      MapAutostartStateToStereotype((int)CommonAutostartStateId.OFF, AutostartStateStereotype.off);
+      MapAutostartStateToStereotype((int)CommonAutostartStateId.WAIT_FOR_TEC_TEMP, AutostartStateStereotype.wait_tec);
+      MapAutostartStateToStereotype((int)CommonAutostartStateId.WAIT_FOR_KEY, AutostartStateStereotype.wait_key);
+      MapAutostartStateToStereotype((int)CommonAutostartStateId.WARMUP, AutostartStateStereotype.warmup);
+      MapAutostartStateToStereotype((int)CommonAutostartStateId.COMPLETED, AutostartStateStereotype.completed);
+      MapAutostartStateToStereotype((int)CommonAutostartStateId.FAULT, AutostartStateStereotype.fault);
+      MapAutostartStateToStereotype((int)CommonAutostartStateId.ABORTED, AutostartStateStereotype.aborted);
     }
     #endregion
 
@@ -208,7 +217,7 @@ namespace belvoRix.Logic.Lasers
         // the constructor then interprets the raw id.
         if (int.TryParse(parts[(int)ReadAllOffset.AUTOSTART_MODE], out autostartMode))
         {
-          AutostartStateId = (uint)autostartMode;
+          AutostartStateId = (int)autostartMode;
         }
 
         // Mode of operation.

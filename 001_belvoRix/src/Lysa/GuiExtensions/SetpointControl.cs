@@ -8,7 +8,6 @@ using belvoRix.GUIUtils;
 using belvoRix.Infrastructure;
 using belvoRix.Lysa.Util;
 using belvoRix.Properties;
-using belvoRix.Reporting;
 
 namespace belvoRix.Lysa.GuiExtensions
 {
@@ -25,7 +24,7 @@ namespace belvoRix.Lysa.GuiExtensions
         private bool _unitless;
 
         private Label _descriptionLabel;
-        private CustomNumericTextBox _valueTextBox;
+        private belvoRix.GUIUtils.CustomNumericTextBox _valueTextBox;
         private Button _nudIncreaseButton;
         private Button _nudDecreaseButton;
         private Label _unitLabel;
@@ -350,7 +349,7 @@ namespace belvoRix.Lysa.GuiExtensions
                 totalWidth += modifiedWidth;
             }
             
-            _valueTextBox = new CustomNumericTextBox();
+            _valueTextBox = new belvoRix.GUIUtils.CustomNumericTextBox();
             _valueTextBox.AllowSpace = false;
             _valueTextBox.Location = new Point(modifiedWidth, _valueTextBox.Location.Y);
             _valueTextBox.Size = new Size(ValueWidth, Height);

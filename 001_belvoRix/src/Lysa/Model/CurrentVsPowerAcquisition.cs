@@ -2,7 +2,6 @@ using System.Globalization;
 using belvoRix.Infrastructure;
 using belvoRix.Logic;
 using belvoRix.Logic.Lasers;
-using belvoRix.Lysa.Controller;
 using belvoRix.Properties;
 using System.Collections.Generic;
 using System.IO;

@@ -8,7 +8,7 @@ namespace belvoRix.Lysa.Model
     /// </summary>
     public class DplLaser : Laser
     {
-        public DplLaser(LaserProduct laserType)
+        public DplLaser(LaserType laserType)
             : base(laserType, 3)
         {
             MapAutostartStateToStereotype("Entry", StateStereotype.aborted);

@@ -4,12 +4,10 @@ using System.IO;
 using System.Linq;
 using belvoRix.Logic;
 using belvoRix.Logic.Lasers;
-using belvoRix.Logic.Waveforms;
 using belvoRix.Infrastructure;
 using System.Text.RegularExpressions;
 using System.Timers;
 using System.Threading;
-using belvoRix.Model;
 
 namespace belvoRix.Lysa.Model
 {
@@ -275,7 +273,7 @@ namespace belvoRix.Lysa.Model
         private HashSet<CommandPath> _supportedCommandsCache = new HashSet<CommandPath>();
         private HashSet<CommandPath> _unSupportedCommandsCache = new HashSet<CommandPath>();
 
-        public Laser(LaserProduct laserType, int numTecs) :
+        public Laser(LaserType laserType, int numTecs) :
             base(laserType, numTecs)
         {
             _addLock = new object();
@@ -583,7 +581,7 @@ namespace belvoRix.Lysa.Model
 
             // TorXe heads separate fields with spaces and other heads use '|'. Names are
             // lowercased, and these become the cache keys for values parsed by position.
-            char delimiter = Head == LaserType.TorXe ? ' ' : '|';
+            char delimiter = Head == LaserHead.TorXe ? ' ' : '|';
             foreach (string paramName in response.Split(delimiter))
             {
                 _statusReadoutIndexToNameMap.Add(paramName.ToLower());
@@ -594,7 +592,7 @@ namespace belvoRix.Lysa.Model
         {
             _settingsReadoutIndexToNameMap.Clear();
 
-            char delimiter = Head == LaserType.TorXe ? ' ' : '|';
+            char delimiter = Head == LaserHead.TorXe ? ' ' : '|';
             foreach (string paramName in response.Split(delimiter))
             {
                 _settingsReadoutIndexToNameMap.Add(paramName.ToLower());
@@ -603,7 +601,7 @@ namespace belvoRix.Lysa.Model
 
         protected override void ParseStatusResponse(string response)
         {
-            var delimiter = Head == LaserType.TorXe ? ' ' : '|';
+            var delimiter = Head == LaserHead.TorXe ? ' ' : '|';
             var parts = response.Split(delimiter);
             // If the field count differs from the names list, the whole readout is dropped rather
             // than misassigned. This includes the case where the names have not arrived yet.
@@ -620,7 +618,7 @@ namespace belvoRix.Lysa.Model
 
         protected override void ParseSettingsResponse(string response)
         {
-            var delimiter = Head == LaserType.TorXe ? ' ' : '|';
+            var delimiter = Head == LaserHead.TorXe ? ' ' : '|';
             var parts = response.Split(delimiter);
             if (!CheckCompatibilityConstraint(parts.Length == _settingsReadoutIndexToNameMap.Count))
             {
@@ -851,9 +849,9 @@ namespace belvoRix.Lysa.Model
         {
             // Error responses skip all parsing, so the cache is never updated from an error. A
             // permission error also marks the path as unsupported for SupportsCommand.
-            if (command.Response.StartsWith("ERROR:"))
+            if (command.Resp.StartsWith("ERROR:"))
             {
-                if (command.Response.ToUpper().Contains("PERMISSION DENIED"))
+                if (command.Resp.ToUpper().Contains("PERMISSION DENIED"))
                 {
                     _unSupportedCommandsCache.Add(command.Path);
                     _supportedCommandsCache.Remove(command.Path);
@@ -876,7 +874,7 @@ namespace belvoRix.Lysa.Model
                 switch(command.Path)
                 {
                     case CommandPath.status__values:
-                        ParseStatusResponse(command.Response);
+                        ParseStatusResponse(command.Resp);
                         // The fault text is requested only once per fault. The acknowledged flag
                         // stays set until ClearFault resets it.
                         if(HasFault() && !this.FaultAcknowledged)
@@ -886,16 +884,16 @@ namespace belvoRix.Lysa.Model
                         }
                         break;
                     case CommandPath.settings__values:
-                        ParseSettingsResponse(command.Response);
+                        ParseSettingsResponse(command.Resp);
                         break;
                     case CommandPath.memory__data:
-                        ParseMemoryReadoutResponse(command.Response);
+                        ParseMemoryReadoutResponse(command.Resp);
                         break;
                     case CommandPath.fault:
-                        ParseGetOperatingFaultResponse(command.Response.Trim());
+                        ParseGetOperatingFaultResponse(command.Resp.Trim());
                         break;
                     case CommandPath.system__model__number:
-                        ParseAtomicResponse(command.Path, command.Response);
+                        ParseAtomicResponse(command.Path, command.Resp);
                         var modelNumberString = GetDeviceProperty(CommandPath.system__model__number);
                         int waveLength;
                         // The first four characters of the model number are read as the
@@ -908,51 +906,51 @@ namespace belvoRix.Lysa.Model
                         // Any current or power prefix other than "MILLI" is taken as the base
                         // unit. For frequency, only "NOPREFIX" means Hz and anything else means
                         // MHz.
-                        this.CurrentUnit = command.Response.ToUpper() == "MILLI" ? belvoRix.Infrastructure.Current.Unit.mA : belvoRix.Infrastructure.Current.Unit.A;
+                        this.CurrentUnit = command.Resp.ToUpper() == "MILLI" ? belvoRix.Infrastructure.Current.Unit.mA : belvoRix.Infrastructure.Current.Unit.A;
                         break;
                     case CommandPath.system__unitprefix__power:
-                        this.PowerUnit = command.Response.ToUpper() == "MILLI" ? belvoRix.Infrastructure.Power.Unit.mW : belvoRix.Infrastructure.Power.Unit.W;
+                        this.PowerUnit = command.Resp.ToUpper() == "MILLI" ? belvoRix.Infrastructure.Power.Unit.mW : belvoRix.Infrastructure.Power.Unit.W;
                         break;
                     case CommandPath.system__unitprefix__frequency:
-                        this.FrequencyUnit = command.Response.ToUpper() == "NOPREFIX" ? belvoRix.Infrastructure.Frequency.Unit.Hz : belvoRix.Infrastructure.Frequency.Unit.MHz;
+                        this.FrequencyUnit = command.Resp.ToUpper() == "NOPREFIX" ? belvoRix.Infrastructure.Frequency.Unit.Hz : belvoRix.Infrastructure.Frequency.Unit.MHz;
                         break;
                     case CommandPath.system__macro__name:
-                        ParseAtomicResponse(command.Path, command.Response);
+                        ParseAtomicResponse(command.Path, command.Resp);
                         break;
                     case CommandPath.laser1__hours:
                         // Hours are normalised to two decimals in en-US format before caching. For
                         // example, "1234.5" is stored as "1234.50".
-                        ParseAtomicResponse(command.Path, command.Response.ToFloat().ToString("0.00", new System.Globalization.CultureInfo("en-US")));
+                        ParseAtomicResponse(command.Path, command.Resp.ToFloat().ToString("0.00", new System.Globalization.CultureInfo("en-US")));
                         break;
                     case CommandPath.system__serial__number:
-                        ParseGetSerialNumberResponse(command.Response);
+                        ParseGetSerialNumberResponse(command.Resp);
                         break;
                     case CommandPath.system__firmware__version:
-                        this.FirmwareVersion = command.Response;
+                        this.FirmwareVersion = command.Resp;
                         break;
                     case CommandPath.status__names:
-                        ParseGetReadAllNamesResponse(command.Response);
+                        ParseGetReadAllNamesResponse(command.Resp);
                         break;
                     case CommandPath.tecs__regulation__acceptable__delta:
-                        ParseAtomicResponse(command.Path, command.Response);
+                        ParseAtomicResponse(command.Path, command.Resp);
                         break;
                     case CommandPath.settings__names:
-                        ParseGetReadAllSetPointsNamesResponse(command.Response);
+                        ParseGetReadAllSetPointsNamesResponse(command.Resp);
                         break;
                     case CommandPath.tec1__pid:
-                        ParsePidString(command.Response, 0);
+                        ParsePidString(command.Resp, 0);
                         break;
                     case CommandPath.tec2__pid:
-                        ParsePidString(command.Response, 1);
+                        ParsePidString(command.Resp, 1);
                         break;
                     case CommandPath.tec3__pid:
-                        ParsePidString(command.Response, 2);
+                        ParsePidString(command.Resp, 2);
                         break;
                     case CommandPath.tec4__pid:
-                        ParsePidString(command.Response, 3);
+                        ParsePidString(command.Resp, 3);
                         break;
                     case CommandPath.tec5__pid:
-                        ParsePidString(command.Response, 4);
+                        ParsePidString(command.Resp, 4);
                         break;
                     case CommandPath.laser1__powermodulation__analog__modulator:
                         // An "options" query caches the option list under "path__options",
@@ -960,34 +958,34 @@ namespace belvoRix.Lysa.Model
                         // keeps the list from overwriting the current value.
                         if(command.Arguments == "options")
                         {
-                            this.UpdateDevicePropertyCache(command.Path.ToPathString() + "__" + command.Arguments, command.Response);
+                            this.UpdateDevicePropertyCache(command.Path.ToPathString() + "__" + command.Arguments, command.Resp);
                         } else
                         {
-                            ParseAtomicResponse(command.Path, command.Response);
+                            ParseAtomicResponse(command.Path, command.Resp);
                         }
                         break;
                     case CommandPath.laser1__burst__trigger__mode:
                         if (command.Arguments == "options")
                         {
-                            this.UpdateDevicePropertyCache(command.Path.ToPathString() + "__" + command.Arguments, command.Response);
+                            this.UpdateDevicePropertyCache(command.Path.ToPathString() + "__" + command.Arguments, command.Resp);
                         }
                         else
                         {
-                            ParseAtomicResponse(command.Path, command.Response);
+                            ParseAtomicResponse(command.Path, command.Resp);
                         }
                         break;
                     case CommandPath.laser1__burst__trigger__source:
                         if (command.Arguments == "options")
                         {
-                            this.UpdateDevicePropertyCache(command.Path.ToPathString() + "__" + command.Arguments, command.Response);
+                            this.UpdateDevicePropertyCache(command.Path.ToPathString() + "__" + command.Arguments, command.Resp);
                         }
                         else
                         {
-                            ParseAtomicResponse(command.Path, command.Response);
+                            ParseAtomicResponse(command.Path, command.Resp);
                         }
                         break;
                     default:
-                        ParseAtomicResponse(command.Path, command.Response);
+                        ParseAtomicResponse(command.Path, command.Resp);
                         break;
                 }
             } else if(command.Action == CommandAction.Set)

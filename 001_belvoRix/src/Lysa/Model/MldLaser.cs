@@ -9,7 +9,7 @@ namespace belvoRix.Lysa.Model
     /// </summary>
     public class MldLaser : Laser
     {
-        public MldLaser(LaserProduct laserType)
+        public MldLaser(LaserType laserType)
             : base(laserType, 1)
         {
             MapAutostartStateToStereotype("Entry", StateStereotype.aborted);

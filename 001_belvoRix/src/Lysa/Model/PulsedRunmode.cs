@@ -28,7 +28,7 @@ namespace belvoRix.Lysa.Model
                 // An unchanged trigger source is not resent.
                 if (value != _triggerSource)
                 {
-                    _laser.SendCommand(CommandId.LEGACY_SetPulseTriggerSource, value);
+                    _laser.SendCommand(CommandId.SetPulseTriggerSource, value);
                     _triggerSource = value;
                 }
             }
@@ -41,7 +41,7 @@ namespace belvoRix.Lysa.Model
                 if (value <= MaxPulseFrequencySetpoint)
                 {
                     _pulseFrequencySetpoint = value;
-                    _laser.SendCommand(CommandId.LEGACY_SetPulseFrequency, _pulseFrequencySetpoint.ToString());
+                    _laser.SendCommand(CommandId.SetPulseFrequency, _pulseFrequencySetpoint.ToString());
                 }
             }
         }
@@ -61,7 +61,7 @@ namespace belvoRix.Lysa.Model
             get => _pulseLengthSetpoint;
             set {
                 _pulseLengthSetpoint = value;
-                _laser.SendCommand(CommandId.LEGACY_SetPulseLength, _pulseLengthSetpoint.ToString());
+                _laser.SendCommand(CommandId.SetPulseLength, _pulseLengthSetpoint.ToString());
             }
         }
 
@@ -71,7 +71,7 @@ namespace belvoRix.Lysa.Model
                 if (value <= MaxCurrentSetpoint)
                 {
                     _highCurrentSetpoint = value;
-                    _laser.SendCommand(CommandId.LEGACY_SetPulseCurrentHigh, _highCurrentSetpoint.ToString());
+                    _laser.SendCommand(CommandId.SetPulseCurrentHigh, _highCurrentSetpoint.ToString());
                 }
             }
         }
@@ -82,7 +82,7 @@ namespace belvoRix.Lysa.Model
                 // Unlike the high setpoint, an oversized low value is clamped to the maximum
                 // instead of being rejected.
                 _lowCurrentSetpoint = Math.Min(value, MaxCurrentSetpoint);
-                _laser.SendCommand(CommandId.LEGACY_SetPulseCurrentLow, _lowCurrentSetpoint.ToString());
+                _laser.SendCommand(CommandId.SetPulseCurrentLow, _lowCurrentSetpoint.ToString());
             }
         }
 
@@ -98,7 +98,7 @@ namespace belvoRix.Lysa.Model
             set {
                 _showTrigToPulseDelayFlag = value;
                 // The mode name is sent wrapped in double quotes.
-                _laser.SendCommand(CommandId.LEGACY_SetPdFlankMode, $"\"{(_showTrigToPulseDelayFlag ? "pulse_delay" : "reprate")}\"");
+                _laser.SendCommand(CommandId.SetPdFlankMode, $"\"{(_showTrigToPulseDelayFlag ? "pulse_delay" : "reprate")}\"");
             }
         }
 

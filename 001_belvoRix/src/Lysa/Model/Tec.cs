@@ -1,5 +1,4 @@
 using belvoRix.Infrastructure;
-using belvoRix.Lysa.FileIO;
 using belvoRix.Lysa.Util;
 
 namespace belvoRix.Lysa.Model

@@ -14,7 +14,7 @@ namespace belvoRix.Lysa.Model
         /// <summary>
         /// The 5 passed to the base constructor matches the five controllers indexed 0 to 4 below.
         /// </summary>
-        public TorXeLaser(LaserProduct laserType): base(laserType, 5)
+        public TorXeLaser(LaserType laserType): base(laserType, 5)
         {
             ConstantPower = false;
             ConstantCurrent = false;
@@ -116,7 +116,7 @@ namespace belvoRix.Lysa.Model
 
         public override void EnableAutoStart()
         {
-            SendCommand(CommandId.LEGACY_EnableAutostart);
+            SendCommand(CommandId.EnableAutostart);
             // Changing autostart changes device settings, so the next value fetch also fetches
             // settings to refresh the enabled flags.
             IncludeSettingsOnNextValueFetch = true;
@@ -124,7 +124,7 @@ namespace belvoRix.Lysa.Model
 
         public override void DisableAutoStart()
         {
-            SendCommand(CommandId.LEGACY_DisableAutostart);
+            SendCommand(CommandId.DisableAutostart);
             IncludeSettingsOnNextValueFetch = true;
         }
     }

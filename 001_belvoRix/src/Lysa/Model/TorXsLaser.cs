@@ -11,7 +11,7 @@ namespace belvoRix.Lysa.Model
     /// </summary>
     public class TorXsLaser : Laser
     {
-        public TorXsLaser(LaserProduct laserType)
+        public TorXsLaser(LaserType laserType)
             : base(laserType, 3)
         {
             // "Entry" is treated as aborted, and "Calibration" is treated as laser_on.

@@ -11,7 +11,7 @@ namespace belvoRix.Lysa.Model
     /// </summary>
     public class TorXtLaser : Laser
     {
-        public TorXtLaser(LaserProduct laserType)
+        public TorXtLaser(LaserType laserType)
             : base(laserType, 5)
         {
             MapAutostartStateToStereotype("Entry", StateStereotype.aborted);

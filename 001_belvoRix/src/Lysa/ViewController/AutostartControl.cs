@@ -25,9 +25,9 @@ namespace belvoRix.Lysa.ViewController
 
 		private Grouper grouper1;
 
-		private SynotiaButton _restartButton;
+		private CButtonLib.CButton _restartButton;
 
-		private SynotiaButton _abortButton;
+		private CButtonLib.CButton _abortButton;
 
 		private Label lblAutostartMode;
 
@@ -309,8 +309,8 @@ namespace belvoRix.Lysa.ViewController
 			_warmupDurationSetpointLabel = new Label();
 			_warmupCurrentSetpointLabel = new Label();
 			_remoteEnabledCheckbox = new CheckBox();
-			_restartButton = new SynotiaButton();
-			_abortButton = new SynotiaButton();
+			_restartButton = new CButtonLib.CButton();
+			_abortButton = new CButtonLib.CButton();
 			lblAutostartMode = new Label();
 			grpBoxAutostartMode = new Grouper();
 			_autostartStateListBox = new ListBox();

@@ -22,8 +22,8 @@ namespace belvoRix.Lysa.ViewController
             CButtonLib.DesignerRectTracker designerRectTracker3 = new CButtonLib.DesignerRectTracker();
             CButtonLib.DesignerRectTracker designerRectTracker4 = new CButtonLib.DesignerRectTracker();
             this.textBox = new System.Windows.Forms.TextBox();
-            this.buttonSend = new belvoRix.Lysa.GuiExtensions.SynotiaButton();
-            this.buttonClose = new belvoRix.Lysa.GuiExtensions.SynotiaButton();
+            this.buttonSend = new CButtonLib.CButton();
+            this.buttonClose = new CButtonLib.CButton();
             this.SuspendLayout();
             // 
             // textBox
@@ -125,7 +125,7 @@ namespace belvoRix.Lysa.ViewController
         }
 
         private System.Windows.Forms.TextBox textBox;
-        private belvoRix.Lysa.GuiExtensions.SynotiaButton buttonSend;
-        private belvoRix.Lysa.GuiExtensions.SynotiaButton buttonClose;
+        private CButtonLib.CButton buttonSend;
+        private CButtonLib.CButton buttonClose;
     }
 }

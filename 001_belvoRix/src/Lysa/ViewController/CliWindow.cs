@@ -217,21 +217,21 @@ namespace belvoRix.Lysa.ViewController
 
 			// Uppercasing makes the "ERROR:" prefix match in any case, while the reply is still
 			// shown as received.
-			string response = command.Response.ToUpper();
+			string response = command.Resp.ToUpper();
 
 			if (response.StartsWith("ERROR:"))
 			{
-				AddLine(command.SendString + " -> " + command.Response);
+				AddLine(command.Sendstring + " -> " + command.Resp);
 				this.ResumeLayout();
 				return;
 			}
 
 			// Commands with no path, or status values, are logged only when this window sent them,
 			// and then only the reply is shown.
-			if (command.Path != CommandPath.none &&
+			if (command.Path != CommandPath.__undefined__ &&
                 command.Path != CommandPath.status__values)
 			{
-				string sndString = command.SendString;
+				string sndString = command.Sendstring;
 
 				if (command.Path == CommandPath.login)
 				{
@@ -241,11 +241,11 @@ namespace belvoRix.Lysa.ViewController
 					sndString = fields[0] + " **** " + fields[2];
 				}
 
-				AddLine(sndString + " -> " + command.Response);
+				AddLine(sndString + " -> " + command.Resp);
 			}
 			else if(this == command.Sender)
 			{
-				AddLine(command.Response);
+				AddLine(command.Resp);
 			}
 
 			this.ResumeLayout();
@@ -327,7 +327,7 @@ namespace belvoRix.Lysa.ViewController
 			CButtonLib.DesignerRectTracker designerRectTracker2 = new CButtonLib.DesignerRectTracker();
 			this._responseWindow = new System.Windows.Forms.ListBox();
 			this._logAllCheckbox = new System.Windows.Forms.CheckBox();
-			this._closeButton = new belvoRix.Lysa.GuiExtensions.SynotiaButton();
+			this._closeButton = new CButtonLib.CButton();
 			this._allowAllCommandsCheckbox = new System.Windows.Forms.CheckBox();
 			this.panel3 = new System.Windows.Forms.Panel();
 			this._sendButton = new CButtonLib.CButton();
@@ -602,7 +602,7 @@ namespace belvoRix.Lysa.ViewController
 
 		private ListBox _responseWindow;
 		private CheckBox _logAllCheckbox;
-		private SynotiaButton _closeButton;
+		private CButtonLib.CButton _closeButton;
 		private CheckBox _allowAllCommandsCheckbox;
 		private Panel panel3;
 		private CButtonLib.CButton _sendButton;

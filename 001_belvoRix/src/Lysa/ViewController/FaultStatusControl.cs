@@ -12,7 +12,7 @@ namespace belvoRix.Lysa.ViewController
   {
     private System.Windows.Forms.Label lblFaultStatus;
     private Grouper grpBoxFaultStatus;
-    private belvoRix.Lysa.GuiExtensions.SynotiaButton btnClearFault;
+    private CButtonLib.CButton btnClearFault;
     /// <summary> 
     /// Required designer variable.
     /// </summary>
@@ -147,7 +147,7 @@ namespace belvoRix.Lysa.ViewController
       this.lblFaultStatus = new System.Windows.Forms.Label();
       this.grpBoxFaultStatus = new Grouper();
       this._faultStatusLabel = new System.Windows.Forms.Label();
-      this.btnClearFault = new belvoRix.Lysa.GuiExtensions.SynotiaButton();
+      this.btnClearFault = new CButtonLib.CButton();
       this.grpBoxFaultStatus.SuspendLayout();
       this.SuspendLayout();
       // 

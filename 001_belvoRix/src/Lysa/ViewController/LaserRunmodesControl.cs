@@ -27,8 +27,8 @@ namespace belvoRix.Lysa.ViewController
         private IContainer components;
         private Label lblLaserModes;
         private Grouper grpBoxLaserModes;
-        protected SynotiaButton _laserOffButton;
-        protected SynotiaButton _laserOnButton;
+        protected CButtonLib.CButton _laserOffButton;
+        protected CButtonLib.CButton _laserOnButton;
         protected CustomFlowLayoutPanel _runmodesPanel;
         private Panel ButtonPanel;
         protected CButton _pauseEmissionButton;
@@ -245,8 +245,8 @@ namespace belvoRix.Lysa.ViewController
             this.ButtonPanel = new Panel();
             this._pauseEmissionButton = new CButton();
             this._unpauseEmissionButton = new CButton();
-            this._laserOffButton = new SynotiaButton();
-            this._laserOnButton = new SynotiaButton();
+            this._laserOffButton = new CButtonLib.CButton();
+            this._laserOnButton = new CButtonLib.CButton();
             this.grpBoxLaserModes.SuspendLayout();
             this._runmodesPanel.SuspendLayout();
             this.ButtonPanel.SuspendLayout();

@@ -3,11 +3,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using belvoRix.Infrastructure;
-using belvoRix.Infrastructure.Frequency;
-using belvoRix.Lysa.Factory;
+using static belvoRix.Infrastructure.Frequency;
 using belvoRix.Lysa.GuiExtensions;
 using belvoRix.Lysa.Model;
-using MetroSet_UI.Forms;
 using CurrentUnit = belvoRix.Infrastructure.Current.Unit;
 
 

@@ -1,5 +1,5 @@
 using belvoRix.Infrastructure;
-using belvoRix.Infrastructure.Current;
+using static belvoRix.Infrastructure.Current;
 using belvoRix.Lysa.GuiExtensions;
 using belvoRix.Lysa.Model;
 using System;

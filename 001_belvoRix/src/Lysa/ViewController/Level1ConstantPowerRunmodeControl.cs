@@ -1,5 +1,5 @@
 using belvoRix.Infrastructure;
-using belvoRix.Infrastructure.Power;
+using static belvoRix.Infrastructure.Power;
 using belvoRix.Lysa.GuiExtensions;
 using belvoRix.Lysa.Model;
 using System;

@@ -4,10 +4,9 @@ using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 using belvoRix.Infrastructure;
-using belvoRix.Infrastructure.Frequency;
+using static belvoRix.Infrastructure.Frequency;
 using belvoRix.Lysa.GuiExtensions;
 using belvoRix.Lysa.Model;
-using MetroSet_UI.Forms;
 using FrequencyUnit = belvoRix.Infrastructure.Frequency.Unit;
 
 namespace belvoRix.Lysa.ViewController

@@ -1,6 +1,5 @@
 using belvoRix.Infrastructure;
-using belvoRix.Infrastructure.Current;
-using belvoRix.Lysa.ConnectPlus.ViewController;
+using static belvoRix.Infrastructure.Current;
 using belvoRix.Lysa.GuiExtensions;
 using belvoRix.Lysa.Model;
 using System;

@@ -41,19 +41,19 @@ namespace belvoRix.Lysa.ViewController
 
         protected Panel _runmodesPanel;
 
-        protected SynotiaButton _clearFaultButton;
+        protected CButtonLib.CButton _clearFaultButton;
 
-        protected SynotiaButton _commandsButton;
+        protected CButtonLib.CButton _commandsButton;
 
-        protected SynotiaButton _moreButton;
+        protected CButtonLib.CButton _moreButton;
 
-        protected SynotiaButton _disconnectButton;
+        protected CButtonLib.CButton _disconnectButton;
 
-        public SynotiaButton _modeButton;
+        public CButtonLib.CButton _modeButton;
 
-        public SynotiaButton _laserOffButton;
+        public CButtonLib.CButton _laserOffButton;
 
-        public SynotiaButton _laserOnButton;
+        public CButtonLib.CButton _laserOnButton;
 
         protected Label lbInterlock;
 
@@ -142,7 +142,7 @@ namespace belvoRix.Lysa.ViewController
                 _waveLengthIndicatorPanel.Visible = false;
             }
 
-            if (_laser.Head == LaserType.TorXe)
+            if (_laser.Head == LaserHead.TorXe)
             {
                 // Only for TorXe: the first runmode must exist and be a PulsedRunmode, or the cast
                 // throws.
@@ -781,8 +781,8 @@ namespace belvoRix.Lysa.ViewController
 
             String result = "";
 
-            result += laser.Product.PlatformName().Replace(" ", "") + "\r\n";
-            result += laser.Product.HeadName().ToString().Replace(" ", "") + "\r\n";
+            result += laser.Type.PlatformName().Replace(" ", "") + "\r\n";
+            result += laser.Type.HeadName().ToString().Replace(" ", "") + "\r\n";
 
             String[] firmwareParts = laser.FirmwareVersion.Split('/');
 
@@ -914,13 +914,13 @@ namespace belvoRix.Lysa.ViewController
             pnlModeWrapper = new CustomGroupBox();
             _runmodesPanel = new Panel();
             _loadingIndicator = new PictureBox();
-            _clearFaultButton = new SynotiaButton();
-            _commandsButton = new SynotiaButton();
-            _moreButton = new SynotiaButton();
-            _disconnectButton = new SynotiaButton();
-            _modeButton = new SynotiaButton();
-            _laserOffButton = new SynotiaButton();
-            _laserOnButton = new SynotiaButton();
+            _clearFaultButton = new CButtonLib.CButton();
+            _commandsButton = new CButtonLib.CButton();
+            _moreButton = new CButtonLib.CButton();
+            _disconnectButton = new CButtonLib.CButton();
+            _modeButton = new CButtonLib.CButton();
+            _laserOffButton = new CButtonLib.CButton();
+            _laserOnButton = new CButtonLib.CButton();
             lbInterlock = new Label();
             _interlockLed = new PictureBox();
             powerOnLbl = new Label();

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Runtime.ExceptionServices;
 using System.Security.Permissions;
 using CButtonLib;
-using MetroSet_UI.Controls;
 using belvoRix.Lysa.Model;
 using belvoRix.Properties;
 

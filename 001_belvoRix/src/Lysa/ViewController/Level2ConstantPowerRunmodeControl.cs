@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using belvoRix.Infrastructure.Power;
+using static belvoRix.Infrastructure.Power;
 
 namespace belvoRix.Lysa.ViewController
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using belvoRix.Infrastructure.Current;
+using static belvoRix.Infrastructure.Current;
 
 namespace belvoRix.Lysa.ViewController
 {

@@ -11,16 +11,16 @@ namespace belvoRix.Lysa.ViewController
 
   public class PowerCalibrationWindow : CustomForm
   {
-    private belvoRix.Lysa.GuiExtensions.CustomNumericTextBox _highPowerTextBox;
+    private belvoRix.GUIUtils.CustomNumericTextBox _highPowerTextBox;
     private Label lblWatt;
     private Label _highPowerLabel;
-    private belvoRix.Lysa.GuiExtensions.CustomNumericTextBox _lowPowerTextBox;
+    private belvoRix.GUIUtils.CustomNumericTextBox _lowPowerTextBox;
     private Label lblWattLow;
     private Label _lowPowerLabel;
     private IContainer components = null;
     private Laser _laser;
-    private belvoRix.Lysa.GuiExtensions.SynotiaButton btnClose;
-    private belvoRix.Lysa.GuiExtensions.CustomNumericTextBox _middlePowerTextBox;
+    private CButtonLib.CButton btnClose;
+    private belvoRix.GUIUtils.CustomNumericTextBox _middlePowerTextBox;
     private Label label1;
     private Label _midPowerLabel;
 
@@ -151,14 +151,14 @@ namespace belvoRix.Lysa.ViewController
       CButtonLib.DesignerRectTracker designerRectTracker1 = new CButtonLib.DesignerRectTracker();
       ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof (PowerCalibrationWindow));
       CButtonLib.DesignerRectTracker designerRectTracker2 = new CButtonLib.DesignerRectTracker();
-      this.btnClose = new belvoRix.Lysa.GuiExtensions.SynotiaButton();
-      this._lowPowerTextBox = new belvoRix.Lysa.GuiExtensions.CustomNumericTextBox();
+      this.btnClose = new CButtonLib.CButton();
+      this._lowPowerTextBox = new belvoRix.GUIUtils.CustomNumericTextBox();
       this.lblWattLow = new Label();
       this._lowPowerLabel = new Label();
-      this._highPowerTextBox = new belvoRix.Lysa.GuiExtensions.CustomNumericTextBox();
+      this._highPowerTextBox = new belvoRix.GUIUtils.CustomNumericTextBox();
       this.lblWatt = new Label();
       this._highPowerLabel = new Label();
-      this._middlePowerTextBox = new belvoRix.Lysa.GuiExtensions.CustomNumericTextBox();
+      this._middlePowerTextBox = new belvoRix.GUIUtils.CustomNumericTextBox();
       this.label1 = new Label();
       this._midPowerLabel = new Label();
       this.SuspendLayout();

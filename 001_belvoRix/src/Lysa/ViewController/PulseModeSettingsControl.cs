@@ -17,7 +17,7 @@ namespace belvoRix.Lysa.ViewController
         private Current _highCurrentSetpoint;
         private Current _lowCurrentSetpoint;
         private Current _maxCurrentSetpoint;
-        private Time.Unit _pulseWidthTimeUnit = Time.Unit.us;
+        private Time.Unit _pulseWidthTimeUnit = Time.Unit.µs;
 
         public PulseModeSettingsControl(Session session, Laser laser)
         {

@@ -5,7 +5,6 @@ using belvoRix.Lysa.Model;
 using belvoRix.Lysa.Util;
 using System.Globalization;
 using belvoRix.Logic;
-using belvoRix.Lysa.Controller;
 
 namespace belvoRix.Lysa.ViewController
 {

@@ -132,7 +132,7 @@ namespace belvoRix.Lysa.ViewController
             {
                 if (c is TecControl)
                 {
-                    if (_laser.Head == LaserType.Multiline)
+                    if (_laser.Head == LaserHead.Multiline)
                     {
                         // The 520 to 540 band is a hysteresis gap. Widths inside it keep the
                         // current fault name style, so the label does not flip back and forth at

@@ -111,6 +111,7 @@ namespace SelraTo.Laser
                     serialPort.BaudRate = serialBaudRate;
                     serialPort.Open();
                     serialPort.DiscardInBuffer();
+                    StartMonoDataReceived(serialPort);
                 }
                 _cmdRespTimeout = 0;
                 _resends = 0;
@@ -165,6 +166,25 @@ namespace SelraTo.Laser
             {
                 SendString(cmd.Sendstring);
             }
+        }
+
+        /// <summary>
+        /// Mono never raises SerialPort.DataReceived: there a reader thread raises it while the port
+        /// is open and BytesToRead > 0, so whichever handler is subscribed runs as on .NET.
+        /// </summary>
+        static void StartMonoDataReceived(SerialPort port)
+        {
+            if (Type.GetType("Mono.Runtime") == null)
+                return;
+            var raise = typeof(SerialPort).GetMethod("OnDataReceived", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new[] { typeof(SerialDataReceivedEventArgs) }, null);
+            new System.Threading.Thread(() =>
+            {
+                while (port.IsOpen)
+                {
+                    try { if (port.BytesToRead > 0) raise.Invoke(port, new object[] { null }); } catch { }
+                    System.Threading.Thread.Sleep(5);
+                }
+            }) { IsBackground = true }.Start();
         }
 
         private void  SerialPort_DataReceived(object sender, SerialDataReceivedEventArgs e)

@@ -1,0 +1,360 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using belvoRix;
+using belvoRix.GUI;
+using belvoRix.GUI.Base;
+using belvoRix.Infrastructure;
+using belvoRix.Logic;
+using Tests.Support;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The main window's menus: login, developer log, Keep More open, About, Check for updates,
+    /// Exit, and the handler for unhandled exceptions.
+    /// </summary>
+    public class MainMenuTests
+    {
+        const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+        static readonly string Version = typeof(Level0Form).Assembly
+            .GetCustomAttribute<AssemblyInformationalVersionAttribute>().InformationalVersion;
+
+        static readonly string StubPage = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory,
+            "..", "..", "..", "..", "stubs", "update-page", "index.html"));
+
+        /// <summary>A laser panel with no laser whose More form is given.</summary>
+        class Panel : Level1BaseInterface
+        {
+            public Panel(Session session, Level2BaseForm more) : base(null, session) { level2GUI = more; }
+        }
+
+        static Level0Form Open(Session session, string configExtra = "")
+        {
+            Ui.ExcludeConsolePorts();
+            string config = Path.Combine(Environment.CurrentDirectory, "selraTo.config.xml");
+            File.WriteAllText(config, File.ReadAllText(config).Replace("</config>", configExtra + "</config>"));
+            var form = new Level0Form(session);
+            form.Show();
+            Ui.Pump(300);
+            return form;
+        }
+
+        static void Close(Form form)
+        {
+            form.Close();
+            Ui.WaitUntil(() => form.IsDisposed);
+        }
+
+        static ToolStripMenuItem Item(Form form, string name) =>
+            Items(Ui.All<MenuStrip>(form)[0].Items).First(i => i.Name == name);
+
+        static IEnumerable<ToolStripMenuItem> Items(ToolStripItemCollection items) =>
+            items.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(Items(i.DropDownItems)));
+
+        /// <summary>
+        /// Answers the modal windows that open while a menu runs, one step each, from a UI timer;
+        /// a step returns true once it is done with its window.
+        /// </summary>
+        static void Answer(params Func<Form, bool>[] steps)
+        {
+            int next = 0;
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                    if (next < steps.Length && f.Visible && f.Modal && steps[next](f)) next++;
+                if (next == steps.Length) timer.Stop();
+            };
+            timer.Start();
+        }
+
+        static bool Press(Form f, string button)
+        {
+            Ui.All<Button>(f).First(b => b.Text == button).PerformClick();
+            return true;
+        }
+
+        static Func<Form, bool> Password(string password, string button = "OK") => f =>
+        {
+            if (!(f is LogInDlg)) return false;
+            Ui.Find<TextBox>(f, "tbPassword").Text = password;
+            return Press(f, button);
+        };
+
+        /// <summary>Notes the message box's text and presses the button.</summary>
+        static Func<Form, bool> Box(List<string> seen, string button = "OK") => f =>
+        {
+            if (f.GetType().Name != "MessageBoxForm") return false;
+            seen.Add((string)f.GetType().GetField("msgbox_text", Hidden).GetValue(f));
+            return Press(f, button);
+        };
+
+        static void Login(Level0Form form, List<string> seen)
+        {
+            Answer(Password("1960"), Box(seen));
+            Item(form, "loginToolStripMenuItem").PerformClick();
+        }
+
+        [Fact]
+        public void FileLoginShowsMoreAndToolsForTheRightPasswordOnly()
+        {
+            var session = new Session();
+            var form = Open(session);
+            var seen = new List<string>();
+            try
+            {
+                Answer(Password("1234"), Box(seen));
+                Item(form, "loginToolStripMenuItem").PerformClick();
+                Assert.Equal(new[] { "Incorrect password" }, seen);
+                Answer(Password("1960", "Cancel"));
+                Item(form, "loginToolStripMenuItem").PerformClick();
+                Assert.False(session.IsLoggedIn || Item(form, "moreToolStripMenuItem").Visible);
+
+                Login(form, seen);
+                Assert.StartsWith("CAUTION!", seen[1]);
+                Assert.True(session.IsLoggedIn);
+                Assert.True(Item(form, "moreToolStripMenuItem").Visible && Item(form, "toolsToolStripMenuItem").Visible);
+
+                Item(form, "logoutToolStripMenuItem").PerformClick();
+                Assert.False(session.IsLoggedIn || Item(form, "moreToolStripMenuItem").Visible || Item(form, "toolsToolStripMenuItem").Visible);
+            }
+            finally { Close(form); }
+        }
+
+        [Fact]
+        public void DeveloperLoginWritesTheTraceLogUntilLogout()
+        {
+            var form = Open(new Session());
+            var seen = new List<string>();
+            try
+            {
+                Login(form, seen);
+                Answer(Password("1960"), Box(seen));
+                Item(form, "loginLogToolStripMenuItem").PerformClick();
+                Assert.Equal("Incorrect password", seen.Last());
+                Assert.False(Item(form, "logoutLogToolStripMenuItem").Enabled);
+
+                Answer(Password("1970"));
+                Item(form, "loginLogToolStripMenuItem").PerformClick();
+                string log = Path.Combine(Environment.CurrentDirectory, CustomPrints.LogFileName);
+                Assert.True(File.Exists(log));
+                Item(form, "logoutLogToolStripMenuItem").PerformClick();
+                string text = File.ReadAllText(log);
+                Assert.Contains("TRACE STARTED", text);
+                Assert.Contains("TRACE ENDED", text);
+                Assert.True(Item(form, "loginLogToolStripMenuItem").Enabled);
+            }
+            finally { Close(form); }
+        }
+
+        [Fact]
+        public void KeepMoreOpenKeepsAPanelsMoreFormWhenItsLaserGoes()
+        {
+            var session = new Session();
+            var form = Open(session);
+            try
+            {
+                Login(form, new List<string>());
+                var kept = new Level2BaseForm();
+                var closed = new Level2BaseForm();
+                var first = new Panel(session, kept);
+                var second = new Panel(session, closed);
+                form.Controls.Add(first);
+                form.Controls.Add(second);
+                kept.Show();
+                closed.Show();
+
+                Item(form, "keepMoreOpenToolStripMenuItem").PerformClick();
+                first.Cleanup();
+                Item(form, "keepMoreOpenToolStripMenuItem").PerformClick();
+                second.Cleanup();
+                Ui.Pump(200);
+
+                Assert.True(!kept.IsDisposed && kept.Visible);
+                Assert.True(closed.IsDisposed);
+                kept.Close();
+            }
+            finally { Close(form); }
+        }
+
+        [Fact]
+        public void HelpAboutShowsTheNameAndVersion()
+        {
+            var form = Open(new Session());
+            string shown = null;
+            try
+            {
+                Answer(f =>
+                {
+                    if (!(f is AboutDlg)) return false;
+                    shown = f.Text + " " + string.Join(" ", Ui.All<Label>(f).Select(l => l.Text));
+                    return Press(f, "OK");
+                });
+                Item(form, "aboutSelraToToolStripMenuItem").PerformClick();
+                Assert.Contains("Synotia Monitor", shown);
+                Assert.Contains(Version, shown);
+                Assert.Contains(Version, form.Text);
+            }
+            finally { Close(form); }
+        }
+
+        /// <summary>Serves page at a free local address; hits counts the requests.</summary>
+        static HttpListener Serve(string page, out string url, int[] hits)
+        {
+            var listener = new HttpListener();
+            url = "http://127.0.0.1:" + FreePort() + "/";
+            listener.Prefixes.Add(url);
+            listener.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        var context = listener.GetContext();
+                        hits[0]++;
+                        byte[] body = Encoding.UTF8.GetBytes(page);
+                        context.Response.OutputStream.Write(body, 0, body.Length);
+                        context.Response.Close();
+                    }
+                }
+                catch (Exception) { }
+            }) { IsBackground = true }.Start();
+            return listener;
+        }
+
+        static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        /// <summary>Runs Help > Check for updates > Check now; returns the status and the link shown.</summary>
+        static string[] CheckNow(string url, Action<CheckForUpdatesForm> also = null)
+        {
+            var form = Open(new Session(), "<updatepage>" + url + "</updatepage>");
+            string[] found = null;
+            bool clicked = false;
+            try
+            {
+                Answer(f =>
+                {
+                    if (!(f is CheckForUpdatesForm)) return false;
+                    var status = Ui.Find<Label>(f, "lblStatus");
+                    if (!clicked)
+                    {
+                        clicked = true;
+                        also?.Invoke((CheckForUpdatesForm)f);
+                        return !Press(f, "Check now");
+                    }
+                    if (status.Text == "Checking...") return false;
+                    var link = Ui.Find<LinkLabel>(f, "lnkDownload");
+                    found = new[] { status.Text, link.Visible ? link.Text : "" };
+                    return Press(f, "Close");
+                });
+                Item(form, "checkForUpdatesToolStripMenuItem").PerformClick();
+                return found;
+            }
+            finally { Close(form); }
+        }
+
+        [Fact]
+        public void CheckForUpdatesReportsANewerVersionWithItsLink()
+        {
+            string url;
+            using (Serve(File.ReadAllText(StubPage), out url, new int[1]))
+            {
+                string[] found = CheckNow(url);
+                Assert.Equal("New version available (3.0.0.1):", found[0]);
+                Assert.Equal("http://127.0.0.1:8000/SynotiaMonitor-3.0.0.1.zip", found[1]);
+            }
+        }
+
+        [Fact]
+        public void CheckForUpdatesReportsUpToDateForTheSameVersion()
+        {
+            string url;
+            using (Serve(File.ReadAllText(StubPage).Replace("3.0.0.1", Version), out url, new int[1]))
+            {
+                string[] found = CheckNow(url);
+                Assert.Equal("Synotia Monitor " + Version + " is up to date.", found[0]);
+                Assert.Equal("", found[1]);
+            }
+        }
+
+        [Fact]
+        public void CheckForUpdatesReportsAnUnreachablePage()
+        {
+            string[] found = CheckNow("http://127.0.0.1:" + FreePort() + "/");
+            Assert.StartsWith("The check failed: ", found[0]);
+        }
+
+        [Fact]
+        public void AutomaticCheckIsStoredAndRunsAtStart()
+        {
+            string url;
+            int[] hits = new int[1];
+            using (Serve(File.ReadAllText(StubPage).Replace("3.0.0.1", Version), out url, hits))
+            {
+                CheckNow(url, f => Ui.Find<CheckBox>(f, "cbAutomatic").Checked = true);
+                Assert.True(new UpdateSettingsFile().AutomaticUpdateEnabled);
+                hits[0] = 0;
+
+                var form = new Level0Form(new Session());
+                form.Show();
+                Assert.True(Ui.WaitUntil(() => hits[0] == 1));
+                Close(form);
+            }
+        }
+
+        [Fact]
+        public void FileExitClosesTheWindowAndStopsThePortScan()
+        {
+            var form = Open(new Session());
+            var laserList = typeof(Level0Form).GetField("laserList", Hidden).GetValue(form);
+            var scanning = laserList.GetType().GetField("scanningPorts", Hidden);
+            Assert.True(Ui.WaitUntil(() => (bool)scanning.GetValue(laserList)));
+
+            Item(form, "exitToolStripMenuItem").PerformClick();
+
+            Assert.True(Ui.WaitUntil(() => form.IsDisposed));
+            Assert.False((bool)scanning.GetValue(laserList));
+        }
+
+        [Fact]
+        public void UnhandledExceptionIsLoggedShownForTenSecondsThenTheProgramExits()
+        {
+            string title = null;
+            var other = new Form();
+            other.Show();
+            Answer(f =>
+            {
+                if (!(f is MessageDialogue)) return false;
+                title = f.Text;
+                return true;
+            });
+            var watch = Stopwatch.StartNew();
+            typeof(Level0Form).Assembly.GetType("belvoRix.Program").GetMethod("MyHandler", Hidden)
+                .Invoke(null, new object[] { null, new UnhandledExceptionEventArgs(new InvalidOperationException("menu test failure"), true) });
+
+            Assert.InRange(watch.ElapsedMilliseconds, 9500, 20000);
+            Assert.Equal("Unhandled exception!", title);
+            Assert.Contains("menu test failure", File.ReadAllText(CustomPrints.LogFileName));
+            Assert.True(Ui.WaitUntil(() => other.IsDisposed));
+        }
+    }
+}

@@ -1,0 +1,216 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using belvoRix;
+using belvoRix.GUI;
+using belvoRix.Infrastructure;
+using belvoRix.Logic;
+using belvoRix.Logic.Lasers;
+using Tests.Support;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The mode panels of the level-1 mode menu and of the More forms' operation modes, the TEC
+    /// header and the DPL More form, each on a simulated laser that offers it.
+    /// </summary>
+    public class ModeControlsTests
+    {
+        const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        /// <summary>
+        /// Runs body with a laser of the given type connected to a simulator of the profile, as
+        /// LaserList connects it (and waits for the first read-out), then tears both down.
+        /// </summary>
+        static void OnLaser(string profile, LaserPlatform platform, LaserHead head, Action<SimLaser, Laser> body)
+        {
+            Ui.ExcludeConsolePorts();
+            var sim = SimLaser.Start(profile);
+            var handler = new SerialHandler();
+            Laser laser = null;
+            try
+            {
+                Assert.True(handler.OpenSerialPort(sim.Port, 115200));
+                laser = Registry.Instance.MvcFactory.CreateLaserModelObject(new LaserType(platform, head));
+                laser.SetupWith(handler);
+                laser.Connect();
+                Assert.True(Ui.WaitUntil(() => laser.SerialNumber != "" && laser.IsMessageQueueEmpty()));
+                body(sim, laser);
+            }
+            finally
+            {
+                laser?.Disconnect();
+                handler.CloseSerialPort();
+                ((object)sim as IDisposable)?.Dispose();
+            }
+        }
+
+        /// <summary>Shows a level-1 panel in a window, as Level0Form does.</summary>
+        static Form Host(Control panel)
+        {
+            var form = new Form { Width = 700, Height = 260 };
+            form.Controls.Add(panel);
+            form.Show();
+            Ui.Pump(200);
+            return form;
+        }
+
+        /// <summary>Types text into the box and presses Enter.</summary>
+        static void Enter(TextBox box, string text)
+        {
+            box.Text = text;
+            typeof(Control).GetMethod("OnKeyPress", Hidden).Invoke(box, new object[] { new KeyPressEventArgs('\r') });
+        }
+
+        /// <summary>Clicks the named item of the panel's mode menu.</summary>
+        static void ChooseMode(Level1BaseControl panel, string item)
+        {
+            var menu = (ContextMenuStrip)typeof(Level1BaseControl).GetField("contextMode", Hidden).GetValue(panel);
+            menu.Items[item].PerformClick();
+            Ui.Pump(100);
+        }
+
+        static bool Received(SimLaser sim, string command) => sim.ReceivedCommands().Contains(command);
+
+        static T Shown<T>(Control root) where T : Control => Ui.All<T>(root).Single(c => c.Visible);
+
+        [Fact]
+        public void BurstMode_OnTor_SendsTicksAndReadsThemBack()
+        {
+            OnLaser("tor", LaserPlatform.Gen5b, LaserHead.Tor, (sim, laser) =>
+            {
+                var panel = new Level1BaseControl(laser, new Session());
+                var form = Host(panel);
+                ChooseMode(panel, "Burst mode");
+                Assert.True(Ui.WaitUntil(() => Received(sim, "ebm")));
+
+                var control = Shown<BurstModeControl>(panel);
+                var ticksOn = Ui.Find<TextBox>(control, "tbTicksOn");
+                Assert.False(Ui.Find<TextBox>(control, "tbHighCurrent").Visible);   // logged out
+                Enter(ticksOn, "12");
+                Assert.True(Ui.WaitUntil(() => Received(sim, "gtlon?") && ticksOn.Text == "12"));
+                Assert.Contains("stlon 12", sim.ReceivedCommands());
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void ModulationMode_OnMdpl_SendsModulationCurrentAndReadsItBack()
+        {
+            OnLaser("mdpl", LaserPlatform.Gen6, LaserHead.MDPL, (sim, laser) =>
+            {
+                var panel = new Level1BaseControl(laser, new Session());
+                var form = Host(panel);
+                ChooseMode(panel, "Modulation mode");
+                Assert.True(Ui.WaitUntil(() => Received(sim, "em")));
+
+                var control = Shown<ModulationModeControlMDPL>(panel);
+                var current = Ui.Find<TextBox>(control, "tbModCurrent");
+                Enter(current, "120");
+                Assert.True(Ui.WaitUntil(() => Received(sim, "smc 120") && current.Text == "120.0"));
+                Assert.False(Ui.Find<TextBox>(control, "tbMaxLowCurrent").Visible);
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void ModulationMode_OnMld_SendsModulatedPower()
+        {
+            OnLaser("mld", LaserPlatform.Gen6, LaserHead.MLD, (sim, laser) =>
+            {
+                var panel = new Level1MLDControl(laser, new Session());
+                var form = Host(panel);
+                ChooseMode(panel, "Modulation mode");
+
+                var control = Shown<DigitalModulationModeControl>(panel);
+                var power = Ui.All<TextBox>(control).Single();
+                Enter(power, "20");
+                Assert.True(Ui.WaitUntil(() => Received(sim, "slmp 20") && power.Text == "20.0"));
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void MoreForm_OfTor_HasBurstPanel_ThatEntersBurstModeAndSetsTicks()
+        {
+            OnLaser("tor", LaserPlatform.Gen5b, LaserHead.Tor, (sim, laser) =>
+            {
+                var session = new Session();
+                var form = Registry.Instance.MvcFactory.CreateLaserDetailControllerObject(laser, session);
+                form.Show();
+                Ui.Pump(200);
+
+                var burst = Ui.All<BurstModeLevel2Control>(form).Single();
+                var mode = Ui.Find<RadioButton>(burst, "rbBurst");
+                typeof(Control).GetMethod("OnMouseClick", Hidden).Invoke(mode, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+                Assert.True(Ui.WaitUntil(() => Received(sim, "ebm") && mode.Checked));
+
+                var ticksOff = Ui.Find<TextBox>(burst, "tbTicksOff");
+                Enter(ticksOff, "7");
+                Assert.True(Ui.WaitUntil(() => Received(sim, "stloff 7") && ticksOff.Text == "7"));
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void MoreForm_OfMld_HasModulationPanel_ThatSetsModulatedPower()
+        {
+            OnLaser("mld", LaserPlatform.Gen6, LaserHead.MLD, (sim, laser) =>
+            {
+                var form = Registry.Instance.MvcFactory.CreateLaserDetailControllerObject(laser, new Session());
+                form.Show();
+                Ui.Pump(200);
+
+                var modulation = Ui.All<ModulationModeLevel2Control>(form).Single();
+                Assert.IsType<ModulationModeLevel2Control>(modulation);
+                var power = Ui.Find<TextBox>(modulation, "tbModPower");
+                Enter(power, "30");
+                Assert.True(Ui.WaitUntil(() => Received(sim, "slmp 30") && power.Text == "30.0"));
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void MoreForm_OfMdpl_HasMdplModulationPanel_ThatSetsTheLowCurrent()
+        {
+            OnLaser("mdpl", LaserPlatform.Gen6, LaserHead.MDPL, (sim, laser) =>
+            {
+                var form = Registry.Instance.MvcFactory.CreateLaserDetailControllerObject(laser, new Session());
+                form.Show();
+                Ui.Pump(200);
+
+                var modulation = Ui.All<ModulationModeLevel2ControlMDPL>(form).Single();
+                var current = Ui.Find<TextBox>(modulation, "tbModCurrent");
+                Assert.True(Ui.WaitUntil(() => current.Text != ""));          // read from the laser
+                var low = Ui.Find<TextBox>(modulation, "tbLowCurrent");
+                Enter(low, "10");
+                Assert.True(Ui.WaitUntil(() => Received(sim, "slth 10") && low.Text == "10.0"));
+                Assert.Null(Ui.Find<TextBox>(modulation, "tbMaxLowCurrent"));   // logged out
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void MoreForm_OfDpl_IsTheDplForm_WithTecHeaderAndThreeTecs()
+        {
+            OnLaser("dpl", LaserPlatform.Gen6, LaserHead.DPL_06, (sim, laser) =>
+            {
+                var form = Registry.Instance.MvcFactory.CreateLaserDetailControllerObject(laser, new Session());
+                Assert.IsType<DPLForm>(form);
+                form.Show();
+                Ui.Pump(300);
+
+                var tecs = Ui.All<TecSettingsControl>(form).Single();
+                var list = Ui.All<FlowLayoutPanel>(tecs).First(p => p.Controls.OfType<TecControl>().Any() || p.Controls.OfType<TecHeaderControl>().Any());
+                Assert.IsType<TecHeaderControl>(list.Controls[0]);
+                Assert.Equal(3, list.Controls.OfType<TecControl>().Count());
+                Assert.Single(Ui.All<OperationModesControl>(form));
+                Assert.Single(Ui.All<AutostartControl>(form));
+                Assert.False(Ui.All<CMDControl>(form).Single().Visible);         // logged out
+                form.Close();
+            });
+        }
+    }
+}

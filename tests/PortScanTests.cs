@@ -1,0 +1,243 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using belvoRix;
+using belvoRix.GUI;
+using belvoRix.GUI.Base;
+using belvoRix.Infrastructure;
+using belvoRix.Logic;
+using Tests.Support;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The main window's port scan on simulated lasers: panels per laser, Add Laser, Port Settings
+    /// exclusion, unknown devices and Disconnect; and the port exclusion file they rest on.
+    /// </summary>
+    public class PortScanTests
+    {
+        const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, Hidden).GetValue(o);
+
+        /// <summary>
+        /// Starts the main window as Program.Main does. Besides /dev/ttyS*, the ports of devices
+        /// other than this test's simulators are excluded, so that only these are scanned.
+        /// </summary>
+        static Level0Form Open(params SimLaser[] sims)
+        {
+            Ui.ExcludeConsolePorts();
+            string config = Path.Combine(Environment.CurrentDirectory, "selraTo.config.xml");
+            string others = string.Concat(SerialPort.GetPortNames()
+                .Where(p => !p.StartsWith("/dev/ttyS") && sims.All(s => s.Port != p)).Select(p => "<port>" + p + "</port>"));
+            File.WriteAllText(config, File.ReadAllText(config).Replace("</ports>", others + "</ports>"));
+            var form = new Level0Form(Registry.Instance.Session);
+            form.Show();
+            Ui.Pump(200);
+            return form;
+        }
+
+        static void Close(Form form)
+        {
+            form.Close();
+            Ui.WaitUntil(() => form.IsDisposed);
+        }
+
+        static Level1BaseInterface[] Panels(Form form, string port) =>
+            Ui.All<Level1BaseInterface>(form).Where(p => p.Laser != null && p.Laser.GetPortName() == port && !p.IsDisposed).ToArray();
+
+        static Level1UnknownLaserControl Unknown(Form form, string port) =>
+            Ui.All<Level1UnknownLaserControl>(form).FirstOrDefault(u => Ui.All<Label>(u).Any(l => l.Text.EndsWith(" " + port)));
+
+        static string Text(Control root, string name) => Ui.Find<Control>(root, name).Text;
+
+        /// <summary>Answers the modal windows that open next, one step each, from a UI timer.</summary>
+        static void Answer(params Func<Form, bool>[] steps)
+        {
+            int next = 0;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                    if (next < steps.Length && f.Visible && f.Modal && steps[next](f)) next++;
+                if (next == steps.Length) timer.Stop();
+            };
+            timer.Start();
+        }
+
+        static Func<Form, bool> AddLaser(string port, LaserPlatform platform, LaserHead head, string button = "btnConnect") => f =>
+        {
+            if (!(f is AddLaserForm)) return false;
+            var ports = Field<ComboBox>(f, "cbCOMPort");
+            ports.SelectedItem = port;
+            Field<ComboBox>(f, "cbBaudRate").SelectedItem = 115200;
+            Field<ComboBox>(f, "cbConnectAsDriver").SelectedIndex = (int)platform;
+            Field<ComboBox>(f, "cbConnectAsHead").SelectedIndex = (int)head;
+            Field<Button>(f, button).PerformClick();
+            return true;
+        };
+
+        static Func<Form, bool> Ok(List<string> seen) => f =>
+        {
+            if (f.GetType().Name != "MessageBoxForm") return false;
+            seen.Add((string)f.GetType().GetField("msgbox_text", Hidden).GetValue(f));
+            Ui.All<Button>(f).First(b => b.Text == "OK").PerformClick();
+            return true;
+        };
+
+        [Fact]
+        public void ScanShowsAPanelPerLaserAndRemovesItWhenTheLaserGoes()
+        {
+            var gen5 = SimLaser.Start("gen5");
+            var mld = SimLaser.Start("mld");
+            var form = Open(gen5, mld);
+            try
+            {
+                Assert.True(Ui.WaitUntil(() => Panels(form, gen5.Port).Length == 1 && Panels(form, mld.Port).Length == 1, 20000));
+                var panel = Panels(form, gen5.Port)[0];
+                Assert.True(Ui.WaitUntil(() => Text(panel, "lbSerialNumberWrite") == "SIM-G5-0001" && Text(panel, "tbOperatingHours") == "1523.75 h"));
+                Assert.Equal(gen5.Port, Text(panel, "lbLaserTypeWrite"));
+                Assert.Equal("0532-05-01", Text(panel, "lbModelNumberWrite"));
+                Assert.Contains("Samba", Text(panel, "lbLaserCommercialName"));
+
+                mld.Dispose();
+                Assert.True(Ui.WaitUntil(() => Panels(form, mld.Port).Length == 0, 20000));
+                Assert.Single(Panels(form, gen5.Port));
+
+                gen5.Dispose();
+                Assert.True(Ui.WaitUntil(() => Field<Control>(form, "grpConnectedLasers").Text == "No laser is connected!", 20000));
+                Assert.Empty(Ui.All<Level1BaseInterface>(form));
+            }
+            finally { Close(form); mld.Dispose(); gen5.Dispose(); }
+        }
+
+        [Fact]
+        public void AddLaserConnectsTheChosenTypeOnAListedPortOnlyOnce()
+        {
+            var sim = SimLaser.Start("ambiguous");
+            var form = Open(sim);
+            var status = Field<Label>(form, "lbPortSettings");
+            var add = Field<Button>(form, "btnAddLaser");
+            try
+            {
+                Assert.True(Ui.WaitUntil(() => Unknown(form, sim.Port) != null, 20000));
+
+                Answer(AddLaser(sim.Port, LaserPlatform.Gen6, LaserHead.DPL_08, "buttonClose"));
+                add.PerformClick();
+                Assert.Equal("", status.Text);
+                Assert.Empty(Panels(form, sim.Port));
+
+                Answer(AddLaser(sim.Port, LaserPlatform.Gen8, LaserHead.Samba));
+                add.PerformClick();
+                Assert.Equal("Laser is already connected or selected combination isn't available.", status.Text);
+
+                Answer(AddLaser(sim.Port, LaserPlatform.Gen6, LaserHead.DPL_08));
+                add.PerformClick();
+                Assert.StartsWith("Laser 08-DPL@Gen6 is connected with 115200 bit/s to port " + sim.Port, status.Text);
+                Assert.True(Ui.WaitUntil(() => Panels(form, sim.Port).Length == 1));
+
+                Answer(AddLaser(sim.Port, LaserPlatform.Gen6, LaserHead.DPL_08));
+                add.PerformClick();
+                Assert.Equal("Laser is already connected or selected combination isn't available.", status.Text);
+            }
+            finally { Close(form); sim.Dispose(); }
+        }
+
+        [Fact]
+        public void ExcludingAPortDisconnectsItsLaserAndIncludingFindsItAgain()
+        {
+            var sim = SimLaser.Start("gen5");
+            var form = Open(sim);
+            var seen = new List<string>();
+            try
+            {
+                Assert.True(Ui.WaitUntil(() => Panels(form, sim.Port).Length == 1, 20000));
+                Field<Button>(form, "btnPortSettings").PerformClick();
+                var settings = Field<Form>(form, "PortSettingsAdvancedGUI");
+                var available = Field<ComboBox>(settings, "addPortIgnoreList");
+                available.SelectedItem = sim.Port;
+                Answer(Ok(seen));
+                Field<Button>(settings, "buttonAdd").PerformClick();
+                Assert.Equal(new[] { "The laser on " + sim.Port + " will be disconnected.\nPress OK to continue." }, seen);
+                Field<Button>(settings, "buttonClose").PerformClick();
+                form.Activate();
+                Assert.True(Ui.WaitUntil(() => Panels(form, sim.Port).Length == 0, 20000));
+                Assert.Contains(sim.Port, Field<Label>(form, "excludedPorts").Text);
+                Assert.StartsWith("Excluded ports: ", Field<Label>(form, "excludedPorts").Text);
+                Assert.Contains(sim.Port, new PortSettingsFile().GetIgnoredPorts());
+
+                var excluded = Field<ComboBox>(settings, "portIgnoreList");
+                settings.GetType().GetMethod("portIgnoreList_Click", Hidden).Invoke(settings, new object[] { excluded, EventArgs.Empty });
+                excluded.SelectedItem = sim.Port;
+                Field<Button>(settings, "buttonRemove").PerformClick();
+                Assert.DoesNotContain(sim.Port, new PortSettingsFile().GetIgnoredPorts());
+                Assert.True(Ui.WaitUntil(() => Panels(form, sim.Port).Length == 1, 20000));
+            }
+            finally { Close(form); sim.Dispose(); }
+        }
+
+        [Fact]
+        public void AnAmbiguousDeviceIsShownAsUnknownAndConnectsAsTheChosenType()
+        {
+            var sim = SimLaser.Start("ambiguous");
+            var form = Open(sim);
+            try
+            {
+                Assert.True(Ui.WaitUntil(() => Unknown(form, sim.Port) != null, 20000));
+                var unknown = Unknown(form, sim.Port);
+                var types = Ui.All<ComboBox>(unknown)[0];
+                Assert.Equal("08-DPL@Gen6", types.Text);
+
+                Ui.All<Button>(unknown).First(b => b.Text == "Connect").PerformClick();
+                Assert.True(Ui.WaitUntil(() => Panels(form, sim.Port).Length == 1, 20000));
+                Assert.Equal(LaserHead.DPL_08, Panels(form, sim.Port)[0].Laser.Head);
+                Assert.True(unknown.IsDisposed);
+            }
+            finally { Close(form); sim.Dispose(); }
+        }
+
+        [Fact]
+        public void DisconnectFromThePanelFreesThePortAndTheDeviceCanBeConnectedAgain()
+        {
+            var sim = SimLaser.Start("gen5");
+            var form = Open(sim);
+            var laserList = Field<LaserList>(form, "laserList");
+            try
+            {
+                Assert.True(Ui.WaitUntil(() => Panels(form, sim.Port).Length == 1, 20000));
+                var laser = Panels(form, sim.Port)[0].Laser;
+                Ui.Find<Button>(Panels(form, sim.Port)[0], "btnDisconnect").PerformClick();
+
+                Assert.True(Ui.WaitUntil(() => Unknown(form, sim.Port) != null && Panels(form, sim.Port).Length == 0, 20000));
+                Assert.False(laserList.ContainsLaser(laser));
+                Assert.True(Ui.WaitUntil(() => !laser.IsConnected(), 5000));
+
+                Ui.All<Button>(Unknown(form, sim.Port)).First(b => b.Text == "Connect").PerformClick();
+                Assert.True(Ui.WaitUntil(() => Panels(form, sim.Port).Length == 1, 20000));
+                Assert.Equal(LaserHead.Samba, Panels(form, sim.Port)[0].Laser.Head);
+            }
+            finally { Close(form); sim.Dispose(); }
+        }
+
+        [Fact]
+        public void ExcludedPortsPersistInTheConfigFile()
+        {
+            Ui.ExcludeConsolePorts();
+            var settings = new PortSettingsFile();
+            settings.AddPortToXml("/dev/ttyUSB42");
+
+            Assert.Contains("/dev/ttyUSB42", new PortSettingsFile().GetIgnoredPorts());
+            Assert.Contains("/dev/ttyS0", new PortSettingsFile().GetIgnoredPorts());
+
+            settings.RemovePortFromXml("/dev/ttyUSB42");
+            var reread = new PortSettingsFile().GetIgnoredPorts();
+            Assert.DoesNotContain("/dev/ttyUSB42", reread);
+            Assert.Equal(32, reread.Count);
+        }
+    }
+}

@@ -1,0 +1,347 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using SelraTo;
+using SelraTo.Gui;
+using Tests.Support;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The SelraTo program's jobs, each from its main window on a simulated Gen4/Gen5 laser.
+    /// </summary>
+    public class SelraToTests
+    {
+        const string Link = "/dev/ttyUSB97";
+
+        static T F<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+        static void Raise(Control c, string method, EventArgs e) =>
+            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
+
+        /// <summary>Types the text into the box and presses Enter.</summary>
+        static void Enter(TextBox tb, string text)
+        {
+            tb.Text = text;
+            Raise(tb, "OnKeyPress", new KeyPressEventArgs('\r'));
+        }
+
+        /// <summary>A user's click on a check box: it toggles, then Click is raised.</summary>
+        static void Click(CheckBox cb) => Raise(cb, "OnClick", EventArgs.Empty);
+
+        /// <summary>Runs act on the next modal window whose type is named typeName, once it shows.</summary>
+        static void OnDialog(string typeName, Action<Form> act)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == typeName && x.Visible);
+                if (f == null) return;
+                timer.Stop();
+                timer.Dispose();
+                act(f);
+            };
+            timer.Start();
+        }
+
+        /// <summary>Closes the next message box and returns its text through the result.</summary>
+        static Func<string> OnMessageBox()
+        {
+            string text = null;
+            OnDialog("MessageBoxForm", f => { text = F<string>(f, "msgbox_text"); f.Close(); });
+            return () => text;
+        }
+
+        static void Login(MainForm form, string password)
+        {
+            OnDialog("LogInDlg", d =>
+            {
+                Ui.Find<TextBox>(d, "tbPassword").Text = password;
+                Ui.Find<Button>(d, "btnOk").PerformClick();
+            });
+            F<ToolStripMenuItem>(form, "loginToolStripMenuItem").PerformClick();
+        }
+
+        /// <summary>Starts the program's main window and sets the port in Tools > Options.</summary>
+        static MainForm Start(string port)
+        {
+            var form = new MainForm();
+            form.Show();
+            Application.DoEvents();
+            OnDialog("OptionsDlg", d =>
+            {
+                var dlg = (OptionsDlg)d;
+                dlg.SerialPortName = port;
+                dlg.SerialBaudRate = 115200;
+                Ui.Find<Button>(d, "buttonOk").PerformClick();
+            });
+            F<ToolStripMenuItem>(form, "optionsToolStripMenuItem").PerformClick();
+            return form;
+        }
+
+        /// <summary>Starts the program, connects it to the simulated laser and waits until it is filled.</summary>
+        static MainForm Connect(SimLaser sim, bool login = false)
+        {
+            var form = Start(sim.Port);
+            if (login)
+                Login(form, "1960");
+            F<ToolStripMenuItem>(form, "connectToolStripMenuItem").PerformClick();
+            Assert.True(Ui.WaitUntil(() => F<NumericUpDown>(form, "nudTec2SetTemp").Value == 30
+                                           && F<ToolStripStatusLabel>(form, "tsFwVer").Text != "n/a"));
+            return form;
+        }
+
+        [Fact]
+        public void Job1_ConnectFillsTheWindowAndDisconnectResetsIt()
+        {
+            using (var sim = new SimLaser("gen5", Link))
+            {
+                sim.Set("sn?", "4711");
+                var form = Connect(sim);
+                try
+                {
+                    Assert.Equal(Link, F<ToolStripStatusLabel>(form, "tsPort").Text);
+                    Assert.Equal("115200", F<ToolStripStatusLabel>(form, "tsBaudRate").Text);
+                    Assert.True(Ui.WaitUntil(() => F<ToolStripStatusLabel>(form, "tsSerNo").Text == "4711"));
+                    Assert.Equal("5.123", F<ToolStripStatusLabel>(form, "tsFwVer").Text);
+                    Assert.True(Ui.WaitUntil(() => F<ToolStripStatusLabel>(form, "toolStripStatusLabelHours").Text == "1523.75"));
+                    Assert.True(Ui.WaitUntil(() => F<TextBox>(form, "tbTec3Temp").Text == "35.00"));
+                    Assert.Equal("1.500", F<TextBox>(form, "tbSetCurrent").Text);
+                    Assert.Equal("100.0", F<TextBox>(form, "tbSetPower").Text);
+
+                    F<ToolStripMenuItem>(form, "disconnectToolStripMenuItem").PerformClick();
+                    Assert.True(F<ToolStripMenuItem>(form, "connectToolStripMenuItem").Enabled);
+                    Assert.False(F<Button>(form, "btnSetpoints").Enabled);
+                    Assert.False(F<TextBox>(form, "tbSetPower").Enabled);
+                }
+                finally { form.Close(); }
+            }
+        }
+
+        [Fact]
+        public void Job1_UnsupportedGenerationIsRefused()
+        {
+            using (var sim = new SimLaser("dpl", Link))
+            {
+                var form = Start(sim.Port);
+                try
+                {
+                    var message = OnMessageBox();
+                    F<ToolStripMenuItem>(form, "connectToolStripMenuItem").PerformClick();
+                    Assert.Equal("Could not connect with laser", message());
+                    Assert.True(F<ToolStripMenuItem>(form, "connectToolStripMenuItem").Enabled);
+                }
+                finally { form.Close(); }
+            }
+        }
+
+        [Fact]
+        public void Job2_LaserSetPointsOnOffAndClearFault()
+        {
+            using (var sim = new SimLaser("gen5", Link))
+            {
+                var form = Connect(sim, login: true);
+                try
+                {
+                    Enter(F<TextBox>(form, "tbSetPower"), "250");
+                    Assert.True(Ui.WaitUntil(() => sim.Get("lp") == "250"));
+                    Assert.True(Ui.WaitUntil(() => F<TextBox>(form, "tbSetPower").Text == "250.0"));
+                    Enter(F<TextBox>(form, "tbSetCurrent"), "2.25");
+                    Assert.True(Ui.WaitUntil(() => F<TextBox>(form, "tbSetCurrent").Text == "2.250"));
+                    Raise(F<RadioButton>(form, "rbSetCurrent"), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                    Assert.True(Ui.WaitUntil(() => sim.Get("om") == "0"));
+                    Enter(F<TextBox>(form, "tbSetWarmUpCurrent"), "1.25");
+                    Enter(F<TextBox>(form, "tbCalibratePower"), "90");
+                    Assert.True(Ui.WaitUntil(() => sim.Get("awuc") == "1.25" && sim.Received.Contains("cwpv 90")));
+
+                    F<Button>(form, "buttonLaserOn").PerformClick();
+                    Assert.True(Ui.WaitUntil(() => F<TextBox>(form, "tbCurrent").Text == "2.250"
+                                                   && F<Button>(form, "buttonLaserOff").Enabled));
+                    F<Button>(form, "buttonLaserOff").PerformClick();
+                    Assert.True(Ui.WaitUntil(() => F<TextBox>(form, "tbCurrent").Text == "0.000"
+                                                   && F<Button>(form, "buttonLaserOn").Enabled));
+
+                    sim.Set("lfault", "1");
+                    Assert.True(Ui.WaitUntil(() => F<Label>(form, "lbLaserFault").Text == "No convergence"));
+                    F<Button>(form, "buttonClearFault").PerformClick();
+                    Assert.True(Ui.WaitUntil(() => F<Label>(form, "lbLaserFault").Text == "None"));
+                }
+                finally { form.Close(); }
+            }
+        }
+
+        [Fact]
+        public void Job3_TecRowsEnableRunSetPointAndFaults()
+        {
+            using (var sim = new SimLaser("gen4", Link))
+            {
+                var form = Connect(sim, login: true);
+                try
+                {
+                    Click(F<CheckBox>(form, "cbTec2Ena"));
+                    Assert.True(Ui.WaitUntil(() => sim.Get("tec2es") == "0" && !F<CheckBox>(form, "cbTec2Ena").Checked));
+                    Click(F<CheckBox>(form, "cbTec3Running"));
+                    Assert.True(Ui.WaitUntil(() => sim.Get("tec3rs") == "0" && !F<CheckBox>(form, "cbTec3Running").Checked));
+                    F<NumericUpDown>(form, "nudTec4SetTemp").Value = 42;
+                    Assert.True(Ui.WaitUntil(() => sim.Get("tec4t") == "42"));
+                    sim.Set("tec1f", "3");
+                    Assert.True(Ui.WaitUntil(() => F<Label>(form, "lbTec1Fault").Text == "No convergence"));
+                }
+                finally { form.Close(); }
+            }
+        }
+
+        [Fact]
+        public void Job4_Autostart()
+        {
+            using (var sim = new SimLaser("gen5", Link))
+            {
+                var form = Connect(sim, login: true);
+                try
+                {
+                    var states = F<ListBox>(form, "lbAutostartState");
+                    Click(F<CheckBox>(form, "cbAutostartEnable"));
+                    Assert.True(Ui.WaitUntil(() => sim.Get("as") == "1" && F<Button>(form, "buttonRestart").Enabled));
+                    Assert.Equal("Waiting for Temp", states.Items[1]);
+                    Click(F<CheckBox>(form, "cbCdrh"));
+                    Assert.True(Ui.WaitUntil(() => F<Label>(form, "lblMode").Text == "CDRH Mode"));
+                    Assert.Equal("Waiting for Key", states.Items[2]);
+                    F<Button>(form, "buttonRestart").PerformClick();
+                    Assert.True(Ui.WaitUntil(() => states.SelectedIndex >= 1 && states.SelectedIndex <= 4));
+                    F<Button>(form, "buttonAbort").PerformClick();
+                    Assert.True(Ui.WaitUntil(() => states.SelectedIndex == 6));
+                    Click(F<CheckBox>(form, "cbCdrh"));
+                    Assert.True(Ui.WaitUntil(() => F<CheckBox>(form, "cbDirectInput").Enabled));
+                    Click(F<CheckBox>(form, "cbDirectInput"));
+                    Assert.True(Ui.WaitUntil(() => sim.Get("5vdis") == "1" && states.Items[2].Equals("Waiting for 5V Input")));
+                }
+                finally { form.Close(); }
+            }
+        }
+
+        [Fact]
+        public void Job5_SaveCmdCmdFileAndRefresh()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "selrato_cmd.txt");
+            File.Delete(file);
+            using (var sim = new SimLaser("gen5", Link))
+            {
+                var form = Connect(sim, login: true);
+                try
+                {
+                    OnFileDialog(file);
+                    F<Button>(form, "buttonSaveCmd").PerformClick();
+                    Assert.Contains("stec2t 30", File.ReadAllLines(file));
+
+                    sim.Set("tec2t", "33");
+                    F<Button>(form, "btnSetpoints").PerformClick();
+                    Assert.True(Ui.WaitUntil(() => F<NumericUpDown>(form, "nudTec2SetTemp").Value == 33));
+
+                    OnFileDialog(file);
+                    F<Button>(form, "buttonCmdFile").PerformClick();
+                    Assert.True(Ui.WaitUntil(() => sim.Get("tec2t") == "30"));
+                    Assert.True(Ui.WaitUntil(() => F<TextBox>(form, "tbLastCmdFile").Text == "selrato_cmd.txt"));
+                }
+                finally { form.Close(); File.Delete(file); }
+            }
+        }
+
+        /// <summary>Enters the path in the next file dialog and accepts it.</summary>
+        static void OnFileDialog(string path)
+        {
+            OnDialog("FileDialogForm", f =>
+            {
+                Ui.All<ComboBox>(f).First(c => c.Name == "fileNameComboBox" || c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                Ui.All<Button>(f).First(b => b.Text.Replace("&", "") == "Save" || b.Text.Replace("&", "") == "Open").PerformClick();
+            });
+        }
+
+        [Fact]
+        public void Job6_LoginAndLogout()
+        {
+            using (var sim = new SimLaser("gen5", Link))
+            {
+                var form = Connect(sim);
+                try
+                {
+                    var tec1 = F<CheckBox>(form, "cbTec1Ena");
+                    Assert.False(tec1.Enabled);
+                    var message = OnMessageBox();
+                    Login(form, "wrong");
+                    Assert.Equal("Incorrect password", message());
+                    Assert.False(tec1.Enabled);
+
+                    Login(form, "1960");
+                    Assert.True(tec1.Enabled && F<TextBox>(form, "tbSetCurrent").Enabled);
+                    Assert.True(F<ToolStripMenuItem>(form, "pIDMonitorToolStripMenuItem").Enabled);
+                    F<ToolStripMenuItem>(form, "logoutToolStripMenuItem").PerformClick();
+                    Assert.False(tec1.Enabled);
+                    Assert.False(F<ToolStripMenuItem>(form, "pIDMonitorToolStripMenuItem").Enabled);
+                    Assert.True(F<ToolStripMenuItem>(form, "loginToolStripMenuItem").Enabled);
+                }
+                finally { form.Close(); }
+            }
+        }
+
+        static T Open<T>(MainForm form, string menu) where T : Form
+        {
+            F<ToolStripMenuItem>(form, menu).PerformClick();
+            Application.DoEvents();
+            return Application.OpenForms.OfType<T>().Single(f => f.Visible);
+        }
+
+        [Fact]
+        public void Job7_ToolsWindows()
+        {
+            using (var sim = new SimLaser("gen5", Link))
+            {
+                sim.Set("rnev?", "1.234");
+                var form = Connect(sim, login: true);
+                try
+                {
+                    var log = Open<LogTerm>(form, "communicationsLogToolStripMenuItem");
+                    Enter(Ui.Find<TextBox>(log, "tbCommand"), "glc?");
+                    Assert.True(Ui.WaitUntil(() => Ui.Find<RichTextBox>(log, "rtbLog").Text.Contains("> glc?\n1.50")));
+                    log.Close();
+                    Assert.Same(log, Open<LogTerm>(form, "communicationsLogToolStripMenuItem"));
+
+                    var pid = Open<PIDMonitor>(form, "pIDMonitorToolStripMenuItem");
+                    Assert.True(Ui.WaitUntil(() => Ui.Find<TextBox>(pid, "tbTec2Ki").Text == "0.1"));
+                    Ui.Find<TextBox>(pid, "tbTec2Kp").Text = "2.5";
+                    Ui.Find<Button>(pid, "buttonSetTec2").PerformClick();
+                    Assert.True(Ui.WaitUntil(() => sim.Get("pidtec2") == "2.5 0.1 0"));
+
+                    var ne = Open<NEMon>(form, "nEMonitorToolStripMenuItem");
+                    Assert.True(Ui.WaitUntil(() => Ui.Find<Label>(ne, "labelNeVolt").Text == "1.234 V"));
+
+                    var par = Open<ParLog>(form, "parameterLoggingToolStripMenuItem");
+                    Ui.Find<Button>(par, "buttonStart").PerformClick();
+                    Ui.Pump(1500);
+                    Ui.Find<Button>(par, "buttonStop").PerformClick();
+                    string csv = Path.Combine(Path.GetTempPath(), "selrato_par.csv");
+                    OnFileDialog(csv);
+                    Ui.Find<Button>(par, "buttonSave").PerformClick();
+                    Assert.NotEmpty(File.ReadAllLines(csv));
+                    File.Delete(csv);
+
+                    var ip = Open<IPLog2>(form, "iPLoggingCurveToolStripMenuItem");
+                    Ui.Find<NumericUpDown>(ip, "nudStartCurrent").Value = 1;
+                    Ui.Find<NumericUpDown>(ip, "nudEndCurrent").Value = 2;
+                    Ui.Find<NumericUpDown>(ip, "nudSamples").Value = 3;
+                    Ui.Find<NumericUpDown>(ip, "nudDelay").Value = 0.2M;
+                    Ui.Find<Button>(ip, "buttonStart").PerformClick();
+                    Assert.True(Ui.WaitUntil(() => Ui.Find<Label>(ip, "labelSample").Text == "3", 15000));
+                    Assert.True(Ui.WaitUntil(() => sim.Get("iplc") == "-9"));
+
+                    OnDialog("AboutDlg", d => d.Close());
+                    F<ToolStripMenuItem>(form, "aboutSelraToToolStripMenuItem").PerformClick();
+                }
+                finally { form.Close(); }
+            }
+        }
+    }
+}
