@@ -36,7 +36,7 @@ namespace Tests
                 laser = Registry.Instance.MvcFactory.CreateLaserModelObject(new LaserType(platform, head));
                 laser.SetupWith(handler);
                 laser.Connect();
-                Assert.True(Ui.WaitUntil(() => laser.SerialNumber != "" && laser.IsMessageQueueEmpty()));
+                Assert.True(Ui.WaitUntil(() => laser.SerialNumber != "" && laser.IsMessageQueueEmpty()), sim.Port + " sn=" + laser.SerialNumber + " q=" + laser.IsMessageQueueEmpty() + " cmds=" + string.Join(",", sim.ReceivedCommands().Take(40)));
                 body(sim, laser);
             }
             finally
@@ -74,6 +74,14 @@ namespace Tests
 
         static bool Received(SimLaser sim, string command) => sim.ReceivedCommands().Contains(command);
 
+        /// <summary>True once the laser got the set command and, after it, the read-back.</summary>
+        static bool SetAndReadBack(SimLaser sim, string set, string get)
+        {
+            var commands = sim.ReceivedCommands().ToList();
+            int at = commands.IndexOf(set);
+            return at >= 0 && commands.Skip(at + 1).Contains(get);
+        }
+
         static T Shown<T>(Control root) where T : Control => Ui.All<T>(root).Single(c => c.Visible);
 
         [Fact]
@@ -90,8 +98,7 @@ namespace Tests
                 var ticksOn = Ui.Find<TextBox>(control, "tbTicksOn");
                 Assert.False(Ui.Find<TextBox>(control, "tbHighCurrent").Visible);   // logged out
                 Enter(ticksOn, "12");
-                Assert.True(Ui.WaitUntil(() => Received(sim, "gtlon?") && ticksOn.Text == "12"));
-                Assert.Contains("stlon 12", sim.ReceivedCommands());
+                Assert.True(Ui.WaitUntil(() => SetAndReadBack(sim, "stlon 12", "gtlon?") && ticksOn.Text == "12"));
                 form.Close();
             });
         }
@@ -109,7 +116,7 @@ namespace Tests
                 var control = Shown<ModulationModeControlMDPL>(panel);
                 var current = Ui.Find<TextBox>(control, "tbModCurrent");
                 Enter(current, "120");
-                Assert.True(Ui.WaitUntil(() => Received(sim, "smc 120") && current.Text == "120.0"));
+                Assert.True(Ui.WaitUntil(() => SetAndReadBack(sim, "smc 120", "gmc?") && current.Text == "120.0"));
                 Assert.False(Ui.Find<TextBox>(control, "tbMaxLowCurrent").Visible);
                 form.Close();
             });
@@ -127,7 +134,7 @@ namespace Tests
                 var control = Shown<DigitalModulationModeControl>(panel);
                 var power = Ui.All<TextBox>(control).Single();
                 Enter(power, "20");
-                Assert.True(Ui.WaitUntil(() => Received(sim, "slmp 20") && power.Text == "20.0"));
+                Assert.True(Ui.WaitUntil(() => SetAndReadBack(sim, "slmp 20", "glmp?") && power.Text == "20.0"));
                 form.Close();
             });
         }
@@ -149,7 +156,7 @@ namespace Tests
 
                 var ticksOff = Ui.Find<TextBox>(burst, "tbTicksOff");
                 Enter(ticksOff, "7");
-                Assert.True(Ui.WaitUntil(() => Received(sim, "stloff 7") && ticksOff.Text == "7"));
+                Assert.True(Ui.WaitUntil(() => SetAndReadBack(sim, "stloff 7", "gtloff?") && ticksOff.Text == "7"));
                 form.Close();
             });
         }
@@ -167,7 +174,7 @@ namespace Tests
                 Assert.IsType<ModulationModeLevel2Control>(modulation);
                 var power = Ui.Find<TextBox>(modulation, "tbModPower");
                 Enter(power, "30");
-                Assert.True(Ui.WaitUntil(() => Received(sim, "slmp 30") && power.Text == "30.0"));
+                Assert.True(Ui.WaitUntil(() => SetAndReadBack(sim, "slmp 30", "glmp?") && power.Text == "30.0"));
                 form.Close();
             });
         }
@@ -177,16 +184,18 @@ namespace Tests
         {
             OnLaser("mdpl", LaserPlatform.Gen6, LaserHead.MDPL, (sim, laser) =>
             {
+                sim.Set("mc", "100");       // modulation current and maximum low current (mA)
+                sim.Set("mlth", "50");
                 var form = Registry.Instance.MvcFactory.CreateLaserDetailControllerObject(laser, new Session());
                 form.Show();
                 Ui.Pump(200);
 
                 var modulation = Ui.All<ModulationModeLevel2ControlMDPL>(form).Single();
                 var current = Ui.Find<TextBox>(modulation, "tbModCurrent");
-                Assert.True(Ui.WaitUntil(() => current.Text != ""));          // read from the laser
+                Assert.True(Ui.WaitUntil(() => current.Text == "100.0" && laser.LaserModMlth == 50));
                 var low = Ui.Find<TextBox>(modulation, "tbLowCurrent");
                 Enter(low, "10");
-                Assert.True(Ui.WaitUntil(() => Received(sim, "slth 10") && low.Text == "10.0"));
+                Assert.True(Ui.WaitUntil(() => SetAndReadBack(sim, "slth 10", "glth?") && low.Text == "10.0"));
                 Assert.Null(Ui.Find<TextBox>(modulation, "tbMaxLowCurrent"));   // logged out
                 form.Close();
             });

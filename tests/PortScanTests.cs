@@ -105,15 +105,18 @@ namespace Tests
                 Assert.Equal("0532-05-01", Text(panel, "lbModelNumberWrite"));
                 Assert.Contains("Samba", Text(panel, "lbLaserCommercialName"));
 
+                string mldPort = mld.Port;
                 mld.Dispose();
-                Assert.True(Ui.WaitUntil(() => Panels(form, mld.Port).Length == 0, 20000));
+                mld = null;
+                Assert.True(Ui.WaitUntil(() => Panels(form, mldPort).Length == 0, 20000));
                 Assert.Single(Panels(form, gen5.Port));
 
                 gen5.Dispose();
+                gen5 = null;
                 Assert.True(Ui.WaitUntil(() => Field<Control>(form, "grpConnectedLasers").Text == "No laser is connected!", 20000));
                 Assert.Empty(Ui.All<Level1BaseInterface>(form));
             }
-            finally { Close(form); mld.Dispose(); gen5.Dispose(); }
+            finally { Close(form); mld?.Dispose(); gen5?.Dispose(); }
         }
 
         [Fact]
@@ -156,7 +159,7 @@ namespace Tests
             var seen = new List<string>();
             try
             {
-                Assert.True(Ui.WaitUntil(() => Panels(form, sim.Port).Length == 1, 20000));
+                Assert.True(Ui.WaitUntil(() => Panels(form, sim.Port).Length == 1, 20000), "L162 " + string.Join(",", new PortSettingsFile().GetIgnoredPorts().Where(p => !p.StartsWith("/dev/ttyS"))));
                 Field<Button>(form, "btnPortSettings").PerformClick();
                 var settings = Field<Form>(form, "PortSettingsAdvancedGUI");
                 var available = Field<ComboBox>(settings, "addPortIgnoreList");
@@ -165,18 +168,20 @@ namespace Tests
                 Field<Button>(settings, "buttonAdd").PerformClick();
                 Assert.Equal(new[] { "The laser on " + sim.Port + " will be disconnected.\nPress OK to continue." }, seen);
                 Field<Button>(settings, "buttonClose").PerformClick();
-                form.Activate();
-                Assert.True(Ui.WaitUntil(() => Panels(form, sim.Port).Length == 0, 20000));
+                // Hiding the window hands the focus back to the main window (no window manager here).
+                typeof(Form).GetMethod("OnDeactivate", Hidden).Invoke(settings, new object[] { EventArgs.Empty });
+                Assert.True(Ui.WaitUntil(() => Panels(form, sim.Port).Length == 0, 20000), "L173 " + string.Join(",", new PortSettingsFile().GetIgnoredPorts().Where(p => !p.StartsWith("/dev/ttyS"))));
                 Assert.Contains(sim.Port, Field<Label>(form, "excludedPorts").Text);
                 Assert.StartsWith("Excluded ports: ", Field<Label>(form, "excludedPorts").Text);
                 Assert.Contains(sim.Port, new PortSettingsFile().GetIgnoredPorts());
 
+                Field<Button>(form, "btnPortSettings").PerformClick();
                 var excluded = Field<ComboBox>(settings, "portIgnoreList");
                 settings.GetType().GetMethod("portIgnoreList_Click", Hidden).Invoke(settings, new object[] { excluded, EventArgs.Empty });
                 excluded.SelectedItem = sim.Port;
                 Field<Button>(settings, "buttonRemove").PerformClick();
                 Assert.DoesNotContain(sim.Port, new PortSettingsFile().GetIgnoredPorts());
-                Assert.True(Ui.WaitUntil(() => Panels(form, sim.Port).Length == 1, 20000));
+                Assert.True(Ui.WaitUntil(() => Panels(form, sim.Port).Length == 1, 20000), "L184 " + string.Join(",", new PortSettingsFile().GetIgnoredPorts().Where(p => !p.StartsWith("/dev/ttyS"))));
             }
             finally { Close(form); sim.Dispose(); }
         }

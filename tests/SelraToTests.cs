@@ -15,10 +15,16 @@ namespace Tests
     /// </summary>
     public class SelraToTests
     {
-        const string Link = "/dev/ttyUSB97";
-
-        static T F<T>(object o, string name) =>
-            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        /// <summary>The private field name of o (declared in its class or a base class).</summary>
+        static T F<T>(object o, string name)
+        {
+            for (var t = o.GetType(); ; t = t.BaseType)
+            {
+                var f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
+                if (f != null)
+                    return (T)f.GetValue(o);
+            }
+        }
 
         static void Raise(Control c, string method, EventArgs e) =>
             typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
@@ -91,25 +97,24 @@ namespace Tests
                 Login(form, "1960");
             F<ToolStripMenuItem>(form, "connectToolStripMenuItem").PerformClick();
             Assert.True(Ui.WaitUntil(() => F<NumericUpDown>(form, "nudTec2SetTemp").Value == 30
-                                           && F<ToolStripStatusLabel>(form, "tsFwVer").Text != "n/a"));
+                                           && F<TextBox>(form, "tbTec3Temp").Text == "35.00"));
             return form;
         }
 
         [Fact]
         public void Job1_ConnectFillsTheWindowAndDisconnectResetsIt()
         {
-            using (var sim = new SimLaser("gen5", Link))
+            using (var sim = SimLaser.Start("gen5"))
             {
                 sim.Set("sn?", "4711");
                 var form = Connect(sim);
                 try
                 {
-                    Assert.Equal(Link, F<ToolStripStatusLabel>(form, "tsPort").Text);
+                    Assert.Equal(sim.Port, F<ToolStripStatusLabel>(form, "tsPort").Text);
                     Assert.Equal("115200", F<ToolStripStatusLabel>(form, "tsBaudRate").Text);
                     Assert.True(Ui.WaitUntil(() => F<ToolStripStatusLabel>(form, "tsSerNo").Text == "4711"));
                     Assert.Equal("5.123", F<ToolStripStatusLabel>(form, "tsFwVer").Text);
                     Assert.True(Ui.WaitUntil(() => F<ToolStripStatusLabel>(form, "toolStripStatusLabelHours").Text == "1523.75"));
-                    Assert.True(Ui.WaitUntil(() => F<TextBox>(form, "tbTec3Temp").Text == "35.00"));
                     Assert.Equal("1.500", F<TextBox>(form, "tbSetCurrent").Text);
                     Assert.Equal("100.0", F<TextBox>(form, "tbSetPower").Text);
 
@@ -125,7 +130,7 @@ namespace Tests
         [Fact]
         public void Job1_UnsupportedGenerationIsRefused()
         {
-            using (var sim = new SimLaser("dpl", Link))
+            using (var sim = SimLaser.Start("dpl"))
             {
                 var form = Start(sim.Port);
                 try
@@ -142,7 +147,7 @@ namespace Tests
         [Fact]
         public void Job2_LaserSetPointsOnOffAndClearFault()
         {
-            using (var sim = new SimLaser("gen5", Link))
+            using (var sim = SimLaser.Start("gen5"))
             {
                 var form = Connect(sim, login: true);
                 try
@@ -156,7 +161,7 @@ namespace Tests
                     Assert.True(Ui.WaitUntil(() => sim.Get("om") == "0"));
                     Enter(F<TextBox>(form, "tbSetWarmUpCurrent"), "1.25");
                     Enter(F<TextBox>(form, "tbCalibratePower"), "90");
-                    Assert.True(Ui.WaitUntil(() => sim.Get("awuc") == "1.25" && sim.Received.Contains("cwpv 90")));
+                    Assert.True(Ui.WaitUntil(() => sim.Get("awuc") == "1.25" && sim.ReceivedCommands().Contains("cwpv 90")));
 
                     F<Button>(form, "buttonLaserOn").PerformClick();
                     Assert.True(Ui.WaitUntil(() => F<TextBox>(form, "tbCurrent").Text == "2.250"
@@ -177,7 +182,7 @@ namespace Tests
         [Fact]
         public void Job3_TecRowsEnableRunSetPointAndFaults()
         {
-            using (var sim = new SimLaser("gen4", Link))
+            using (var sim = SimLaser.Start("gen4"))
             {
                 var form = Connect(sim, login: true);
                 try
@@ -198,7 +203,7 @@ namespace Tests
         [Fact]
         public void Job4_Autostart()
         {
-            using (var sim = new SimLaser("gen5", Link))
+            using (var sim = SimLaser.Start("gen5"))
             {
                 var form = Connect(sim, login: true);
                 try
@@ -228,7 +233,7 @@ namespace Tests
         {
             string file = Path.Combine(Path.GetTempPath(), "selrato_cmd.txt");
             File.Delete(file);
-            using (var sim = new SimLaser("gen5", Link))
+            using (var sim = SimLaser.Start("gen5"))
             {
                 var form = Connect(sim, login: true);
                 try
@@ -250,20 +255,21 @@ namespace Tests
             }
         }
 
-        /// <summary>Enters the path in the next file dialog and accepts it.</summary>
+        /// <summary>Enters the path in the next file dialog (Mono's) and accepts it.</summary>
         static void OnFileDialog(string path)
         {
-            OnDialog("FileDialogForm", f =>
+            OnDialog("DialogForm", f =>
             {
-                Ui.All<ComboBox>(f).First(c => c.Name == "fileNameComboBox" || c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-                Ui.All<Button>(f).First(b => b.Text.Replace("&", "") == "Save" || b.Text.Replace("&", "") == "Open").PerformClick();
+                var dialog = F<CommonDialog>(f, "owner");
+                F<ComboBox>(dialog, "fileNameComboBox").Text = path;
+                F<Button>(dialog, "openSaveButton").PerformClick();
             });
         }
 
         [Fact]
         public void Job6_LoginAndLogout()
         {
-            using (var sim = new SimLaser("gen5", Link))
+            using (var sim = SimLaser.Start("gen5"))
             {
                 var form = Connect(sim);
                 try
@@ -297,7 +303,7 @@ namespace Tests
         [Fact]
         public void Job7_ToolsWindows()
         {
-            using (var sim = new SimLaser("gen5", Link))
+            using (var sim = SimLaser.Start("gen5"))
             {
                 sim.Set("rnev?", "1.234");
                 var form = Connect(sim, login: true);
@@ -323,6 +329,7 @@ namespace Tests
                     Ui.Pump(1500);
                     Ui.Find<Button>(par, "buttonStop").PerformClick();
                     string csv = Path.Combine(Path.GetTempPath(), "selrato_par.csv");
+                    File.Delete(csv);
                     OnFileDialog(csv);
                     Ui.Find<Button>(par, "buttonSave").PerformClick();
                     Assert.NotEmpty(File.ReadAllLines(csv));

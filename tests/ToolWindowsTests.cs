@@ -58,16 +58,18 @@ namespace Tests
             return found;
         }
 
-        /// <summary>Opens the panel's More form and clicks one of its Tools or File menu items.</summary>
+        /// <summary>Opens the panel's More form with its More button.</summary>
         static Level2BaseForm More(Level1BaseControl panel)
         {
             Ui.Find<Button>(panel, "btnMore").PerformClick();
             return WaitForm<Level2BaseForm>();
         }
 
+        /// <summary>Clicks a menu item of the form's menu bar (Mono's Items.Find does not search submenus).</summary>
         static void Menu(Form form, string item)
         {
-            ((ToolStripMenuItem)Ui.All<MenuStrip>(form)[0].Items.Find(item, true)[0]).PerformClick();
+            Ui.All<MenuStrip>(form)[0].Items.OfType<ToolStripMenuItem>()
+                .SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).First(i => i.Name == item).PerformClick();
         }
 
         static void Click(Control root, string button) => Ui.Find<Button>(root, button).PerformClick();

@@ -172,6 +172,7 @@ namespace belvoRix
             this.basePlateTempColorSlider.TrackShadowColor = System.Drawing.Color.DarkGray;
             this.basePlateTempColorSlider.TrackStyle = MediaSlider.MediaSlider.TrackType.Value;
             this.basePlateTempColorSlider.Value = 10F;
+            this.basePlateTempColorSlider.Scroll += new System.Windows.Forms.ScrollEventHandler(this.basePlateTempColorSlider_Scroll);
             // 
             //  BasePlateControl
             // 

@@ -86,7 +86,7 @@ namespace belvoRix
             if (laser != null)
             {
                 laser.EnterExternalTriggerMode();
-                laser.GetAutostartMode();
+                laser.GetOperatingMode();
             }
         }
 

@@ -48,6 +48,7 @@ namespace belvoRix
             _led1 = _ledGreen;
             _led2 = _led3 = _ledOrange;
             _led4 = _ledRed;
+            _led1Off = _led4Off = _ledGray;
 
             // In design mode the control returns before InitializeComponent, so none of the child
             // controls exist.
@@ -71,10 +72,6 @@ namespace belvoRix
                 _session.LoggedOut -= LoginState_Changed;
             }
 
-
-            //tell the software  when to check to the laser
-            if (laser != null)
-                laser.LaserUpdatedEvent += UpdateGui;
 
             // parse level 1 in message handler 
             sortedLevel1Messages = mhc.GetMessagesSortedLevelAndPrio(1);
@@ -136,6 +133,8 @@ namespace belvoRix
         private void Level1TecPlateControl_Disposed(object sender, EventArgs e)
         {
             Cleanup();
+            _session.LoggedIn -= HandleLoginEvent;
+            _session.LoggedOut -= HandleLogoutEvent;
         }
 
         private void LoginState_Changed(Session session)
@@ -262,6 +261,7 @@ namespace belvoRix
                             if (_led4Blinks)
                                 errorLed.Image = _led4Off;
                         }
+                        lbSerialNumberWrite.Text = _laser.SerialNumber;
                         ManageClearFaultButton();
                         messageUpdate();
                         break;

@@ -241,7 +241,7 @@ namespace belvoRix
             if (_laser != null)
             {
                 _laser.EnterModMode();
-                _laser.GetAutostartMode();
+                _laser.GetOperatingMode();
             }
         }
 

@@ -21,7 +21,7 @@ namespace MediaSlider
         private int _minimum;
         private int _maximum = 10;
 
-        public event EventHandler Scroll;
+        public event ScrollEventHandler Scroll;
         public event EventHandler ValueChanged;
 
         public MediaSlider()
@@ -98,7 +98,7 @@ namespace MediaSlider
             Rectangle t = TrackBounds;
             float f = Math.Max(0F, Math.Min(1F, (x - t.Left) / (float)t.Width));
             Value = _minimum + f * (_maximum - _minimum);
-            Scroll?.Invoke(this, EventArgs.Empty);
+            Scroll?.Invoke(this, new ScrollEventArgs(ScrollEventType.ThumbTrack, (int)Value));
         }
 
         protected override void OnMouseDown(MouseEventArgs e)

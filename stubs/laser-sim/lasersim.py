@@ -10,10 +10,10 @@
 # $LASERSIM_DIR/<link name>.log; the control socket is $LASERSIM_DIR/<link name>.ctl
 # (LASERSIM_DIR defaults to /tmp/lasersim). Control requests: "set KEY VALUE" (KEY may be "N:KEY"
 # for sub-laser N of a multiline), "get KEY". Keys are the state keys below (e.g. tec1f = TEC1
-# fault code, lfault = laser fault, ilk = interlock closed, kss = key switch on, amb = ambient,
+# fault code, lfault = laser fault, ilk = interlock closed, kss = key switch on, amb = ambient, baud,
 # phase = off|wait_tec|wait_key|warmup|completed|on|fault|aborted). The .ctl/.log files stay out of
 # /dev because Mono lists every /dev/ttyUSB* file as a serial port.
-import os, re, select, signal, socket, sys, time, tty
+import os, re, select, signal, socket, sys, termios, time, tty
 
 KNOWN = set("""? @cob0 @cob1 @cobas @cobas? @cobasdr @cobasdr? @cobasks? @cobasky @cobasky? @cobasp
 @cobast? @rsp? @wfdli SysRes abort bm capv cf chf chp ci cldct clf clp coh cp cr cwpv d5vdis da dks ds3
@@ -70,7 +70,7 @@ TORXE_KEYS = {'autostart_enabled': 'as', 'remote_enabled': '5vdis', 'keyswitch_e
               'pulse_trigger_source': 'lt', 'pulse_frequency_setpoint': 'if', 'pulse_frequency_setpoint_max': 'ifmax',
               'pulse_low_current_setpoint': 'lpcl', 'pulse_high_current_setpoint': 'lpch',
               'pulse_high_current_setpoint_max': 'lpchmax', 'pulse_length_setpoint': 'lpl',
-              'pdflank_mode': 'laser.1:pdflank:mode', 'pulse_delay_reading': 'pdelay', 'armed': 'armed'}
+              'pdflank_mode': 'laser.1:pdflank:mode', 'pulse_delay_reading': 'pdelay'}
 TORXE_STATE = {'off': 'off', 'wait_tec': 'autostart_wait_tec', 'wait_key': 'autostart_wait_key_on',
                'warmup': 'autostart_warmup', 'completed': 'autostart_completed', 'on': 'on', 'fault': 'fault',
                'aborted': 'autostart_aborted'}
@@ -86,9 +86,10 @@ DEFAULTS = {'as': '0', 'kses': '0', '5vdis': '0', 'forced': '0', 'kss': '1', 'il
             'bt': '30.00', 'bpt': '28.00', 'amb': '25.0', 'lpid': '0.5 0.05', 'oh': '123.45', 'cn': 'default',
             'cldct': '1', 'ith': '0', 'slope': '1', 'adch': '0 1 2 3 4 5 6 7', 't4th': '20000', 'la': '1',
             'lt': 'internal', 'if': '1000', 'ifmax': '100000', 'lpcl': '0', 'lpch': '1', 'lpchmax': '5',
-            'lpl': '10', 'laser.1:pdflank:mode': 'reprate', 'pdelay': '0.5', 'armed': '1', 'iplc': '-9',
-            'gfd?': '2020-01-01', 'gfbd?': '2020-01-01', 'gfvlas?': '1.0'}
+            'lpl': '10', 'laser.1:pdflank:mode': 'reprate', 'pdelay': '0.5', 'iplc': '-9',
+            'gfd?': '2020-01-01', 'gfbd?': '2020-01-01', 'gfvlas?': '1.0', 'baud': '115200'}
 SYNTAX = 'Syntax error: illegal command'
+SPEEDS = {termios.B19200: '19200', termios.B115200: '115200'}
 
 
 def num(v, default=0.0):
@@ -242,6 +243,7 @@ class Dev:
             elif name == 'board_temperature_reading': out.append(self.s['bt'])
             elif name == 'frequency_reading': out.append(self.s['if'] if self.s['phase'] in SHINING else '0')
             elif name == 'interlock_open': out.append('0' if self.on('ilk') else '1')
+            elif name == 'armed': out.append('1' if self.s['phase'] in SHINING + ('wait_tec', 'wait_key') else '0')
             elif name == 'state':
                 ph = self.s['phase']
                 out.append('interlock_open' if ph == 'off' and not self.on('ilk') else TORXE_STATE[ph])
@@ -279,6 +281,8 @@ class Dev:
             s['as' if name[1] == 'a' else 'kses'] = '1' if name[0] == 'e' else '0'
         elif name == 'slsn':
             s['sn?'] = args
+        elif name == 'sb':                   # the reply still goes out at the old speed
+            s['baud'] = args
         elif name in ('set', 'get'):
             path, _, val = args.partition(' ')
             if name == 'get': return s.get(path, '0').strip('"')
@@ -427,9 +431,14 @@ def serve(profile, link):
                 conn.close()
             if master in ready:
                 try:
-                    buf += os.read(master, 4096).decode('ascii', 'replace')
+                    data = os.read(master, 4096).decode('ascii', 'replace')
                 except OSError:
                     continue
+                # Bytes sent at another speed than the device's (19200 or 115200, "sb") are noise to it.
+                host = SPEEDS.get(termios.tcgetattr(master)[4])
+                if host and host != sim.dev.s['baud']:
+                    continue
+                buf += data
                 *lines, buf = re.split(r'[\r\n]', buf)
                 for line in lines:
                     if not line.strip():

@@ -81,9 +81,9 @@ namespace belvoRix.GUI
         public void ReloadStateList()
         {
             lbAutostartState.Items.Clear();
-            // Builds one entry per stereotype value 0..7, so list index equals the enum value that
-            // the selection code casts back.
-            for (int i = 0; i < 8; i++)
+            // Builds one entry per stereotype value 0..8 (unknown last), so list index equals the
+            // enum value that the selection code casts back.
+            for (int i = 0; i <= (int)AutostartStateStereotype.unknown; i++)
             {
               AutostartStateStereotype state = (AutostartStateStereotype) i;
                 

@@ -153,6 +153,7 @@ namespace belvoRix.GUI
         /// </summary>
         private void lbAutostartState_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (_laser.AutostartStateId < lbAutostartState.Items.Count)
             lbAutostartState.SelectedIndex = _laser.AutostartStateId;
         }
 

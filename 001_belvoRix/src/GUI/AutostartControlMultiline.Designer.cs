@@ -217,7 +217,9 @@ namespace belvoRix.GUI
             "Warming Up",
             "Completed",
             "Fault",
-            "Aborted"});
+            "Aborted",
+            "Waiting for Remote",
+            "Off"});
             this.lbAutostartState.Location = new System.Drawing.Point(3, 15);
             this.lbAutostartState.Name = "lbAutostartState";
             this.lbAutostartState.Size = new System.Drawing.Size(95, 104);

@@ -182,6 +182,7 @@ namespace belvoRix.GUI
         {
             // Any user click is reverted to the laser's stage id, so the list reads as a display
             // only. Assigning an out-of-range id here throws.
+            if (_laser.AutostartStateId < lbAutostartState.Items.Count)
             this.lbAutostartState.SelectedIndex = _laser.AutostartStateId;
         }
 

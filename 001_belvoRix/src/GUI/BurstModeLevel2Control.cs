@@ -48,7 +48,7 @@ namespace belvoRix.GUI
             }
 
             CommandId id = e.CommandResponse.CommandId;
-            if (id == CommandId.ReadAll || id == CommandId.GetAutostartMode)
+            if (id == CommandId.ReadAll || id == CommandId.GetOperatingMode)
                 rbBurst.Checked = laser.BurstMode;
             // The set-point read-all carries all four values, each Get reply its own.
             if (id == CommandId.ReadAllSetPoints || id == CommandId.GetNumberOfTicksLaserOn)
@@ -115,7 +115,7 @@ namespace belvoRix.GUI
         private void rbBurst_MouseClick(object sender, MouseEventArgs e)
         {
             laser.EnterBurstMode();
-            laser.GetAutostartMode();
+            laser.GetOperatingMode();
         }
 
         protected override void Dispose(bool disposing)

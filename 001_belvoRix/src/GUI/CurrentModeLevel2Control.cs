@@ -156,7 +156,7 @@ namespace belvoRix.GUI
                     case CommandId.GetLaserCurrent:
                         tbSetCurrent.Text = laser.LaserCurrentSetPoint.ToString(ampereFormat, new CultureInfo("en-US"));
                         break;
-                    case CommandId.GetAutostartMode:
+                    case CommandId.GetOperatingMode:
                         rbCurrent.Checked = laser.ConstantCurrent;
                         break;
                     default:
@@ -172,7 +172,7 @@ namespace belvoRix.GUI
                 // The autostart mode is read afterwards so the radio button is set from the
                 // laser's reported state, not from the click.
                 laser.EnterCcMode();
-                laser.GetAutostartMode();
+                laser.GetOperatingMode();
             }
         }
 

@@ -78,7 +78,7 @@ namespace belvoRix.GUI
                     cbDigital.Checked = laser.DigitalModulationEnabled;
                     cbAnalog.Checked = laser.AnalogModulationEnabled;
                     break;
-                case CommandId.GetAutostartMode:
+                case CommandId.GetOperatingMode:
                     rbModulation.Checked = laser.Modulation;
                     break;
                 case CommandId.GetAnalogLowImpedanceState:
@@ -126,7 +126,7 @@ namespace belvoRix.GUI
         private void rbModulation_MouseClick(object sender, MouseEventArgs e)
         {
             laser.EnterModMode();
-            laser.GetAutostartMode();
+            laser.GetOperatingMode();
         }
 
         // Click runs after an auto-check box has toggled, so Checked is the state asked for. The

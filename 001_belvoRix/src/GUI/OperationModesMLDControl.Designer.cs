@@ -12,6 +12,7 @@ namespace belvoRix.GUI
 
         public OperationModesMLDControl()
         {
+            InitializeComponent();
         }
 
 

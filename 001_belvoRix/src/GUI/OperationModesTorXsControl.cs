@@ -10,6 +10,7 @@ namespace belvoRix.GUI
     {
         public OperationModesTorXsControl()
         {
+            InitializeComponent();
         }
 
         public void EnableModulationMode(bool em)

@@ -121,7 +121,7 @@ namespace belvoRix.GUI
                     break;
 
                 //Update the constant power mode in the radiobox
-                case CommandId.GetAutostartMode:
+                case CommandId.GetOperatingMode:
                     rbPower.Checked = laser.ConstantPower;
                     break;
 
@@ -147,9 +147,9 @@ namespace belvoRix.GUI
             if (laser != null)
             {
                 laser.EnterCpMode();
-                // Reading the mode back lets the GetAutostartMode reply set rbPower from the
+                // Reading the mode back lets the GetOperatingMode reply set rbPower from the
                 // laser's actual state.
-                laser.GetAutostartMode();
+                laser.GetOperatingMode();
             }
         }
 

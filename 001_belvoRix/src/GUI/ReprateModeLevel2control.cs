@@ -68,7 +68,7 @@ namespace belvoRix.GUI
                 case CommandId.GetLaserRepetitionRate:
                     tbSetRepRate.Text = laser.LaserRepetitionRateSetPoint.ToString("0.00", new System.Globalization.CultureInfo("en-US"));
                     break;
-                case CommandId.GetAutostartMode:
+                case CommandId.GetOperatingMode:
                     rbRepRate.Checked = laser.ConstantRepetitionRate;
                     break;
             }
@@ -111,9 +111,9 @@ namespace belvoRix.GUI
             if (laser != null)
             {
                 laser.EnterConstantRepetitionRate();
-                // The reply reaches the GetAutostartMode case, which brings the radio button into
+                // The reply reaches the GetOperatingMode case, which brings the radio button into
                 // line with the laser.
-                laser.GetAutostartMode();
+                laser.GetOperatingMode();
             }
         }
         #endregion Event handlers

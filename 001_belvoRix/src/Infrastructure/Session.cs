@@ -22,6 +22,12 @@ namespace belvoRix.Infrastructure
             get { return _isLoggedIn; }
         }
 
+        /// <summary>
+        /// The password of the login in force ("" when logged out); lasers that keep their own
+        /// login session send it on.
+        /// </summary>
+        public string LoggedInPassword { get; private set; } = "";
+
         public void PresentLoginDialog(IWin32Window owner = null)
         {
             var loginDialog = new LogInDlg();
@@ -38,6 +44,7 @@ namespace belvoRix.Infrastructure
                         MessageBoxIcon.Warning) == DialogResult.OK)
                     {
                         _isLoggedIn = true;
+                        LoggedInPassword = loginDialog.InputString;
                         // LoggedIn and LoggedOut are raised without a null check, so at least one
                         // subscriber must be attached first.
                         LoggedIn(this);
@@ -53,6 +60,7 @@ namespace belvoRix.Infrastructure
         public void Logout()
         {
             _isLoggedIn = false;
+            LoggedInPassword = "";
             // Raised even when the session was already logged out.
             LoggedOut(this);
         }

@@ -116,5 +116,13 @@ namespace belvoRix.Logic
             
         }
 
+        /// <summary>
+        /// The detail window of a laser of the Lysa model (Level1LaserControl's "More" button).
+        /// </summary>
+        public Lysa.ViewController.MoreWindow CreateMoreWindow(Lysa.Model.Laser laser, Session session)
+        {
+            return new Lysa.ViewController.MoreWindow(laser, session);
+        }
+
     }
 }

@@ -57,6 +57,9 @@ namespace belvoRix.Logic
 
         public string PortName { get { lock (_serialLock) return serialPort.PortName; } }
 
+        /// <summary>Changes the speed of the open port, once the device on it has changed its own.</summary>
+        public int BaudRate { set { lock (_serialLock) serialPort.BaudRate = value; } }
+
         public bool CloseSerialPort ()
         {
             try
@@ -345,6 +348,39 @@ namespace belvoRix.Logic
         LinkedList<CommandResponse> _sendQ; // containing command and optional data
         string _response;
         System.Timers.Timer timerComm; // periodic timer
+
+        /// <summary>
+        /// Queues a command behind those already waiting (the Lysa model's name for SendCommand).
+        /// </summary>
+        public bool AddToCommandQueue(CommandResponse command)
+        {
+            return SendCommand(command);
+        }
+
+        /// <summary>
+        /// Sends a command string ahead of the queue and waits for its reply ("" when none came).
+        /// </summary>
+        public string SendRawCommand(string commandString)
+        {
+            return SendCommandAndWaitForResponse(commandString);
+        }
+
+        /// <summary>
+        /// Drops the queued commands that were not sent yet; the one on the wire keeps its reply.
+        /// </summary>
+        public void ClearSendQueue()
+        {
+            lock (_serialLock)
+            {
+                while (_sendQ.Count > 1)
+                    _sendQ.RemoveLast();
+            }
+        }
+
+        /// <summary>
+        /// Set by the laser on this port: tells whether it is reading its stored settings out.
+        /// </summary>
+        public Func<bool> IsFetchingStorageFromDevice { get; set; }
 
     }
 

@@ -8,7 +8,7 @@ namespace belvoRix.Logic
         public int Number { get; set; }
 
         bool _enabled;
-        public bool Enabled
+        public virtual bool Enabled
         {
             get { return _enabled; }
             set { _enabled = value; }
@@ -18,6 +18,13 @@ namespace belvoRix.Logic
         {
             get { return _running; }
             set { _running = value; }
+        }
+
+        /// <summary>Running under the name the Lysa TECs use.</summary>
+        public virtual bool State
+        {
+            get { return Running; }
+            set { Running = value; }
         }
 
         /// <summary>
@@ -51,19 +58,19 @@ namespace belvoRix.Logic
         }
 
         float _drive;
-        public float Drive
+        public virtual float Drive
         {
             get { return _drive; }
             set { _drive = value; }
         }
         float _maxdrive;
-        public float MaxDrive
+        public virtual float MaxDrive
         {
             get { return _maxdrive; }
             set { _maxdrive = value; }
         }
         float _delta = 0.02f;
-        public float Delta
+        public virtual float Delta
         {
             get { return _delta; }
             set { _delta = value; }
@@ -132,6 +139,11 @@ namespace belvoRix.Logic
         /// Starts as Fault.None(), never null.
         /// </summary>
         public Fault Fault { get; set; } = Fault.None ();
+
+        public bool HasFault()
+        {
+            return Fault.IsFault;
+        }
         bool _isLD;
         public bool IsLD
         {

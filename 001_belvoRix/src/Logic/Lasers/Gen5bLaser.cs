@@ -764,7 +764,9 @@ namespace belvoRix.Logic.Lasers
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser Repetition rate PID settings.");
-                    sw.WriteLine("slrpid {0} {1}", this.LdRKp, this.LdRKi);
+                    // Only heads with repetition rate commands (Odin, OdinNb, Tor) take this line back.
+                    if (cmdDict.ContainsKey(CommandId.SetLaserRepetitionRatePid))
+                        sw.WriteLine("slrpid {0} {1}", this.LdRKp, this.LdRKi);
                     sw.WriteLine();
 
                     sw.WriteLine("% Maximum laser power (mW).");
@@ -772,7 +774,8 @@ namespace belvoRix.Logic.Lasers
                     sw.WriteLine();
 
                     sw.WriteLine("% Maximum laser repetition rate.");
-                    sw.WriteLine("smlf {0}", this.LaserRepetitionRateMax);
+                    if (cmdDict.ContainsKey(CommandId.SetMaxLaserRepetitionRate))
+                        sw.WriteLine("smlf {0}", this.LaserRepetitionRateMax);
                     sw.WriteLine();
 
                     sw.WriteLine("% ADC channel mapping.");

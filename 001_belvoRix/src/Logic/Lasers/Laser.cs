@@ -16,7 +16,7 @@ namespace belvoRix.Logic.Lasers
 
         #region Members
         protected SerialHandler serialHandler;
-        private DateTime timeOfNextGoh;
+        protected DateTime timeOfNextGoh;
         protected System.Timers.Timer timerComm;
 
         protected Dictionary<CommandId, CommandInfo> cmdDict;
@@ -225,7 +225,7 @@ namespace belvoRix.Logic.Lasers
         /// The laser must be set up with a handler before any send, Connect or refresh call,
         /// because those use serialHandler and timerComm without null checks.
         /// </summary>
-        public void SetupWith(SerialHandler sh)
+        public virtual void SetupWith(SerialHandler sh, bool runInitCommands = true)
         {
             serialHandler = sh;
             serialHandler.ResponseReceived += OnResponseReceived;
@@ -294,10 +294,18 @@ namespace belvoRix.Logic.Lasers
             { // This is the only ones supported by the laser
                 if (serialHandler != null)
                 {
-                    // A fresh semaphore is created for each call, so nothing else waits on this
-                    // particular command.
-                    System.Threading.Semaphore s = new System.Threading.Semaphore(1, 1);
-                    serialHandler.SendCommand(new CommandResponse("sb " + value.ToString(), s));
+                    // Polling pauses and the queue drains first, so that no command goes out at the
+                    // old speed after the laser has switched; the host port follows the laser's reply.
+                    StopPeriodicRefresh();
+                    for (int i = 0; i < 20 && !IsMessageQueueEmpty(); i++)
+                        System.Threading.Thread.Sleep(50);
+                    string reply = serialHandler.SendCommandAndWaitForResponse("sb " + value.ToString());
+                    if (reply.Length > 0 && !reply.StartsWith("Syntax error:"))
+                    {
+                        serialHandler.BaudRate = value;
+                        BaudRate = value;
+                    }
+                    StartPeriodicRefresh();
                 }
             }
         }
@@ -1424,6 +1432,11 @@ namespace belvoRix.Logic.Lasers
             SendCommand(CommandId.GetAutostartMode, "");
         }
 
+        public virtual void GetOperatingMode()
+        {
+            SendCommand(CommandId.GetOperatingMode, "");
+        }
+
         /// <summary>
         /// Enter constant power mode.
         /// P-ON ON -- Enters constant power mode. Same as "SLP 0".
@@ -1913,7 +1926,7 @@ namespace belvoRix.Logic.Lasers
         /// Tries to open a connection to the laser.
         /// </summary>
         /// <returns>True if the operation was successful.</returns>
-        public bool Connect()
+        public virtual bool Connect()
         {
             // Connecting only starts polling on a port that is already open. The first poll runs
             // at once, with the full setpoint burst.
@@ -1933,7 +1946,7 @@ namespace belvoRix.Logic.Lasers
         /// <summary>
         /// Close connection to the laser.
         /// </summary>
-        public void Disconnect()
+        public virtual void Disconnect()
         {
             timerComm.Enabled = false;
             // Clearing the event removes every listener, so they must subscribe again after
@@ -2238,7 +2251,7 @@ namespace belvoRix.Logic.Lasers
         }
 
 
-        protected void ParseGetTempResponse(string resp, int tecIdx)
+        protected void ParseGetTempResponse(string resp, int tecIdx = 0)
         {
             float val = 0;
             lock (tecs.SyncRoot)
@@ -2252,7 +2265,7 @@ namespace belvoRix.Logic.Lasers
             }
         }
 
-        protected void ParseReadTempResponse(string resp, int tecIdx)
+        protected void ParseReadTempResponse(string resp, int tecIdx = 0)
         {
             lock (tecs.SyncRoot)
             {
@@ -2279,7 +2292,7 @@ namespace belvoRix.Logic.Lasers
         }
 
         // P-ONR1 0
-        protected void ParseReadTecRunningResponse(string resp, int tecIdx)
+        protected void ParseReadTecRunningResponse(string resp, int tecIdx = 0)
         {
             lock (tecs.SyncRoot)
             {
@@ -2302,7 +2315,7 @@ namespace belvoRix.Logic.Lasers
             }
         }
 
-        protected void ParseReadDriveResponse(string resp, int tecIdx)
+        protected void ParseReadDriveResponse(string resp, int tecIdx = 0)
         {
             lock (tecs.SyncRoot)
             {
@@ -2534,6 +2547,175 @@ namespace belvoRix.Logic.Lasers
         {
 
         }
+        #region Members under the names the Lysa model (Lysa/Model/Laser.cs) overrides or calls
+        /// <summary>The current unit flag under the Lysa name.</summary>
+        public virtual bool PresentCurrentInMilliamperes
+        {
+            get { return IsMilliAmpere; }
+            set { IsMilliAmpere = value; }
+        }
+
+        /// <summary>The classic lasers report power in mW.</summary>
+        public virtual bool PresentPowerInMilliwatts { get; set; } = true;
+
+        public virtual string ModelName
+        {
+            get { return CommercialName; }
+        }
+
+        public virtual string ShortModelName
+        {
+            get { return ModelName; }
+        }
+
+        /// <summary>A name the user gave the laser; the classic lasers hold none.</summary>
+        public virtual string CustomName
+        {
+            get { return string.Empty; }
+        }
+
+        public string Name
+        {
+            get { return ModelName; }
+        }
+
+        public string ShortName
+        {
+            get { return ShortModelName; }
+        }
+
+        public virtual bool AutostartEnabled
+        {
+            get { return AutoStart; }
+            set { if (value) EnableAutoStart(); else DisableAutoStart(); }
+        }
+
+        /// <summary>Armed: the autostart sequence runs towards emission, or the laser shines.</summary>
+        public virtual bool EmissionImminent
+        {
+            get { return Armed; }
+        }
+
+        public virtual string StateName
+        {
+            get { return AutostartStateName; }
+        }
+
+        /// <summary>Remote start is the 5 V direct input.</summary>
+        public virtual bool RemoteEnabled
+        {
+            get { return DirectInput; }
+            set { if (value) Enable5VDirectInputStart(); else Disable5VDirectInputStart(); }
+        }
+
+        public virtual bool KeySwitchEnabled
+        {
+            get { return KeySwitchState; }
+            set { if (value) EnableKeySwitch(); else DisableKeySwitch(); }
+        }
+
+        private Dictionary<string, StateStereotype> _stateToStereotype = new Dictionary<string, StateStereotype>();
+
+        protected void MapAutostartStateToStereotype(string stateName, StateStereotype stereotype)
+        {
+            _stateToStereotype.Add(stateName, stereotype);
+        }
+
+        /// <summary>The mapped stereotype of StateName; unknown when the name is not mapped.</summary>
+        public StateStereotype StateStereotype
+        {
+            get
+            {
+                StateStereotype stereotype;
+                return _stateToStereotype.TryGetValue(StateName ?? "", out stereotype) ? stereotype : StateStereotype.unknown;
+            }
+        }
+
+        public virtual bool HasFault()
+        {
+            return Fault.IsFault || StateStereotype == StateStereotype.fault;
+        }
+
+        /// <summary>A command line is valid when the laser's dictionary knows its command.</summary>
+        public virtual bool IsValidAliasCommand(string aliasCommand)
+        {
+            return FindKey(aliasCommand.Split(' ')[0]) != CommandId.UnknownCommand;
+        }
+
+        public virtual bool SendAliasCommand(string commandString, object sender)
+        {
+            return SendCommand(commandString);
+        }
+
+        /// <summary>The status readout is the read-all reply.</summary>
+        protected virtual void ParseStatusResponse(string response)
+        {
+            ParseReadAllResponse(response);
+        }
+
+        /// <summary>The settings readout is the read-all-setpoints reply.</summary>
+        protected virtual void ParseSettingsResponse(string response)
+        {
+            ParseReadAllSetPointsResponse(response);
+        }
+
+        /// <summary>One poll of the laser; every timer tick runs it.</summary>
+        public virtual void FetchValuesFromDevice()
+        {
+            GetValuesFromLaser();
+        }
+
+        public virtual void LoadMacroFile(string commandFilePath, out string message)
+        {
+            RunCommandsFromFile(commandFilePath, out message);
+        }
+
+        /// <summary>The next poll includes the settings (GetValues).</summary>
+        public bool IncludeSettingsOnNextValueFetch
+        {
+            get { return GetValues; }
+            set { GetValues = value; }
+        }
+
+        protected bool IncludeStaticInfoOnNextValueFetch { get; set; }
+
+        public bool IsFetchingValuesFromDevice
+        {
+            get { return IsGettingValues; }
+            protected set { IsGettingValues = value; }
+        }
+
+        /// <summary>Set while the laser's stored settings are read out of it.</summary>
+        public bool IsFetchingStorageFromDevice { get; protected set; }
+
+        public void RequestSettingsFetch()
+        {
+            GetSetPoints();
+        }
+
+        /// <summary>
+        /// A reply that breaks the layout this program knows is logged and left unparsed.
+        /// </summary>
+        protected bool CheckCompatibilityConstraint(bool constraint)
+        {
+            if (!constraint)
+            {
+                CustomPrints.OutputLogging("Reply does not match the layout of " + ModelName + " (firmware " + FirmwareVersion + ")", this);
+            }
+            return constraint;
+        }
+
+        /// <summary>"P I D" of the TEC at tecIdx.</summary>
+        protected void ParsePidString(string pid, int tecIdx)
+        {
+            string[] args = pid.Split(' ');
+            if (args.Length >= 3)
+            {
+                ParseGetPidResponse(args, 0, tecIdx);
+            }
+        }
+        #endregion
+
         // For the abstract classes:
         protected abstract void ParseReadAllSetPointsResponse(string resp);
       
@@ -2870,7 +3052,7 @@ namespace belvoRix.Logic.Lasers
 				case CommandId.GetHighLaserCurrent:
 					ParseGetHighLaserCurrentResponse(resp.Resp);
 					break;
-				case CommandId.GetAutostartMode:
+				case CommandId.GetOperatingMode:
 					ParseGetOperationModeResonse(resp.Resp);
 					break;
 				case CommandId.GetLaserWaveLength:
@@ -3047,11 +3229,13 @@ namespace belvoRix.Logic.Lasers
     			// through leaves it false, so the one-time burst is not retried on the next tick;
     			// only ReadAll repeats.
     			this.GetValues = false;
+                // A command this laser's dictionary lacks is skipped; only a failed send ends the burst.
+                bool SendIfKnown(CommandId id) => !cmdDict.ContainsKey(id) || SendCommand(id);
 
                 // Multiline drivers skip the "?" presence check. Every other platform aborts the
                 // poll if even that first send cannot be queued.
                 if (Driver != LaserPlatform.Multiline) {
-                    if (!SendCommand(CommandId.AreYouThere)) {
+                    if (!SendIfKnown(CommandId.AreYouThere)) {
                         IsGettingValues = false;
                         return;
                     }
@@ -3060,49 +3244,49 @@ namespace belvoRix.Logic.Lasers
                 // Synotia06 never gets the model request. For all other platforms a failure to
                 // queue it ends this poll.
                 if (Driver != LaserPlatform.Synotia06) {
-                    if (!SendCommand(CommandId.GetLaserModel)) {
+                    if (!SendIfKnown(CommandId.GetLaserModel)) {
                         IsGettingValues = false;
                         return;
                     }
                 }
 
-    			if (!SendCommand(CommandId.ReadAllSetPoints))
+    			if (!SendIfKnown(CommandId.ReadAllSetPoints))
     			{
     				IsGettingValues = false;
     				return;
     			}
 
-                if (!SendCommand(CommandId.GetCmdName))
+                if (!SendIfKnown(CommandId.GetCmdName))
                 {
                     IsGettingValues = false;
                     return;
                 }
 
-                if (!SendCommand(CommandId.GetSerialNumber))
+                if (!SendIfKnown(CommandId.GetSerialNumber))
                 {
                     IsGettingValues = false;
                     return;
                 }
 
-                if (!SendCommand(CommandId.GetFirmwareVersion))
+                if (!SendIfKnown(CommandId.GetFirmwareVersion))
                 {
                     IsGettingValues = false;
                     return;
                 }
 
-                if (!SendCommand(CommandId.GetFirmwareDate))
+                if (!SendIfKnown(CommandId.GetFirmwareDate))
                 {
                     IsGettingValues = false;
                     return;
                 }
 
-                if (!SendCommand(CommandId.GetFirmwareBuildDate))
+                if (!SendIfKnown(CommandId.GetFirmwareBuildDate))
                 {
                     IsGettingValues = false;
                     return;
                 }
                 
-                if (!SendCommand(CommandId.GetOperatingHours))
+                if (!SendIfKnown(CommandId.GetOperatingHours))
                 {
                     IsGettingValues = false;
                     return;
@@ -3112,7 +3296,7 @@ namespace belvoRix.Logic.Lasers
     			// to queue either of them does not stop the poll.
     			SendCommand(CommandId.GetMaxLaserCurrent);                
 
-                if (!SendCommand(CommandId.GetLaserPid))
+                if (!SendIfKnown(CommandId.GetLaserPid))
                 {
                     IsGettingValues = false;
                     return;
@@ -3591,7 +3775,7 @@ namespace belvoRix.Logic.Lasers
             if(timerComm.Enabled == false) {
                 return;
             }
-            GetValuesFromLaser();
+            FetchValuesFromDevice();
         }
 
         #endregion

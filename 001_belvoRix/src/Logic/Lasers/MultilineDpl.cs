@@ -18,7 +18,7 @@ namespace belvoRix.Logic.Lasers
         /// Current limits are in milliamperes, so MaxLaserCurrent 5000 is 5 A.
         /// </summary>
         public MultilineDPL(Laser p, int index)
-            : base(new LaserType(LaserPlatform.Multiline, LaserHead.DPL_06), 4)
+            : base(new LaserType(LaserPlatform.Multiline, LaserHead.MDPL), 4)
         {
             Id = index;
             parent = p;
@@ -46,11 +46,11 @@ namespace belvoRix.Logic.Lasers
         {
             get
             {
-                return parent.GetValues;
+                return base.GetValues;
             }
             set
             {
-                parent.GetValues = value;
+                base.GetValues = value;
             }
         }
         /// <summary>

@@ -269,11 +269,11 @@ namespace belvoRix.Logic.Lasers
         {
             get
             {
-                return parent.GetValues;
+                return base.GetValues;
             }
             set
             {
-                parent.GetValues = value;
+                base.GetValues = value;
             }
         }
 

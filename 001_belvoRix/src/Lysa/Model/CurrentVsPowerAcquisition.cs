@@ -143,7 +143,7 @@ namespace belvoRix.Lysa.Model
             _laser.Runmode(_savedLaserRunmodeName).Select();
             // Off is restored with Abort and standby with TurnOff. Any other saved state leaves
             // the laser on.
-            if (_savedLaserStateStereotype == StateStereotype.off)
+            if (_savedLaserStateStereotype == StateStereotype.aborted)
             {
                 _laser.Abort();
             }

@@ -299,7 +299,7 @@ namespace belvoRix.Lysa.Model
             // The first fetch includes static info and settings. The names lists are then
             // requested, so that later status and settings readouts can be mapped by index.
             this.IncludeStaticInfoOnNextValueFetch = true;
-            _includeSettingsOnNextValueFetch = true;
+            IncludeSettingsOnNextValueFetch = true;
             FetchValuesFromDevice();
 
             SendCommand(CommandAction.Get, CommandPath.status__names);
@@ -616,6 +616,16 @@ namespace belvoRix.Lysa.Model
             }
         }
 
+        protected override void ParseReadAllResponse(string response)
+        {
+            ParseStatusResponse(response);
+        }
+
+        protected override void ParseReadAllSetPointsResponse(string response)
+        {
+            ParseSettingsResponse(response);
+        }
+
         protected override void ParseSettingsResponse(string response)
         {
             var delimiter = Head == LaserHead.TorXe ? ' ' : '|';
@@ -840,9 +850,14 @@ namespace belvoRix.Lysa.Model
             return serialHandler.AddToCommandQueue(rc);
         }
 
-        private void OnSerialPortResponseReceived(Object sender, LaserSerialRepsonseEvent e)
+        private void OnSerialPortResponseReceived(Object sender, SerialEvent e)
         {
-            OnLaserCommandResponse(e.Command);
+            // Replies to raw command strings carry no Lysa command.
+            var command = e.Response as Command;
+            if (command != null)
+                OnLaserCommandResponse(command);
+            else
+                OnLaserCommandResponse(e.Response.Resp);
         }
 
         protected virtual void OnLaserCommandResponse(Command command)

@@ -67,11 +67,11 @@ namespace belvoRix.Lysa.Model
             ParseReadDriveResponse(GetDeviceProperty(CommandPath.tec4__drive__reading), 3);
             ParseReadDriveResponse(GetDeviceProperty(CommandPath.tec5__drive__reading), 4);
 
-            ParseReadTecOnResponse(GetDeviceProperty(CommandPath.tec1__running));
-            ParseReadTecOnResponse(GetDeviceProperty(CommandPath.tec2__running), 1);
-            ParseReadTecOnResponse(GetDeviceProperty(CommandPath.tec3__running), 2);
-            ParseReadTecOnResponse(GetDeviceProperty(CommandPath.tec4__running), 3);
-            ParseReadTecOnResponse(GetDeviceProperty(CommandPath.tec5__running), 4);
+            ParseReadTecRunningResponse(GetDeviceProperty(CommandPath.tec1__running));
+            ParseReadTecRunningResponse(GetDeviceProperty(CommandPath.tec2__running), 1);
+            ParseReadTecRunningResponse(GetDeviceProperty(CommandPath.tec3__running), 2);
+            ParseReadTecRunningResponse(GetDeviceProperty(CommandPath.tec4__running), 3);
+            ParseReadTecRunningResponse(GetDeviceProperty(CommandPath.tec5__running), 4);
 
             ParseReadLaserDiodeVoltageResponse(GetDeviceProperty(CommandPath.laser1__anode__voltage__reading));
 

@@ -6,6 +6,7 @@ using belvoRix.Infrastructure;
 using belvoRix.Logic.Lasers;
 using belvoRix.Lysa.GuiExtensions;
 using belvoRix.Lysa.Model;
+using Laser = belvoRix.Lysa.Model.Laser;
 
 namespace belvoRix.Lysa.ViewController
 {

@@ -6,6 +6,8 @@ using CButtonLib;
 using belvoRix.Infrastructure;
 using belvoRix.Lysa.GuiExtensions;
 using belvoRix.Lysa.Model;
+using Runmode = belvoRix.Lysa.Model.Runmode;
+using PulsedRunmode = belvoRix.Logic.Lasers.PulsedRunmode;
 using belvoRix.Logic.Lasers;
 
 namespace belvoRix.Lysa.ViewController
@@ -82,7 +84,7 @@ namespace belvoRix.Lysa.ViewController
             {
                 if (runmode is PulsedRunmode)
                 {
-                    PulsedModeLevel2Control pulseRunmodeControl = new PulsedModeLevel2Control(runmode as PulsedRunmode, _session);
+                    PulsedModeLevel2Control pulseRunmodeControl = new PulsedModeLevel2Control((object)runmode as PulsedRunmode, _session);
                     _runmodesPanel.Controls.Add(pulseRunmodeControl);
                 }
                 else if (runmode is ConstantCurrentRunmode)

@@ -8,6 +8,9 @@ using belvoRix.Infrastructure;
 using belvoRix.Logic;
 using belvoRix.Lysa.GuiExtensions;
 using belvoRix.Lysa.Model;
+using Laser = belvoRix.Lysa.Model.Laser;
+using Runmode = belvoRix.Lysa.Model.Runmode;
+using PulsedRunmode = belvoRix.Logic.Lasers.PulsedRunmode;
 using belvoRix.Properties;
 using CButtonLib;
 using belvoRix.Logic.Lasers;
@@ -146,7 +149,7 @@ namespace belvoRix.Lysa.ViewController
             {
                 // Only for TorXe: the first runmode must exist and be a PulsedRunmode, or the cast
                 // throws.
-                _pulsedModeControl = new PulsedModeLevel1Control((PulsedRunmode)laser.Runmodes[0], session);
+                _pulsedModeControl = new PulsedModeLevel1Control((PulsedRunmode)(object)laser.Runmodes[0], session);
 
                 _runmodesPanel.Controls.Add(_pulsedModeControl);
             }
@@ -194,7 +197,7 @@ namespace belvoRix.Lysa.ViewController
                 {
                     // The delegate reads the device property each time it is called, so the
                     // control shows live values in the laser's current unit.
-                    _currentReadingControl.SetupWith(laser, new ValueDelegate(() =>
+                    _currentReadingControl.SetupWith(laser, new GuiExtensions.ValueDelegate(() =>
                     {
                         return _laser.GetDeviceProperty(CommandPath.laser1__current__reading).ToCurrent(_laser.CurrentUnit).ToString(_laser.CurrentUnit) + " " + _laser.CurrentUnit.ToString();
                     }));
@@ -205,7 +208,7 @@ namespace belvoRix.Lysa.ViewController
                 // both.
                 if (_laser.HasDeviceProperty(CommandPath.laser1__power__reading))
                 {
-                    _readingControl1.SetupWith(laser, new ValueDelegate(() =>
+                    _readingControl1.SetupWith(laser, new GuiExtensions.ValueDelegate(() =>
                     {
                         return _laser.GetDeviceProperty(CommandPath.laser1__power__reading).ToPower(_laser.PowerUnit).ToString(_laser.PowerUnit) + " " + _laser.PowerUnit.ToString();
                     }));
@@ -214,7 +217,7 @@ namespace belvoRix.Lysa.ViewController
                 }
                 else if (_laser.HasDeviceProperty(CommandPath.laser1__reprate__reading))
                 {
-                    _readingControl1.SetupWith(laser, new ValueDelegate(() =>
+                    _readingControl1.SetupWith(laser, new GuiExtensions.ValueDelegate(() =>
                     {
                         return _laser.GetDeviceProperty(CommandPath.laser1__reprate__reading).ToFrequency(_laser.FrequencyUnit).ToString(_laser.FrequencyUnit) + " " + _laser.FrequencyUnit.ToString();
                     }));

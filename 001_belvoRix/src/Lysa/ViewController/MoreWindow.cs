@@ -1,5 +1,6 @@
 using belvoRix.Infrastructure;
 using belvoRix.Logic;
+using belvoRix.GUI;
 using belvoRix.Lysa.Model;
 using System;
 using System.Drawing;
@@ -20,7 +21,7 @@ namespace belvoRix.Lysa.ViewController
         protected Session _session;
         private ParameterLog parameterLogGUI;
         private PIDMonitor pidMonitorGUI;
-        private CurrentVsPowerPlot iLogGUI;
+        private ILog iLogGUI;
         private PowerCalibrationWindow powerCalibrationWindow;
 
         public event EventHandler<MoreWindowDisconnectEvent> Level2DisconnectEvent;
@@ -403,7 +404,7 @@ namespace belvoRix.Lysa.ViewController
                 {
                     // Construction throws for lasers the plot does not support. The catch below
                     // logs this instead of failing the menu click.
-                    iLogGUI = new CurrentVsPowerPlot(_laser, _laser.PresentCurrentInMilliamperes);
+                    iLogGUI = new ILog(_laser, _laser.PresentCurrentInMilliamperes);
                     CustomPrints.OutputLogging(iLogGUI.GetType()?.ToString(), _laser);
                     if (iLogGUI != null)
                     {

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using belvoRix.Lysa.Model;
+using Tec = belvoRix.Lysa.Model.Tec;
 using belvoRix.Lysa.Util;
 using System.Globalization;
 using belvoRix.Logic;
@@ -95,7 +96,7 @@ namespace belvoRix.Lysa.ViewController
             this._laser = laser;
             // tecIndex is zero-based into GetTecs(), while the label below shows it one-based. For
             // example, index 0 is displayed as "1".
-            this._tec = _laser.GetTecs()[tecIndex];
+            this._tec = (Tec)_laser.GetTecs()[tecIndex];
 
             this._temperatureSetpointControl.Bind(_tec, "TemperatureSetpoint", "C");
 

@@ -1,0 +1,538 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using belvoRix;
+using belvoRix.GUI;
+using belvoRix.Infrastructure;
+using Tests.Support;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The classic laser panel (Level1BaseControl) and its More forms, each driven from the main
+    /// window on a simulated laser of the family.
+    /// </summary>
+    public class ClassicPanelTests
+    {
+        const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        /// <summary>
+        /// Starts the main window as Program.Main does, with every port but the simulator's excluded
+        /// (other simulators may be running), and returns the laser's panel once its serial number
+        /// shows.
+        /// </summary>
+        static Level1BaseControl OpenPanel(SimLaser sim, bool loggedIn, out Level0Form form)
+        {
+            Ui.ExcludeConsolePorts();
+            string config = Path.Combine(Environment.CurrentDirectory, "selraTo.config.xml");
+            string others = string.Concat(Enumerable.Range(0, 200).Select(i => "/dev/ttyUSB" + i).Concat(Directory.GetFiles("/dev", "ttyACM*"))
+                .Where(p => p != sim.Port).Select(p => "<port>" + p + "</port>"));
+            File.WriteAllText(config, File.ReadAllText(config).Replace("</ports>", others + "</ports>"));
+
+            var session = new Session();
+            if (loggedIn)
+                typeof(Session).GetField("_isLoggedIn", Hidden).SetValue(session, true);
+            form = new Level0Form(session);
+            form.Show();
+            Level1BaseControl panel = null;
+            Level0Form main = form;
+            Assert.True(Ui.WaitUntil(() => (panel = Ui.All<Level1BaseControl>(main).FirstOrDefault()) != null
+                                           && Text(panel, "lbSerialNumberWrite").Length > 0, 20000), string.Join(" ", sim.ReceivedCommands()));
+            return panel;
+        }
+
+        static void CloseAll(Level0Form form)
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToArray())
+                f.Close();
+            form.Close();
+            Ui.WaitUntil(() => form.IsDisposed);
+        }
+
+        static string Text(Control root, string name) => Ui.All<Control>(root).First(c => c.Name == name).Text;
+
+        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, Hidden | BindingFlags.FlattenHierarchy).GetValue(o);
+
+        static bool Sent(SimLaser sim, string command) => Ui.WaitUntil(() => sim.ReceivedCommands().Contains(command));
+
+        /// <summary>
+        /// From a UI timer, closes the message boxes that open from now on with OK (noting their
+        /// text in seen), answers the next file dialog with path and the login dialog with
+        /// password, so that a modal window cannot block a test.
+        /// </summary>
+        static Timer Answer(List<string> seen, string path = null, string password = null)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToArray())
+                {
+                    if (f.GetType().Name == "MessageBoxForm")
+                    {
+                        seen.Add((string)f.GetType().GetField("msgbox_text", Hidden).GetValue(f));
+                        Ui.All<Button>(f).OrderBy(b => b.Text != "OK").First().PerformClick();
+                    }
+                    else if (path != null && f.GetType().Name == "DialogForm")
+                    {
+                        Ui.All<ComboBox>(f).First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle != ComboBoxStyle.DropDownList).Text = path;
+                        Ui.All<Button>(f).First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+                        path = null;
+                    }
+                    else if (password != null && f is LogInDlg)
+                    {
+                        Ui.All<TextBox>(f).First(t => t.Name == "tbPassword").Text = password;
+                        Click(f, "btnOk");
+                        password = null;
+                    }
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        static void Click(Control root, string name) => Ui.All<Button>(root).First(b => b.Name == name).PerformClick();
+
+        /// <summary>Types text into the box and presses Enter.</summary>
+        static void Enter(TextBox box, string text)
+        {
+            box.Text = text;
+            typeof(Control).GetMethod("OnKeyPress", Hidden).Invoke(box, new object[] { new KeyPressEventArgs('\r') });
+            Ui.Pump(200);
+        }
+
+        /// <summary>Clicks a check box or radio button as the mouse does (Click, then MouseClick).</summary>
+        static void Toggle(ButtonBase box)
+        {
+            typeof(Control).GetMethod("OnClick", Hidden).Invoke(box, new object[] { EventArgs.Empty });
+            typeof(Control).GetMethod("OnMouseClick", Hidden).Invoke(box, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+            Ui.Pump(100);
+        }
+
+        static ToolStripItemCollection ModeMenu(Level1BaseControl panel) => Field<ContextMenuStrip>(panel, "contextMode").Items;
+
+        /// <summary>Opens the panel's More form.</summary>
+        static Level2BaseForm More(Level1BaseControl panel)
+        {
+            Click(panel, "btnMore");
+            Level2BaseForm more = null;
+            Assert.True(Ui.WaitUntil(() => (more = Application.OpenForms.OfType<Level2BaseForm>().FirstOrDefault()) != null));
+            return more;
+        }
+
+        static ToolStripMenuItem Item(Form form, string name) => Items(Ui.All<MenuStrip>(form)[0].Items).First(i => i.Name == name);
+
+        static IEnumerable<ToolStripMenuItem> Items(ToolStripItemCollection items) =>
+            items.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(Items(i.DropDownItems)));
+
+        static void Menu(Form form, string name) => Item(form, name).PerformClick();
+
+        [Fact]
+        public void PanelShowsTheLaserItsReadoutLedsWavelengthAndMessages()
+        {
+            using (var sim = SimLaser.Start("gen5"))
+            {
+                var panel = OpenPanel(sim, false, out Level0Form form);
+                try
+                {
+                    Assert.Equal(sim.Port, Text(panel, "lbLaserTypeWrite"));
+                    Assert.Equal("Samba\u2122", Text(panel, "lbLaserCommercialName"));
+                    Assert.Equal("0532-05-01", Text(panel, "lbModelNumberWrite"));
+                    Assert.Equal("SIM-G5-0001", Text(panel, "lbSerialNumberWrite"));
+                    Assert.Equal("1523.75 h", Text(panel, "tbOperatingHours"));
+                    Assert.Equal("532 nm", Field<string>(panel, "laserWaveLength"));
+
+                    // Shining at 1.5 A: (1.5 - 0.8) * 150 mW, with the laser-on LED lit.
+                    sim.Set("phase", "on");
+                    var laserOn = Field<PictureBox>(panel, "laserOnLed");
+                    Assert.True(Ui.WaitUntil(() => Text(panel, "tbLaserPower") == "105.0 mW" && laserOn.Image == Field<object>(panel, "_led2")));
+
+                    sim.Set("ilk", "0");
+                    Assert.True(Ui.WaitUntil(() => Text(panel, "tbMessage").Contains("Interlock open")));
+                    Assert.Same(Field<object>(panel, "_ledRed"), Field<PictureBox>(panel, "ledInterlock").Image);
+                    sim.Set("ilk", "1");
+                    sim.Set("tec2f", "3");
+                    Assert.True(Ui.WaitUntil(() => Text(panel, "tbMessage").Trim() == "TEC 2 fault"));
+                    Assert.Same(Field<object>(panel, "_led4"), Field<PictureBox>(panel, "errorLed").Image);
+                }
+                finally
+                {
+                    CloseAll(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void LaserOnRestartsTheAutostartOffSwitchesOffAndClearFaultClears()
+        {
+            using (var sim = SimLaser.Start("gen5"))
+            {
+                sim.Set("as", "1");
+                var panel = OpenPanel(sim, false, out Level0Form form);
+                try
+                {
+                    Assert.True(Ui.WaitUntil(() => panel.Laser.AutoStart));
+                    Click(panel, "btnLaserOn");
+                    Assert.True(Sent(sim, "restart"));
+                    Assert.True(Ui.WaitUntil(() => sim.Get("phase") != "off"));
+                    Click(panel, "btnLaserOff");
+                    Assert.True(Ui.WaitUntil(() => sim.Get("phase") == "off"));
+
+                    var clear = Ui.All<Button>(panel).First(b => b.Name == "btnClearFault");
+                    Assert.False(clear.Visible);
+                    sim.Set("lfault", "2");
+                    Assert.True(Ui.WaitUntil(() => clear.Visible && Text(panel, "tbMessage").Contains("Laser fault")));
+                    clear.PerformClick();
+                    Assert.True(Ui.WaitUntil(() => !clear.Visible && Text(panel, "tbMessage") == ""));
+                    Assert.Equal("0", sim.Get("lfault"));
+                }
+                finally
+                {
+                    CloseAll(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void ModeMenuOffersTheLasersModesAndTheCurrentControlSendsOnlyValidValues()
+        {
+            using (var sim = SimLaser.Start("gen5"))
+            {
+                var panel = OpenPanel(sim, false, out Level0Form form);
+                var seen = new List<string>();
+                var boxes = Answer(seen);
+                try
+                {
+                    var menu = ModeMenu(panel);
+                    Assert.Equal(new[] { "Current mode", "Power mode" },
+                                 menu.Cast<ToolStripItem>().Where(i => i.Available).Select(i => i.Name));
+                    menu["Power mode"].PerformClick();
+                    Assert.True(Ui.WaitUntil(() => sim.Get("om") == "1"));
+                    Assert.True(Ui.All<PowerModeControl>(panel).Single().Visible);
+                    Assert.Equal("Constant Power Mode", Text(panel, "pnlModeWrapper"));
+
+                    menu["Current mode"].PerformClick();
+                    Assert.True(Ui.WaitUntil(() => sim.Get("om") == "0"));
+                    var current = Ui.All<CurrentModeControl>(panel).Single(c => c.Visible);
+                    var box = Ui.All<TextBox>(current).First(t => t.Name == "tbCurrent");
+                    Enter(box, "0.5");
+                    Assert.True(Ui.WaitUntil(() => sim.ReceivedCommands().SkipWhile(c => c != "slc 0.5").Contains("glc?") && box.Text == "0.50"));
+                    Assert.Equal("0.5", sim.Get("lc"));
+
+                    int count = sim.ReceivedCommands().Count(c => c.StartsWith("slc"));
+                    Enter(box, "9");          // above the laser's maximum current, 3 A
+                    Enter(box, "");
+                    Assert.True(Ui.WaitUntil(() => seen.Count == 2));
+                    Assert.Contains("is not a valid set-point value", seen[0]);
+                    Assert.Contains("is not a valid floating point number", seen[1]);
+                    Assert.Equal(count, sim.ReceivedCommands().Count(c => c.StartsWith("slc")));
+                }
+                finally
+                {
+                    boxes.Stop();
+                    CloseAll(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void MoreFormSetsTecsModesAndAutostartAndShowsLedsFaultsAndMeasuredValues()
+        {
+            using (var sim = SimLaser.Start("gen5"))
+            {
+                var panel = OpenPanel(sim, true, out Level0Form form);
+                try
+                {
+                    var more = More(panel);
+                    Assert.IsType<Gen4Gen5Form>(more);
+
+                    var tec2 = Ui.All<TecControl>(more)[1];
+                    Toggle(Ui.All<CheckBox>(tec2).First(c => c.Name == "cbEnabled"));
+                    Assert.True(Ui.WaitUntil(() => sim.Get("tec2es") == "0"));
+                    Toggle(Ui.All<CheckBox>(tec2).First(c => c.Name == "cbRunning"));
+                    Assert.True(Ui.WaitUntil(() => sim.Get("tec2rs") == "0"));
+                    Ui.All<NumericUpDown>(tec2).Single().Value = 31.5m;
+                    Assert.True(Ui.WaitUntil(() => sim.ReceivedCommands().SkipWhile(c => c != "stec2t 31.5").Contains("gtec2t?")));
+                    Assert.Equal("31.5", sim.Get("tec2t"));
+
+                    var power = Ui.All<RadioButton>(Ui.All<PowerModeLevel2Control>(more).Single()).Single();
+                    Toggle(power);
+                    Assert.True(Ui.WaitUntil(() => sim.ReceivedCommands().SkipWhile(c => c != "ecp").Contains("gom?")));
+                    Assert.Equal("1", sim.Get("om"));
+                    Ui.Pump(300);
+                    Assert.True(power.Checked);
+
+                    var autostart = Ui.All<AutostartControl>(more).Single();
+                    CheckBox Box(string name) => Ui.All<CheckBox>(autostart).First(c => c.Name == name);
+                    Toggle(Box("cbAutoStart"));
+                    Assert.True(Ui.WaitUntil(() => sim.Get("as") == "1" && Box("cbDirectInput").Enabled));
+                    Toggle(Box("cbDirectInput"));
+                    Assert.True(Ui.WaitUntil(() => sim.Get("5vdis") == "1"));
+                    Toggle(Box("cbKeySwitch"));
+                    Assert.True(Ui.WaitUntil(() => sim.Get("kses") == "1"));
+                    Enter(Ui.All<TextBox>(autostart).First(t => t.Name == "warmupCurrentField"), "1.25");
+                    Enter(Ui.All<TextBox>(autostart).First(t => t.Name == "warmupTimeField"), "3");
+                    Assert.True(Ui.WaitUntil(() => sim.Get("awuc") == "1.25" && sim.Get("wud") == "3"));
+                    Click(autostart, "btnRestart");
+                    Assert.True(Sent(sim, "restart") && Ui.WaitUntil(() => sim.Get("phase") != "off"));
+                    Click(autostart, "abortButton");
+                    Assert.True(Ui.WaitUntil(() => sim.Get("phase") == "aborted"));
+
+                    sim.Set("kses", "0");
+                    sim.Set("phase", "on");
+                    var leds = Ui.All<LedStatusControl>(more).Single();
+                    Assert.True(Ui.WaitUntil(() => Ui.All<PictureBox>(leds).First(b => b.Name == "ledLaserOn").Image == Field<object>(leds, "_led2")));
+                    Assert.True(Ui.WaitUntil(() => Ui.All<Label>(Ui.All<MeasuredControl>(more).Single()).Any(c => c.Text == "1.80 V")));
+
+                    var faults = Ui.All<FaultStatusControl>(more).Single();
+                    sim.Set("tec3f", "4");
+                    Assert.True(Ui.WaitUntil(() => Text(faults, "tbFaultStatus").Contains("TEC 3 fault")));
+                    Click(faults, "btnClearFault");
+                    Assert.True(Ui.WaitUntil(() => Text(faults, "tbFaultStatus") == "System OK!"));
+                    Assert.Equal("0", sim.Get("tec3f"));
+                }
+                finally
+                {
+                    CloseAll(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void OdinMoreFormSetsTheWavelengthWithinTheLasersTable()
+        {
+            // An Odin head on a Gen5b driver: the driver whose dictionary holds the wavelength commands.
+            string profile = Path.Combine(Path.GetTempPath(), "odin-gen5b.txt");
+            File.WriteAllText(profile, File.ReadAllText(Path.Combine(SimLaser.RepoRoot, "stubs", "laser-sim", "profiles", "odin.txt"))
+                .Replace("layout gen5", "layout gen5b").Replace("gfv? 5.123", "gfv? 5.0123"));
+            using (var sim = SimLaser.Start(profile))
+            {
+                var panel = OpenPanel(sim, false, out Level0Form form);
+                try
+                {
+                    var more = More(panel);
+                    Assert.IsType<OdinForm>(more);
+                    var control = Ui.All<WavelenghtControl>(more).Single();
+                    Assert.True(control.Visible);
+                    Assert.Equal("1030", Text(control, "lblMinWaveLength"));
+                    Assert.Equal("1064", Text(control, "lblMaxWaveLength"));
+                    var box = Ui.All<TextBox>(control).First(t => t.Name == "tbWaveLength");
+                    Assert.True(Ui.WaitUntil(() => box.Text == "1064.000"));
+                    Enter(box, "1040.5");
+                    Assert.True(Ui.WaitUntil(() => sim.Get("wl") == "1040.5" && box.Text == "1040.500"));
+                }
+                finally
+                {
+                    CloseAll(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void MoreFileMenuLogsInSavesAndLoadsCommandFilesLogsOutDisconnectsAndExits()
+        {
+            using (var sim = SimLaser.Start("gen5b"))
+            {
+                var panel = OpenPanel(sim, false, out Level0Form form);
+                var seen = new List<string>();
+                Timer answer = null;
+                try
+                {
+                    var more = More(panel);
+                    var save = Item(more, "saveCMDToolStripMenuItem");
+                    Assert.False(save.Available);
+                    answer = Answer(seen, password: "1960");
+                    Menu(more, "loginToolStripMenuItem");
+                    Assert.True(save.Available);
+                    Assert.Contains("CAUTION!", seen.Single());
+                    answer.Stop();
+
+                    // The file written for this Rumba head runs on it again, line for line.
+                    string dir = Path.Combine(Path.GetTempPath(), "belvoRixTests");
+                    Directory.CreateDirectory(dir);
+                    string saved = Path.Combine(dir, "rumba.txt");
+                    File.Delete(saved);
+                    answer = Answer(seen, saved);
+                    Menu(more, "saveCMDToolStripMenuItem");
+                    answer.Stop();
+                    Assert.Contains("smlc 3", File.ReadAllLines(saved));
+                    sim.Set("mlc", "2");
+                    answer = Answer(seen, saved);
+                    Menu(more, "loadCMDToolStripMenuItem");
+                    Assert.True(Ui.WaitUntil(() => sim.Get("mlc") == "3" && sim.Get("cn") == "rumba"));
+                    answer.Stop();
+                    Assert.Single(seen);
+
+                    string bad = Path.Combine(dir, "bad.txt");
+                    File.WriteAllLines(bad, new[] { "slc 0.75", "xyz 1" });
+                    answer = Answer(seen, bad);
+                    Menu(more, "loadCMDToolStripMenuItem");
+                    Assert.True(Ui.WaitUntil(() => seen.Count == 2));
+                    answer.Stop();
+                    Assert.Contains("Unknown command", seen[1]);
+                    Assert.Contains("xyz 1", seen[1]);
+                    Assert.DoesNotContain("slc 0.75", sim.ReceivedCommands());
+
+                    Menu(more, "logoutToolStripMenuItem");
+                    Assert.False(save.Available);
+                    Menu(more, "exitToolStripMenuItem");
+                    Assert.True(Ui.WaitUntil(() => more.IsDisposed));
+
+                    Menu(More(panel), "disconnectToolStripMenuItem");
+                    Assert.True(Ui.WaitUntil(() => panel.IsDisposed && !Application.OpenForms.OfType<Level2BaseForm>().Any()));
+                }
+                finally
+                {
+                    answer?.Stop();
+                    CloseAll(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void ToolsRefreshRateAndILogCurveSweepTheCurrentAndPlotThePower()
+        {
+            using (var sim = SimLaser.Start("gen5"))
+            {
+                var panel = OpenPanel(sim, true, out Level0Form form);
+                try
+                {
+                    var more = More(panel);
+                    Menu(more, "fastToolStripMenuItem");
+                    Assert.False(Item(more, "fastToolStripMenuItem").Enabled);
+                    int before = sim.ReceivedCommands().Count(c => c == "ra?");
+                    Ui.Pump(1000);
+                    Assert.InRange(sim.ReceivedCommands().Count(c => c == "ra?") - before, 5, 11);
+
+                    Menu(more, "iLoggCurveToolStripMenuItem");
+                    ILog ilog = null;
+                    Assert.True(Ui.WaitUntil(() => (ilog = Application.OpenForms.OfType<ILog>().FirstOrDefault()) != null));
+                    NumericUpDown UpDown(string name) => Ui.All<NumericUpDown>(ilog).First(n => n.Name == name);
+                    UpDown("numericUpDownSamples").Value = 10;
+                    UpDown("numericUpDownDelay").Value = 0.2m;
+                    UpDown("numericUpDownStartCurrent").Value = 1;
+                    UpDown("numericUpDownEndCurrent").Value = 2;
+                    Click(ilog, "startButton");
+                    Assert.True(Ui.WaitUntil(() => Text(ilog, "labelSample") == "10", 20000));
+                    var points = Ui.All<System.Windows.Forms.DataVisualization.Charting.Chart>(ilog).Single().Series["Data"].Points;
+                    Assert.Equal(10, points.Count);
+                    Assert.Equal(1.0, points[0].XValue, 3);
+                    Assert.Equal(30.0, points[0].YValues[0], 1);      // (1.0 A - 0.8 A) * 150 mW/A
+                    Assert.Equal(2.0, points[9].XValue, 3);
+                    Assert.Equal(180.0, points[9].YValues[0], 1);
+                    // The laser is left as the sweep found it: off, at 1.5 A.
+                    Assert.True(Ui.WaitUntil(() => sim.Get("phase") == "off" && sim.Get("lc") == "1.5"));
+
+                    Menu(more, "defaultToolStripMenuItem");
+                    Assert.True(Item(more, "fastToolStripMenuItem").Enabled);
+                    before = sim.ReceivedCommands().Count(c => c == "ra?");
+                    Ui.Pump(2500);
+                    Assert.InRange(sim.ReceivedCommands().Count(c => c == "ra?") - before, 1, 2);
+                }
+                finally
+                {
+                    CloseAll(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void BaudChoiceSwitchesTheLaserAndTheHostPortTogether()
+        {
+            using (var sim = SimLaser.Start("gen5"))
+            {
+                var panel = OpenPanel(sim, true, out Level0Form form);
+                try
+                {
+                    var baud = Ui.All<ComboBox>(panel).First(c => c.Name == "cmbBaud");
+                    Assert.True(baud.Visible);
+                    Assert.Equal("115200", baud.SelectedItem.ToString());
+                    baud.SelectedIndex = 0;
+                    Assert.Equal("19200", sim.Get("baud"));
+                    Assert.Equal(19200, panel.Laser.BaudRate);
+
+                    // The same panel keeps reading the laser, now at 19200 baud.
+                    sim.Set("tec1f", "3");
+                    Assert.True(Ui.WaitUntil(() => Text(panel, "tbMessage").Contains("TEC 1 fault")));
+                    Ui.Pump(2500);
+                    Assert.False(panel.IsDisposed);
+                    Assert.Same(panel, Ui.All<Level1BaseControl>(form).Single());
+                }
+                finally
+                {
+                    CloseAll(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void Gen4PanelReadsTheSerialNumberThoughItHasNoModelCommand()
+        {
+            using (var sim = SimLaser.Start("gen4"))
+            {
+                var panel = OpenPanel(sim, false, out Level0Form form);
+                try
+                {
+                    Assert.Equal("SIM-G4-0001", Text(panel, "lbSerialNumberWrite"));
+                    Assert.Equal("N/A", Text(panel, "lbModelNumberWrite"));
+                }
+                finally
+                {
+                    CloseAll(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void AutostartListShowsUnknownWhenTheReadAllReplyDoesNotFitTheLaser()
+        {
+            // A laser identified as a Gen5b (Rumba) that answers the Gen5 read-all layout, as one
+            // connected by hand as the wrong type does: its autostart state stays unknown.
+            string profile = Path.Combine(Path.GetTempPath(), "gen5-as-gen5b.txt");
+            File.WriteAllText(profile, File.ReadAllText(Path.Combine(SimLaser.RepoRoot, "stubs", "laser-sim", "profiles", "gen5.txt"))
+                .Replace("gfv? 5.123", "gfv? 5.0123").Replace("glm? 0532-05-01", "glm? 1064-05-01"));
+            using (var sim = SimLaser.Start(profile))
+            {
+                var panel = OpenPanel(sim, false, out Level0Form form);
+                try
+                {
+                    var list = Ui.All<ListBox>(More(panel)).First(l => l.Name == "lbAutostartState");
+                    Assert.True(Ui.WaitUntil(() => "Unknown".Equals(list.SelectedItem)));
+                }
+                finally
+                {
+                    CloseAll(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void TorModeMenuOffersReprateAndBurstButNoConstantPowerAndSendsTheRate()
+        {
+            using (var sim = SimLaser.Start("tor"))
+            {
+                sim.Set("mlf", "50000");
+                var panel = OpenPanel(sim, false, out Level0Form form);
+                try
+                {
+                    var menu = ModeMenu(panel);
+                    Assert.Equal(new[] { "Current mode", "Reprate mode", "Burst mode" },
+                                 menu.Cast<ToolStripItem>().Where(i => i.Available).Select(i => i.Name));
+                    Assert.False(Field<Label>(panel, "lblLaserPower").Visible);
+                    menu["Reprate mode"].PerformClick();
+                    Assert.True(Ui.WaitUntil(() => sim.Get("om") == "2"));
+                    var box = Ui.All<TextBox>(Ui.All<ReprateModeControl>(panel).Single(c => c.Visible)).First(t => t.Name == "tbSetRepRate");
+                    Enter(box, "20000");
+                    Assert.True(Ui.WaitUntil(() => sim.ReceivedCommands().SkipWhile(c => c != "slf 20000").Contains("glf?") && sim.Get("lf") == "20000"));
+                }
+                finally
+                {
+                    CloseAll(form);
+                }
+            }
+        }
+    }
+}
