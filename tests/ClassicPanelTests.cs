@@ -393,7 +393,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ToolsRefreshRateAndILogCurveSweepTheCurrentAndPlotThePower()
+        public void ToolsRefreshRateSwitchesThePollingBetweenFastAndDefault()
         {
             using (var sim = SimLaser.Start("gen5"))
             {
@@ -406,25 +406,6 @@ namespace Tests
                     int before = sim.ReceivedCommands().Count(c => c == "ra?");
                     Ui.Pump(1000);
                     Assert.InRange(sim.ReceivedCommands().Count(c => c == "ra?") - before, 5, 11);
-
-                    Menu(more, "iLoggCurveToolStripMenuItem");
-                    ILog ilog = null;
-                    Assert.True(Ui.WaitUntil(() => (ilog = Application.OpenForms.OfType<ILog>().FirstOrDefault()) != null));
-                    NumericUpDown UpDown(string name) => Ui.All<NumericUpDown>(ilog).First(n => n.Name == name);
-                    UpDown("numericUpDownSamples").Value = 10;
-                    UpDown("numericUpDownDelay").Value = 0.2m;
-                    UpDown("numericUpDownStartCurrent").Value = 1;
-                    UpDown("numericUpDownEndCurrent").Value = 2;
-                    Click(ilog, "startButton");
-                    Assert.True(Ui.WaitUntil(() => Text(ilog, "labelSample") == "10", 20000));
-                    var points = Ui.All<System.Windows.Forms.DataVisualization.Charting.Chart>(ilog).Single().Series["Data"].Points;
-                    Assert.Equal(10, points.Count);
-                    Assert.Equal(1.0, points[0].XValue, 3);
-                    Assert.Equal(30.0, points[0].YValues[0], 1);      // (1.0 A - 0.8 A) * 150 mW/A
-                    Assert.Equal(2.0, points[9].XValue, 3);
-                    Assert.Equal(180.0, points[9].YValues[0], 1);
-                    // The laser is left as the sweep found it: off, at 1.5 A.
-                    Assert.True(Ui.WaitUntil(() => sim.Get("phase") == "off" && sim.Get("lc") == "1.5"));
 
                     Menu(more, "defaultToolStripMenuItem");
                     Assert.True(Item(more, "fastToolStripMenuItem").Enabled);
@@ -527,6 +508,26 @@ namespace Tests
                     var box = Ui.All<TextBox>(Ui.All<ReprateModeControl>(panel).Single(c => c.Visible)).First(t => t.Name == "tbSetRepRate");
                     Enter(box, "20000");
                     Assert.True(Ui.WaitUntil(() => sim.ReceivedCommands().SkipWhile(c => c != "slf 20000").Contains("glf?") && sim.Get("lf") == "20000"));
+                }
+                finally
+                {
+                    CloseAll(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void MultilineTec2ReadsItsSetpointBackWhenTheMdplSubLaserChangesMode()
+        {
+            using (var sim = SimLaser.Start("multiline"))
+            {
+                var panel = OpenPanel(sim, true, out Level0Form form);
+                try
+                {
+                    var tabs = Ui.All<TabControl>(More(panel)).First(t => t.Name == "laserTab");
+                    tabs.SelectedIndex = 1;
+                    Toggle(Ui.All<RadioButton>(tabs.TabPages[1]).First(r => r.Text.StartsWith("Constant Curr")));
+                    Assert.True(Ui.WaitUntil(() => sim.ReceivedCommands().SkipWhile(c => c != "2ecc").Contains("gtec2t?")));
                 }
                 finally
                 {

@@ -36,7 +36,7 @@ namespace Tests
                 laser = Registry.Instance.MvcFactory.CreateLaserModelObject(new LaserType(platform, head));
                 laser.SetupWith(handler);
                 laser.Connect();
-                Assert.True(Ui.WaitUntil(() => laser.SerialNumber != "" && laser.IsMessageQueueEmpty()), sim.Port + " sn=" + laser.SerialNumber + " q=" + laser.IsMessageQueueEmpty() + " cmds=" + string.Join(",", sim.ReceivedCommands().Take(40)));
+                Assert.True(Ui.WaitUntil(() => laser.SerialNumber != "" && laser.IsMessageQueueEmpty()));
                 body(sim, laser);
             }
             finally

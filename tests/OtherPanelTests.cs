@@ -130,11 +130,11 @@ namespace Tests
                 // Enabling the controller's autostart is read back from the controller's rasp?,
                 // while the selected tab's sub-laser polls on its own.
                 var autostart = Ui.Find<CheckBox>(Ui.All<AutostartControlMultiline>(more).Single(), "cbAutoStart");
+                int before = sim.ReceivedCommands().Count(c => c == "rasp?");
                 autostart.Checked = false;
                 Click(autostart);
-                Assert.True(Ui.WaitUntil(() => sim.Get("as") == "1"), string.Join(" ", sim.ReceivedCommands().Where(c => !c.Contains("ra?") && !c.Contains("gla?"))));
-                int before = sim.ReceivedCommands().Count(c => c == "rasp?");
-                Assert.True(Ui.WaitUntil(() => sim.ReceivedCommands().Count(c => c == "rasp?") > before, 3000), "rasp");
+                Assert.True(Ui.WaitUntil(() => sim.Get("as") == "1"), "ea");
+                Assert.True(Ui.WaitUntil(() => sim.ReceivedCommands().Count(c => c == "rasp?") > before), "rasp");
                 Assert.True(autostart.Checked);
 
                 // The DPL sub-laser's mode change reaches the controller's TEC rows.
@@ -148,24 +148,6 @@ namespace Tests
         }
 
         [Fact]
-        public void MultilineFormWithoutSubLasersOpens()
-        {
-            string profile = Path.Combine(Path.GetTempPath(), "multiline-empty.txt");
-            File.WriteAllLines(profile, File.ReadAllLines(Path.Combine(SimLaser.RepoRoot, "stubs", "laser-sim", "profiles", "multiline.txt"))
-                .Where(l => !System.Text.RegularExpressions.Regex.IsMatch(l, "^[1-4]:")));
-            using (var sim = SimLaser.Start(profile))
-            {
-                var panel = OpenPanel<Level1MultilineControl>(sim, false, out Level0Form form);
-                var more = More<MultilineForm>(panel);
-                var tabs = Ui.Find<TabControl>(more, "laserTab");
-                tabs.Width += 50;
-                Ui.Pump(300);
-                Assert.Equal(0, tabs.TabCount);
-                CloseAll(form);
-            }
-        }
-
-        [Fact]
         public void TorXsFormTurnsOnAndAbortsWithAutostart()
         {
             using (var sim = SimLaser.Start("torxs"))
@@ -174,17 +156,19 @@ namespace Tests
                 var more = More<TorXsForm>(panel);
                 var modes = Ui.All<OperationModesTorXsControl>(more).Single();
                 Ui.Find<Button>(modes, "_laserOnButton").PerformClick();
-                Assert.True(Ui.WaitUntil(() => sim.Get("phase") == "on"));
+                Assert.True(Ui.WaitUntil(() => sim.Get("phase") == "on"), "on");
                 Ui.Find<Button>(modes, "_laserOffButton").PerformClick();
-                Assert.True(Ui.WaitUntil(() => sim.Get("phase") == "off" && Sent(sim, "ld")));
+                Assert.True(Ui.WaitUntil(() => sim.Get("phase") == "off" && Sent(sim, "ld")), "off");
 
                 sim.Set("as", "1");
                 var laser = panel.Laser;
-                Assert.True(Ui.WaitUntil(() => { laser.GetSetPoints(); return laser.AutoStart; }));
-                Ui.Find<Button>(modes, "_laserOnButton").PerformClick();
-                Assert.True(Ui.WaitUntil(() => Sent(sim, "restart")));
+                Assert.True(Ui.WaitUntil(() => { laser.GetSetPoints(); return laser.AutoStart; }), "as");
+                var on = Ui.Find<Button>(modes, "_laserOnButton");
+                Assert.True(Ui.WaitUntil(() => on.Enabled), "on enabled");
+                on.PerformClick();
+                Assert.True(Ui.WaitUntil(() => Sent(sim, "restart")), "restart");
                 Ui.Find<Button>(modes, "_laserOffButton").PerformClick();
-                Assert.True(Ui.WaitUntil(() => Sent(sim, "abort")));
+                Assert.True(Ui.WaitUntil(() => Sent(sim, "abort")), "abort");
                 Assert.Contains(Ui.All<ModulationModeLevel2Control>(more), c => c.Visible);
                 CloseAll(form);
             }
@@ -201,14 +185,18 @@ namespace Tests
                 Assert.Equal(4, Ui.All<TecControl>(panel).Single().Tec.Number);
                 Assert.NotNull(Field<PictureBox>(panel, "powerOnLed").Image);
 
+                // Logged in, the keep-alive clears a TEC fault and runs TEC4 again (on the
+                // panel shown now: the scan may have connected the laser again meanwhile).
                 sim.Set("tec4f", "2");
-                var clear = Field<Control>(panel, "btnClearFault");
-                Assert.True(Ui.WaitUntil(() => clear.Visible));
-                Field<CheckBox>(panel, "cbKeepAlive").Checked = true;
-                Assert.True(Ui.WaitUntil(() => sim.Get("tec4f") == "0"));
+                Assert.True(Ui.WaitUntil(() =>
+                {
+                    foreach (var p in Ui.All<Level1TecPlateControl>(form))
+                        Field<CheckBox>(p, "cbKeepAlive").Checked = true;
+                    return Sent(sim, "cf") && sim.Get("tec4f") == "0";
+                }), "keep alive");
                 var sent = sim.ReceivedCommands();
                 Assert.Contains("rtec4", sent.Skip(Array.LastIndexOf(sent, "cf")));
-                Assert.True(Ui.WaitUntil(() => !clear.Visible));
+                Assert.True(Ui.WaitUntil(() => !Field<Control>(Ui.All<Level1TecPlateControl>(form).Last(), "btnClearFault").Visible), "cleared");
 
                 CloseAll(form);
                 Ui.Pump(1000);

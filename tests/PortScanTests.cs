@@ -159,7 +159,7 @@ namespace Tests
             var seen = new List<string>();
             try
             {
-                Assert.True(Ui.WaitUntil(() => Panels(form, sim.Port).Length == 1, 20000), "L162 " + string.Join(",", new PortSettingsFile().GetIgnoredPorts().Where(p => !p.StartsWith("/dev/ttyS"))));
+                Assert.True(Ui.WaitUntil(() => Panels(form, sim.Port).Length == 1, 20000));
                 Field<Button>(form, "btnPortSettings").PerformClick();
                 var settings = Field<Form>(form, "PortSettingsAdvancedGUI");
                 var available = Field<ComboBox>(settings, "addPortIgnoreList");
@@ -170,7 +170,7 @@ namespace Tests
                 Field<Button>(settings, "buttonClose").PerformClick();
                 // Hiding the window hands the focus back to the main window (no window manager here).
                 typeof(Form).GetMethod("OnDeactivate", Hidden).Invoke(settings, new object[] { EventArgs.Empty });
-                Assert.True(Ui.WaitUntil(() => Panels(form, sim.Port).Length == 0, 20000), "L173 " + string.Join(",", new PortSettingsFile().GetIgnoredPorts().Where(p => !p.StartsWith("/dev/ttyS"))));
+                Assert.True(Ui.WaitUntil(() => Panels(form, sim.Port).Length == 0, 20000));
                 Assert.Contains(sim.Port, Field<Label>(form, "excludedPorts").Text);
                 Assert.StartsWith("Excluded ports: ", Field<Label>(form, "excludedPorts").Text);
                 Assert.Contains(sim.Port, new PortSettingsFile().GetIgnoredPorts());
@@ -181,7 +181,7 @@ namespace Tests
                 excluded.SelectedItem = sim.Port;
                 Field<Button>(settings, "buttonRemove").PerformClick();
                 Assert.DoesNotContain(sim.Port, new PortSettingsFile().GetIgnoredPorts());
-                Assert.True(Ui.WaitUntil(() => Panels(form, sim.Port).Length == 1, 20000), "L184 " + string.Join(",", new PortSettingsFile().GetIgnoredPorts().Where(p => !p.StartsWith("/dev/ttyS"))));
+                Assert.True(Ui.WaitUntil(() => Panels(form, sim.Port).Length == 1, 20000));
             }
             finally { Close(form); sim.Dispose(); }
         }

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using SelraTo;
 using SelraTo.Gui;
 using Tests.Support;
+using static Tests.Support.FormDriver;
 using Xunit;
 
 namespace Tests
@@ -15,79 +16,7 @@ namespace Tests
     /// </summary>
     public class SelraToTests
     {
-        /// <summary>The private field name of o (declared in its class or a base class).</summary>
-        static T F<T>(object o, string name)
-        {
-            for (var t = o.GetType(); ; t = t.BaseType)
-            {
-                var f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
-                if (f != null)
-                    return (T)f.GetValue(o);
-            }
-        }
-
-        static void Raise(Control c, string method, EventArgs e) =>
-            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
-
-        /// <summary>Types the text into the box and presses Enter.</summary>
-        static void Enter(TextBox tb, string text)
-        {
-            tb.Text = text;
-            Raise(tb, "OnKeyPress", new KeyPressEventArgs('\r'));
-        }
-
-        /// <summary>A user's click on a check box: it toggles, then Click is raised.</summary>
-        static void Click(CheckBox cb) => Raise(cb, "OnClick", EventArgs.Empty);
-
-        /// <summary>Runs act on the next modal window whose type is named typeName, once it shows.</summary>
-        static void OnDialog(string typeName, Action<Form> act)
-        {
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                var f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == typeName && x.Visible);
-                if (f == null) return;
-                timer.Stop();
-                timer.Dispose();
-                act(f);
-            };
-            timer.Start();
-        }
-
-        /// <summary>Closes the next message box and returns its text through the result.</summary>
-        static Func<string> OnMessageBox()
-        {
-            string text = null;
-            OnDialog("MessageBoxForm", f => { text = F<string>(f, "msgbox_text"); f.Close(); });
-            return () => text;
-        }
-
-        static void Login(MainForm form, string password)
-        {
-            OnDialog("LogInDlg", d =>
-            {
-                Ui.Find<TextBox>(d, "tbPassword").Text = password;
-                Ui.Find<Button>(d, "btnOk").PerformClick();
-            });
-            F<ToolStripMenuItem>(form, "loginToolStripMenuItem").PerformClick();
-        }
-
-        /// <summary>Starts the program's main window and sets the port in Tools > Options.</summary>
-        static MainForm Start(string port)
-        {
-            var form = new MainForm();
-            form.Show();
-            Application.DoEvents();
-            OnDialog("OptionsDlg", d =>
-            {
-                var dlg = (OptionsDlg)d;
-                dlg.SerialPortName = port;
-                dlg.SerialBaudRate = 115200;
-                Ui.Find<Button>(d, "buttonOk").PerformClick();
-            });
-            F<ToolStripMenuItem>(form, "optionsToolStripMenuItem").PerformClick();
-            return form;
-        }
+        static MainForm Start(string port) => Start<MainForm>(port);
 
         /// <summary>Starts the program, connects it to the simulated laser and waits until it is filled.</summary>
         static MainForm Connect(SimLaser sim, bool login = false)
@@ -255,17 +184,6 @@ namespace Tests
             }
         }
 
-        /// <summary>Enters the path in the next file dialog (Mono's) and accepts it.</summary>
-        static void OnFileDialog(string path)
-        {
-            OnDialog("DialogForm", f =>
-            {
-                var dialog = F<CommonDialog>(f, "owner");
-                F<ComboBox>(dialog, "fileNameComboBox").Text = path;
-                F<Button>(dialog, "openSaveButton").PerformClick();
-            });
-        }
-
         [Fact]
         public void Job6_LoginAndLogout()
         {
@@ -291,13 +209,6 @@ namespace Tests
                 }
                 finally { form.Close(); }
             }
-        }
-
-        static T Open<T>(MainForm form, string menu) where T : Form
-        {
-            F<ToolStripMenuItem>(form, menu).PerformClick();
-            Application.DoEvents();
-            return Application.OpenForms.OfType<T>().Single(f => f.Visible);
         }
 
         [Fact]

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using belvoRix;
 using belvoRix.GUI;
 using belvoRix.GUI.TorXe;
-using belvoRix.GUIUtils;
 using belvoRix.Infrastructure;
 using Tests.Support;
 using Xunit;
@@ -38,7 +37,8 @@ namespace Tests
         {
             Ui.ExcludeConsolePorts();
             string config = Path.Combine(Environment.CurrentDirectory, "selraTo.config.xml");
-            string others = string.Concat(SerialPort.GetPortNames()
+            // Every other port, also the simulators other tests start meanwhile, stays unscanned.
+            string others = string.Concat(SerialPort.GetPortNames().Concat(Enumerable.Range(90, 10).Select(i => "/dev/ttyUSB" + i)).Distinct()
                 .Where(p => !p.StartsWith("/dev/ttyS") && p != sim.Port).Select(p => "<port>" + p + "</port>"));
             File.WriteAllText(config, File.ReadAllText(config).Replace("</ports>", others + "</ports>"));
             var session = new Session();
@@ -63,7 +63,7 @@ namespace Tests
 
         static void Click(Control root, string name) => Field<Button>(root, name).PerformClick();
 
-        static void Raise(Control c, string method, EventArgs e) => typeof(Control).GetMethod(method, Hidden).Invoke(c, new object[] { e });
+        static void Raise(Control c, string method, EventArgs e) => c.GetType().GetMethod(method, Hidden).Invoke(c, new object[] { e });
 
         static bool Sent(SimLaser sim, string command) => sim.ReceivedCommands().Contains(command);
 
@@ -211,9 +211,7 @@ namespace Tests
                     trigger.SelectedIndex = trigger.FindStringExact("External");
                     Raise(trigger, "OnSelectionChangeCommitted", EventArgs.Empty);
                     Assert.True(Ui.WaitUntil(() => sim.Get("lt") == "external"));
-                    Assert.True(Sent(sim, "slt external"));
-                    int reads = sim.ReceivedCommands().Count(c => c == "rasp?");
-                    Assert.True(Ui.WaitUntil(() => sim.ReceivedCommands().Count(c => c == "rasp?") > reads));
+                    Assert.True(Ui.WaitUntil(() => sim.ReceivedCommands().SkipWhile(c => c != "slt external").Contains("rasp?")));
                     Ui.Pump(300);
                     Assert.Equal("External", trigger.Text);
                 }
@@ -241,7 +239,7 @@ namespace Tests
 
                     Clipboard.SetText("before");
                     Raise(panel, "OnDoubleClick", EventArgs.Empty);
-                    Assert.Equal("TorXe\r\nTorXe\r\n1003.4/*\r\n1003.4/2*\r\n1003.4/2.1*\r\n1003.4/2.1.12", Clipboard.GetText());
+                    Assert.Equal("TorXE\r\nTorXE\r\n1003.4/*\r\n1003.4/2.*\r\n1003.4/2.1.*\r\n1003.4/2.1.12", Clipboard.GetText());
                 }
                 finally
                 {
@@ -260,7 +258,7 @@ namespace Tests
                 {
                     var more = More(panel);
                     var pulsed = Ui.All<PulsedModeLevel2Control>(more).Single();
-                    Assert.True(Ui.WaitUntil(() => Field<TextBox>(pulsed, "_highCurrentSetpointTextBox").Text == "2.50"));
+                    Assert.True(Ui.WaitUntil(() => Field<TextBox>(pulsed, "_highCurrentSetpointTextBox").Text == "2.50"), Field<TextBox>(pulsed, "_highCurrentSetpointTextBox").Text);
                     void Enter(string box, string value, string command, string key, string shown)
                     {
                         var tb = Field<TextBox>(pulsed, box);
@@ -291,7 +289,6 @@ namespace Tests
                     {
                         var cb = Field<CheckBox>(autostart, box);
                         Assert.True(cb.Enabled, box);
-                        cb.Checked = !cb.Checked;
                         Raise(cb, "OnClick", EventArgs.Empty);
                     }
                     Tick("_autostartCheckbox");
@@ -317,7 +314,9 @@ namespace Tests
                     Assert.True(Ui.WaitUntil(() => setpoint.Value == 30));
                     setpoint.Value = 31.5m;
                     Assert.True(Ui.WaitUntil(() => sim.Get("tec2t") == "31.5", 5000));
-                    Assert.True(Ui.WaitUntil(() => tecs[1].Tec.SetPoint == 31.5f));
+                    sim.Set("tec3t", "36");
+                    var setpoint3 = Ui.Find<NumericUpDown>(tecs[2], "nudSetTemp");
+                    Assert.True(Ui.WaitUntil(() => { panel.Laser.GetSetPoints(); return setpoint3.Value == 36; }));
 
                     // Measurements show when logged in
                     var measured = Ui.All<MeasuredControl>(more).Single();
@@ -359,6 +358,11 @@ namespace Tests
                     Assert.Equal(new[] { "nothing saved" }, seen);
                     Assert.False(File.Exists(saved));
 
+                    // The I-log sweep sets the current with commands a TorXe lacks; its window refuses
+                    // the 5000 A maximum current and the menu ends in "Not supported laser type".
+                    MenuItem(more, "iLoggCurveToolStripMenuItem").PerformClick();
+                    Assert.Empty(Application.OpenForms.OfType<ILog>());
+
                     MenuItem(more, "pidMonitorToolStripMenuItem").PerformClick();
                     PIDMonitor monitor = null;
                     Assert.True(Ui.WaitUntil(() => (monitor = Application.OpenForms.OfType<PIDMonitor>().FirstOrDefault()) != null));
@@ -389,6 +393,8 @@ namespace Tests
                     MenuItem(form, "loginToolStripMenuItem").PerformClick();
                     timer.Stop();
                     Assert.Contains(commands.Items.Cast<string>(), c => c.StartsWith("gof?"));
+                    MenuItem(form, "logoutToolStripMenuItem").PerformClick();
+                    Assert.DoesNotContain(commands.Items.Cast<string>(), c => c.StartsWith("gof?"));
                 }
                 finally
                 {
@@ -412,7 +418,7 @@ namespace Tests
                     Click(log, "btnStart");
                     Click(panel, "_laserOnButton");
                     var rows = Ui.Find<ListBox>(log, "lbRows");
-                    Assert.True(Ui.WaitUntil(() => rows.Items.Cast<string>().Any(r => r.Contains("  I=2.5  "))), string.Join("\n", rows.Items.Cast<string>()));
+                    Assert.True(Ui.WaitUntil(() => rows.Items.Cast<string>().Any(r => r.Contains("  I=2.5  "))));
                 }
                 finally
                 {

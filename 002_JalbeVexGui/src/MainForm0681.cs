@@ -63,7 +63,7 @@ namespace JalbeVex.Gui
 
 		public delegate void UpdateSerialData(object objSender, LaserUpdatedEvent dataReceivedEventArgs);
 
-		private SelraTo.Laser.SelraTo selraTo;
+		private SelraTo.SelraTo selraTo;
 		SelraTo.Laser.LaserCommon laser = null;
 
 		private LogTerm _log = null;
@@ -121,7 +121,7 @@ namespace JalbeVex.Gui
 
 			InitializeComponent();
 
-			selraTo = new SelraTo.Laser.SelraTo();
+			selraTo = new SelraTo.SelraTo();
 
 			// load bitmaps for LEDs
 			// get stream to resource
@@ -227,28 +227,28 @@ namespace JalbeVex.Gui
 
 			switch (e.CommandResponse.CommandId)
 			{
-			case CommandId.CommandClearFault :
+			case CommandId.ClearFault :
 				break;
 
-			case CommandId.CommandCurrent :
+			case CommandId.EnterCcMode :
 				break;
 
-			case CommandId.CommandInputSwitchEnable :
-			case CommandId.CommandInputSwitchDisable :
-			case CommandId.CommandLoia :
+			case CommandId.Enable5VDirectInputStart :
+			case CommandId.Disable5VDirectInputStart :
+			case CommandId.GetDirectInputEnableState :
 				break;
 
-			case CommandId.CommandLaserOn :
+			case CommandId.LaserDiodeEnable :
 				buttonLaserOn.Enabled = false;
 				buttonLaserOff.Enabled = true;
 				break;
 
-			case CommandId.CommandLaserOff :
+			case CommandId.LaserDisable :
 				buttonLaserOn.Enabled = true;
 				buttonLaserOff.Enabled = false;
 				break;
 
-			case CommandId.CommandAutostartDisable :
+			case CommandId.GetAutostartState :
 				// Mirrors the autostart flag reported by the laser. Manual on/off is only offered
 				// while autostart is off, and Abort, Restart and CDRH only while it is on.
 				cbAutostartEnable.Checked = laser.AutoStart;
@@ -260,70 +260,70 @@ namespace JalbeVex.Gui
 				buttonRestart.Enabled = laser.AutoStart;
 				break;
 
-			case CommandId.CommandAutostartEnable :
+			case CommandId.DisableAutostart :
 				buttonLaserOn.Enabled = true;
 				buttonLaserOff.Enabled = false;
 				break;
 
-			case CommandId.CommandWup :
+			case CommandId.GetAutostartWarmUpCurrent :
 				tbSetWarmUpCurrent.Text = Math.Round(laser.WarmUpCurrent, 0).ToString("0", new CultureInfo("en-US"));
 				break;
 
-			case CommandId.CommandUptime :
+			case CommandId.GetWarmUpDelay :
 				tbSetWarmUpTime.Text = laser.WarmUpTime.ToString("0", new CultureInfo("en-US"));
 				break;
 
-			case CommandId.CommandIset :
+			case CommandId.GetLaserCurrent :
 				tbSetCurrent.Text = Math.Round(laser.LaserCurrentSetPoint, 0).ToString("0", new CultureInfo("en-US"));
 				break;
 
-			case CommandId.CommandI :
+			case CommandId.ReadLaserCurrent :
 				tbCurrent.Text = Math.Round(laser.LaserCurrent, 0).ToString("0", new CultureInfo("en-US"));
 				break;
 
-			case CommandId.CommandTc1 :
+			case CommandId.ReadTec1Temperature :
 				// Update temperature display
 				tbTec1Temp.Text = tecs[0].Temp.ToString("0.00", new CultureInfo("en-US"));
 				SetReadTempToolTip(tbTec1Temp, 0, tecs);
 				break;
 
-			case CommandId.CommandTc2 :
+			case CommandId.ReadTec2Temperature :
 				tbTec2Temp.Text = tecs[1].Temp.ToString("0.00", new CultureInfo("en-US"));
 				SetReadTempToolTip(tbTec2Temp, 1, tecs);
 				break;
 
-			case CommandId.CommandTc3 :
+			case CommandId.ReadTec3Temperature :
 				tbTec3Temp.Text = tecs[2].Temp.ToString("0.00", new CultureInfo("en-US"));
 				SetReadTempToolTip(tbTec3Temp, 2, tecs);
 				break;
 
-			case CommandId.CommandTec1Enable :
+			case CommandId.GetTec1EnabledState :
 				cbTec1Ena.Checked = tecs[0].Enabled;
 				break;
 
-			case CommandId.CommandTec2Enable :
+			case CommandId.GetTec2EnabledState :
 				cbTec2Ena.Checked = tecs[1].Enabled;
 				break;
 
-			case CommandId.CommandTec3Enable :
+			case CommandId.GetTec3EnabledState :
 				cbTec3Ena.Checked = tecs[2].Enabled;
 				break;
 
-			case CommandId.CommandTec1Drive :
+			case CommandId.ReadTec1Drive :
 				tbTec1Drive.Text = tecs[0].Drive.ToString("0.00", new CultureInfo("en-US"));
 				break;
 
-			case CommandId.CommandTec2Drive :
+			case CommandId.ReadTec2Drive :
 				tbTec2Drive.Text = tecs[1].Drive.ToString("0.00", new CultureInfo("en-US"));
 				break;
 
-			case CommandId.CommandTec3Drive :
+			case CommandId.ReadTec3Drive :
 				tbTec3Drive.Text = tecs[2].Drive.ToString("0.00", new CultureInfo("en-US"));
 				break;
 			
 			// The periodic status reply. It refreshes every reading, LED, fault and mode in one
 			// pass and also drives the LED blink rate.
-			case CommandId.CommandTecRun :
+			case CommandId.ReadAll :
 				lbBoardTemp.Text = laser.BoardTemp.ToString("0.00", new CultureInfo("en-US")) + " °C";
 				// Update temperature display
 				tbTec1Temp.Text = tecs[0].Temp.ToString("0.00", new CultureInfo("en-US"));
@@ -373,12 +373,12 @@ namespace JalbeVex.Gui
 				ParseLedBits(laser.LedBits);
 
 				// update opmode display
-				if (laser.OperatingMode >= 0 && laser.OperatingMode < (int)OperatingMode.mode_count)
+				if ((int)laser.OperatingMode >= 0 && (int)laser.OperatingMode < (int)OperatingMode.mode_count)
 				{
 					ShowOpMode();
 					// Warm-up and final both mean the diode is driven, so only Laser Off is
 					// offered. In other modes Laser On is offered only in manual mode.
-					if (laser.OperatingMode == (int)OperatingMode.mode_final || laser.OperatingMode == (int)OperatingMode.mode_warm_up)
+					if ((int)laser.OperatingMode == (int)OperatingMode.mode_final || (int)laser.OperatingMode == (int)OperatingMode.mode_warm_up)
 				{
 						buttonLaserOff.Enabled = true;
 						buttonLaserOn.Enabled = false; // not valid when laser diode is on
@@ -484,7 +484,7 @@ namespace JalbeVex.Gui
 				}
 				break;
 
-			case CommandId.CommandTcGetSet :
+			case CommandId.ReadAllSetPoints :
 				// Writing Value here raises ValueChanged, which sends this set-point back to the
 				// laser. It also throws if the laser reports a value outside the control's 10 to
 				// 160 range.
@@ -551,34 +551,34 @@ namespace JalbeVex.Gui
 
 				break;
 
-			case CommandId.CommandVersion :
+			case CommandId.GetFirmwareVersion :
 				tsFwVer.Text = laser.FirmwareVersion;
 				break;
 
-			case CommandId.CommandSno :
+			case CommandId.GetSerialNumber :
 				tsSerNo.Text = laser.SerialNumber.ToString();
 				break;
 
-			case CommandId.CommandTec1SetPointChange:
+			case CommandId.SetTec1Temperature:
 				break;
 
-			case CommandId.CommandTec2SetPointChange:
+			case CommandId.SetTec2Temperature:
 				break;
 
-			case CommandId.CommandTec3SetPointChange:
+			case CommandId.SetTec3Temperature:
 				break;
 
-			case CommandId.CommandPchange:
+			case CommandId.GetLaserPower:
 				// Get displayed power set-point
 				tbSetPower.Text = laser.LaserPowerSetPoint.ToString("0.0", new CultureInfo("en-US"));
 				break;
 
-			case CommandId.CommandCmdName:
+			case CommandId.GetCmdName:
 				// Get displayed command file name
 				tbLastCmdFile.Text = laser.CmdName;
 				break;
 
-			case CommandId.CommandLdCalibrated:
+			case CommandId.GetCalibrateLdCurr:
 				// show warning if laser driver is not calibrated
 				if (!laser.LdCalibrated)
 				{
@@ -589,18 +589,18 @@ namespace JalbeVex.Gui
 					toolStripStatusLabelCalibrated.Visible = false;
 				break;
 
-			case CommandId.CommandLogHours :
+			case CommandId.GetOperatingHours :
 				// update operating hours
 				toolStripStatusLabelHours.Text = laser.OperatingHours;
 				break;
 
 
-			case CommandId.CommandFirmBuildDate:
+			case CommandId.GetFirmwareBuildDate:
 				toolTip1.SetToolTip(statusStrip1, "Firmware Date: " + laser.FirmwareDate +
 					"\nFirmware Build Date: " + laser.FirmwareBuildDate);
 				break;
 
-			case CommandId.CommandLightmode:
+			case CommandId.EnterCpMode:
 				break;
 			}
 		}
@@ -711,7 +711,7 @@ namespace JalbeVex.Gui
 		{
 			// Selection follows the laser's mode rather than user input. The index was
 			// range-checked by the caller.
-			lbAutostartState.SelectedIndex = laser.OperatingMode;
+			lbAutostartState.SelectedIndex = (int)laser.OperatingMode;
 		}
 
 		private void connectToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1292,7 +1292,7 @@ namespace JalbeVex.Gui
 			if (fileDlg.ShowDialog() == DialogResult.OK)
 			{
 				string strResult = String.Empty;
-				if (laser.SaveCommand(fileDlg.FileName, ref strResult) == false)
+				if (laser.SaveCommand(fileDlg.FileName, out strResult) == false)
 				{
 					MessageBox.Show(strResult, "Error saving file");
 				}
@@ -1313,7 +1313,7 @@ namespace JalbeVex.Gui
 					String strResult = string.Empty;
 					// An error is shown only when the file exists and loading it fails. A missing
 					// file is passed over silently.
-					if (!(!File.Exists(dlg.FileName) || laser.LoadCommand(dlg.FileName, ref strResult)))
+					if (!(!File.Exists(dlg.FileName) || laser.LoadCommand(dlg.FileName, out strResult)))
 					{
 						System.Windows.Forms.MessageBox.Show(strResult, "Script File Error");
 					}	
@@ -1400,7 +1400,7 @@ namespace JalbeVex.Gui
 		{
 			// Any selection the user makes is reverted to the laser's mode. Setting the same index
 			// again does not raise the event, so this does not loop.
-			lbAutostartState.SelectedIndex = laser.OperatingMode;
+			lbAutostartState.SelectedIndex = (int)laser.OperatingMode;
 		}
 
 		private void iPLoggingCurveToolStripMenuItem_Click(object sender, EventArgs e)

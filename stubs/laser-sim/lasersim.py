@@ -307,8 +307,8 @@ class Dev:
         elif name.endswith('?'):
             if name in s and not args: return s[name]
             return s.get((name[1:-1] if name[0] == 'g' else name) + args, '0')   # gwlvec? 1 -> wlvec1
-        elif name[0] == 's' and args:
-            s[name[1:]] = args
+        elif name[0] == 's' and args:          # a quoted argument ("name") is a string
+            s[name[1:]] = args.strip('"')
         elif name[0] in 'ed' and not args and len(name) > 1:
             s[name[1:]] = '1' if name[0] == 'e' else '0'
         return 'OK'

@@ -67,6 +67,8 @@ namespace belvoRix.GUI
 
             // This subscription is removed only in the finalizer.
             _laser.LaserUpdatedEvent += OnLaserCommandResponse;
+            _session.LoggedIn += HandleLoginEvent;
+            _session.LoggedOut += HandleLogoutEvent;
 
             // Needs at least one runmode, and the first one must be a PulsedRunmode, or this cast
             // throws and the control is never built.

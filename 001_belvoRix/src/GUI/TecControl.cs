@@ -149,10 +149,7 @@ namespace belvoRix.GUI
                     if (_laser.Head == LaserHead.Multiline)
                         ((GenMultiline)_laser).SetModulationTec(setModTemp);
 
-                    // Calls GetTec<n>Temp by name through reflection, e.g. cooler 2 calls
-                    // GetTec2Temp; a missing method of that name makes GetMethod return null and
-                    // Invoke throw.
-                    typeof(Laser).GetMethod("GetTec" + _tec.Number.ToString() + "Temp").Invoke(_laser, null); // To update temp readback in tec (modulation).
+                    _laser.GetTecTemperatureSetpoint(_tec.Number); // To update temp readback in tec (modulation).
                     break;
 
                 case CommandId.EnterModMode:
@@ -162,7 +159,7 @@ namespace belvoRix.GUI
                     if (_laser.Head == LaserHead.Multiline)
                         ((GenMultiline)_laser).SetModulationTec(setModTemp);
 
-                    typeof(Laser).GetMethod("GetTec" + _tec.Number.ToString() + "Temp").Invoke(_laser, null); // To update temp readback in tec (modulation).
+                    _laser.GetTecTemperatureSetpoint(_tec.Number); // To update temp readback in tec (modulation).
 
                     break;
                 case CommandId.ReadAll:

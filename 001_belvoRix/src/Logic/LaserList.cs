@@ -116,6 +116,7 @@ namespace belvoRix.Logic
             insertWatcher?.Start();
             removeWatcher?.Start();
             Thread scanThread = new Thread(scanPorts);
+            scanningPorts = true;
             scanThread.Start();
 
             // One initial release, so the first scan starts at once instead of after the 2000ms
@@ -128,7 +129,6 @@ namespace belvoRix.Logic
 
             List<PortServer> removeList = new List<PortServer>();
 
-            scanningPorts = true;
             while (scanningPorts)
             {
                 // Runs before the wait so that port servers for newly appeared ports exist and

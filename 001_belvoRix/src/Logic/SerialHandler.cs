@@ -210,19 +210,27 @@ namespace belvoRix.Logic
         }
 
         /// <summary>
-        /// Mono never raises SerialPort.DataReceived: there a reader thread raises it while the port
-        /// is open and BytesToRead > 0, so the handlers subscribed to it run as on .NET.
+        /// Mono never raises SerialPort.DataReceived: there a reader thread raises it whenever
+        /// BytesToRead > 0, so the handlers subscribed to it run as on .NET. The reader ends when the
+        /// port is closed or opened again (which starts a new reader).
         /// </summary>
         static void StartMonoDataReceived(SerialPort port)
         {
             if (Type.GetType("Mono.Runtime") == null)
                 return;
-            var raise = typeof(SerialPort).GetMethod("OnDataReceived", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new[] { typeof(SerialDataReceivedEventArgs) }, null);
+            var raise = (Action<SerialDataReceivedEventArgs>)Delegate.CreateDelegate(typeof(Action<SerialDataReceivedEventArgs>), port, "OnDataReceived");
+            System.IO.Stream stream = port.BaseStream;
             new Thread(() =>
             {
-                while (port.IsOpen)
+                while (true)
                 {
-                    try { if (port.BytesToRead > 0) raise.Invoke(port, new object[] { null }); } catch { }
+                    int bytes;
+                    try { bytes = port.IsOpen && port.BaseStream == stream ? port.BytesToRead : -1; }
+                    catch (Exception) { bytes = -1; }
+                    if (bytes < 0)
+                        return;
+                    if (bytes > 0)
+                        raise(null);
                     Thread.Sleep(5);
                 }
             }) { IsBackground = true }.Start();

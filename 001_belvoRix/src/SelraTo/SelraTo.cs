@@ -84,5 +84,23 @@ namespace SelraTo
             }
             return null;
         }
+
+        /// <summary>
+        /// Opens the port and asks the firmware version as ConnectLaser does; a generation 6 reply
+        /// gives the 06-81 laser (3 TECs). Returns null otherwise, with the port closed.
+        /// </summary>
+        public LaserCommon ConnectLaser0681(string portName, int baudRate)
+        {
+            var serialHandler = new SerialHandler();
+            if (!serialHandler.OpenSerialPort(portName, baudRate))
+                return null;
+
+            string ver = serialHandler.SendCommandAndWaitForResponse(getFirmwareVersion);
+            if (ver.StartsWith("6"))
+                return new Gen06_81Laser(serialHandler);
+
+            serialHandler.CloseSerialPort();
+            return null;
+        }
     }
 }

@@ -74,7 +74,7 @@ namespace belvoRix.Logic.Lasers
             ParseReadTecRunningResponse(ReadAllResult["tec5_running"], 4);
 
             ParseReadLaserDiodeVoltageResponse(ReadAllResult["voltage_reading"]);
-            ParseGetHighLaserCurrentResponse(ReadAllResult["current_reading"]);
+            ParseReadLaserCurrentResponse(ReadAllResult["current_reading"]);
             AutostartStateName = ReadAllResult["state"];
             BoardTemp = ReadAllResult["board_temperature_reading"].ToFloat();
         }

@@ -189,7 +189,7 @@ namespace SelraTo.Laser
                         respArray[(int)ReadAllOffset.LASER_OP_MODE],
                         out opMode))
                 {
-                    this.OperatingMode = opMode;
+                    this.OperatingMode = (OperatingMode)opMode;
                 }
 
                 // autostart mode.
@@ -380,66 +380,66 @@ namespace SelraTo.Laser
 
             // Entries are added after the base dictionary, so each CommandId here must not already
             // exist there; Dictionary.Add throws on a duplicate key.
-            LaserCommon.cmdDict.Add(CommandId.GetPidForTec1, new CommandInfo("gpidtec1?", "Get PID parameters for TEC1.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.GetPidForTec2, new CommandInfo("gpidtec2?", "Get PID parameters for TEC2.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.GetPidForTec3, new CommandInfo("gpidtec3?", "Get PID parameters for TEC3.", true, true));
+            LaserCommon.cmdDict[CommandId.GetPidForTec1] = new CommandInfo("gpidtec1?", "Get PID parameters for TEC1.", true, true);
+            LaserCommon.cmdDict[CommandId.GetPidForTec2] = new CommandInfo("gpidtec2?", "Get PID parameters for TEC2.", true, true);
+            LaserCommon.cmdDict[CommandId.GetPidForTec3] = new CommandInfo("gpidtec3?", "Get PID parameters for TEC3.", true, true);
             LaserCommon.cmdDict.Add(CommandId.GetPidForTecld, new CommandInfo("gpidtecld?", "Get PID parameters for TECLD.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.SetPidForTec1, new CommandInfo("spidtec1", "Set PID parameters for TEC1.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.SetPidForTec2, new CommandInfo("spidtec2", "Set PID parameters for TEC2.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.SetPidForTec3, new CommandInfo("spidtec3", "Set PID parameters for TEC3.", true, true));
+            LaserCommon.cmdDict[CommandId.SetPidForTec1] = new CommandInfo("spidtec1", "Set PID parameters for TEC1.", true, true);
+            LaserCommon.cmdDict[CommandId.SetPidForTec2] = new CommandInfo("spidtec2", "Set PID parameters for TEC2.", true, true);
+            LaserCommon.cmdDict[CommandId.SetPidForTec3] = new CommandInfo("spidtec3", "Set PID parameters for TEC3.", true, true);
             LaserCommon.cmdDict.Add(CommandId.SetPidForTecld, new CommandInfo("spidtecld", "Set PID parameters for TECLD.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.SetTec1Temperature, new CommandInfo("stec1t", "Set TEC1 temperature.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.SetTec2Temperature, new CommandInfo("stec2t", "Set TEC2 temperature.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.SetTec3Temperature, new CommandInfo("stec3t", "Set TEC3 temperature.", true, true));
+            LaserCommon.cmdDict[CommandId.SetTec1Temperature] = new CommandInfo("stec1t", "Set TEC1 temperature.", true, true);
+            LaserCommon.cmdDict[CommandId.SetTec2Temperature] = new CommandInfo("stec2t", "Set TEC2 temperature.", true, true);
+            LaserCommon.cmdDict[CommandId.SetTec3Temperature] = new CommandInfo("stec3t", "Set TEC3 temperature.", true, true);
             LaserCommon.cmdDict.Add(CommandId.SetTecldTemperature, new CommandInfo("stecldt", "Set TECLD temperature.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.GetTec1Temperature, new CommandInfo("gtec1t?", "Get TEC1 temperature.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.GetTec2Temperature, new CommandInfo("gtec2t?", "Get TEC2 temperature.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.GetTec3Temperature, new CommandInfo("gtec3t?", "Get TEC3 temperature.", true, true));
+            LaserCommon.cmdDict[CommandId.GetTec1Temperature] = new CommandInfo("gtec1t?", "Get TEC1 temperature.", true, true);
+            LaserCommon.cmdDict[CommandId.GetTec2Temperature] = new CommandInfo("gtec2t?", "Get TEC2 temperature.", true, true);
+            LaserCommon.cmdDict[CommandId.GetTec3Temperature] = new CommandInfo("gtec3t?", "Get TEC3 temperature.", true, true);
             LaserCommon.cmdDict.Add(CommandId.GetTecldTemperature, new CommandInfo("gtecldt?", "Get TECLD temperature.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.ReadTec1Temperature, new CommandInfo("rtec1t?", "Read TEC1 temperature.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.ReadTec2Temperature, new CommandInfo("rtec2t?", "Read TEC2 temperature.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.ReadTec3Temperature, new CommandInfo("rtec3t?", "Read TEC3 temperature.", true, true));
+            LaserCommon.cmdDict[CommandId.ReadTec1Temperature] = new CommandInfo("rtec1t?", "Read TEC1 temperature.", true, true);
+            LaserCommon.cmdDict[CommandId.ReadTec2Temperature] = new CommandInfo("rtec2t?", "Read TEC2 temperature.", true, true);
+            LaserCommon.cmdDict[CommandId.ReadTec3Temperature] = new CommandInfo("rtec3t?", "Read TEC3 temperature.", true, true);
             LaserCommon.cmdDict.Add(CommandId.ReadTecldTemperature, new CommandInfo("rtecldt?", "Read TECLD temperature.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.DisableTec1, new CommandInfo("dtec1", "Disable TEC1.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.DisableTec2, new CommandInfo("dtec2", "Disable TEC2.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.DisableTec3, new CommandInfo("dtec3", "Disable TEC3.", true, true));
+            LaserCommon.cmdDict[CommandId.DisableTec1] = new CommandInfo("dtec1", "Disable TEC1.", true, true);
+            LaserCommon.cmdDict[CommandId.DisableTec2] = new CommandInfo("dtec2", "Disable TEC2.", true, true);
+            LaserCommon.cmdDict[CommandId.DisableTec3] = new CommandInfo("dtec3", "Disable TEC3.", true, true);
             LaserCommon.cmdDict.Add(CommandId.DisableTecld, new CommandInfo("dtecld", "Disable TECLD.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.EnableTec1, new CommandInfo("etec1", "Enable TEC1.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.EnableTec2, new CommandInfo("etec2", "Enable TEC2.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.EnableTec3, new CommandInfo("etec3", "Enable TEC3.", true, true));
+            LaserCommon.cmdDict[CommandId.EnableTec1] = new CommandInfo("etec1", "Enable TEC1.", true, true);
+            LaserCommon.cmdDict[CommandId.EnableTec2] = new CommandInfo("etec2", "Enable TEC2.", true, true);
+            LaserCommon.cmdDict[CommandId.EnableTec3] = new CommandInfo("etec3", "Enable TEC3.", true, true);
             LaserCommon.cmdDict.Add(CommandId.EnableTecld, new CommandInfo("etecld", "Enable TECLD.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.GetTec1EnabledState, new CommandInfo("gtec1es?", "Get TEC1 enable state.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.GetTec2EnabledState, new CommandInfo("gtec2es?", "Get TEC2 enable state.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.GetTec3EnabledState, new CommandInfo("gtec3es?", "Get TEC3 enable state.", true, true));
+            LaserCommon.cmdDict[CommandId.GetTec1EnabledState] = new CommandInfo("gtec1es?", "Get TEC1 enable state.", true, true);
+            LaserCommon.cmdDict[CommandId.GetTec2EnabledState] = new CommandInfo("gtec2es?", "Get TEC2 enable state.", true, true);
+            LaserCommon.cmdDict[CommandId.GetTec3EnabledState] = new CommandInfo("gtec3es?", "Get TEC3 enable state.", true, true);
             LaserCommon.cmdDict.Add(CommandId.GetTecldEnabledState, new CommandInfo("gtecldes?", "Get TECLD enable state.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.RunTec1, new CommandInfo("rtec1", "Run TEC1.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.RunTec2, new CommandInfo("rtec2", "Run TEC2.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.RunTec3, new CommandInfo("rtec3", "Run TEC3.", true, true));
+            LaserCommon.cmdDict[CommandId.RunTec1] = new CommandInfo("rtec1", "Run TEC1.", true, true);
+            LaserCommon.cmdDict[CommandId.RunTec2] = new CommandInfo("rtec2", "Run TEC2.", true, true);
+            LaserCommon.cmdDict[CommandId.RunTec3] = new CommandInfo("rtec3", "Run TEC3.", true, true);
             LaserCommon.cmdDict.Add(CommandId.RunTecld, new CommandInfo("rtecld", "Run TECLD.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.StopTec1, new CommandInfo("stec1", "Stop TEC1.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.StopTec2, new CommandInfo("stec2", "Stop TEC2.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.StopTec3, new CommandInfo("stec3", "Stop TEC3.", true, true));
+            LaserCommon.cmdDict[CommandId.StopTec1] = new CommandInfo("stec1", "Stop TEC1.", true, true);
+            LaserCommon.cmdDict[CommandId.StopTec2] = new CommandInfo("stec2", "Stop TEC2.", true, true);
+            LaserCommon.cmdDict[CommandId.StopTec3] = new CommandInfo("stec3", "Stop TEC3.", true, true);
             LaserCommon.cmdDict.Add(CommandId.StopTecld, new CommandInfo("stecld", "Stop TECLD.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.GetTec1RunState, new CommandInfo("gtec1rs?", "Get TEC1 run state.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.GetTec2RunState, new CommandInfo("gtec2rs?", "Get TEC2 run state.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.GetTec3RunState, new CommandInfo("gtec3rs?", "Get TEC3 run state.", true, true));
+            LaserCommon.cmdDict[CommandId.GetTec1RunState] = new CommandInfo("gtec1rs?", "Get TEC1 run state.", true, true);
+            LaserCommon.cmdDict[CommandId.GetTec2RunState] = new CommandInfo("gtec2rs?", "Get TEC2 run state.", true, true);
+            LaserCommon.cmdDict[CommandId.GetTec3RunState] = new CommandInfo("gtec3rs?", "Get TEC3 run state.", true, true);
             LaserCommon.cmdDict.Add(CommandId.GetTecldRunState, new CommandInfo("gtecldrs?", "Get TECLD run state.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.ReadTec1Drive, new CommandInfo("rtec1drv?", "Read TEC1 drive %.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.ReadTec2Drive, new CommandInfo("rtec2drv?", "Read TEC2 drive %.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.ReadTec3Drive, new CommandInfo("rtec3drv?", "Read TEC3 drive %.", true, true));
+            LaserCommon.cmdDict[CommandId.ReadTec1Drive] = new CommandInfo("rtec1drv?", "Read TEC1 drive %.", true, true);
+            LaserCommon.cmdDict[CommandId.ReadTec2Drive] = new CommandInfo("rtec2drv?", "Read TEC2 drive %.", true, true);
+            LaserCommon.cmdDict[CommandId.ReadTec3Drive] = new CommandInfo("rtec3drv?", "Read TEC3 drive %.", true, true);
             LaserCommon.cmdDict.Add(CommandId.ReadTecldDrive, new CommandInfo("rteclddrv?", "Read TECLD drive %.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.SetTec1MaxDrive, new CommandInfo("st1md", "Set TEC1 max drive (0-100%).", true, true));
-            LaserCommon.cmdDict.Add(CommandId.SetTec2MaxDrive, new CommandInfo("st2md", "Set TEC2 max drive (0-100%).", true, true));
-            LaserCommon.cmdDict.Add(CommandId.SetTec3MaxDrive, new CommandInfo("st3md", "Set TEC3 max drive (0-100%).", true, true));
+            LaserCommon.cmdDict[CommandId.SetTec1MaxDrive] = new CommandInfo("st1md", "Set TEC1 max drive (0-100%).", true, true);
+            LaserCommon.cmdDict[CommandId.SetTec2MaxDrive] = new CommandInfo("st2md", "Set TEC2 max drive (0-100%).", true, true);
+            LaserCommon.cmdDict[CommandId.SetTec3MaxDrive] = new CommandInfo("st3md", "Set TEC3 max drive (0-100%).", true, true);
             LaserCommon.cmdDict.Add(CommandId.SetTecldMaxDrive, new CommandInfo("stldmd", "Set TECLD max drive (0-100%).", true, true));
-            LaserCommon.cmdDict.Add(CommandId.GetTec1MaxDrive, new CommandInfo("gt1md?", "Get TEC1 max drive.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.GetTec2MaxDrive, new CommandInfo("gt2md?", "Get TEC2 max drive.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.GetTec3MaxDrive, new CommandInfo("gt3md?", "Get TEC3 max drive.", true, true));
+            LaserCommon.cmdDict[CommandId.GetTec1MaxDrive] = new CommandInfo("gt1md?", "Get TEC1 max drive.", true, true);
+            LaserCommon.cmdDict[CommandId.GetTec2MaxDrive] = new CommandInfo("gt2md?", "Get TEC2 max drive.", true, true);
+            LaserCommon.cmdDict[CommandId.GetTec3MaxDrive] = new CommandInfo("gt3md?", "Get TEC3 max drive.", true, true);
             LaserCommon.cmdDict.Add(CommandId.GetTecldMaxDrive, new CommandInfo("gtldmd?", "Get TECLD max drive.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.SetWarmUpDelay, new CommandInfo("swud", "Set warm up delay.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.GetWarmUpDelay, new CommandInfo("gwud?", "Get warm up delay.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.SetAutostartWarmUpCurrent, new CommandInfo("sawuc", "Set autostart warm up current.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.GetAutostartWarmUpCurrent, new CommandInfo("gawuc?", "Get autostart warm up current.", true, true));
+            LaserCommon.cmdDict[CommandId.SetWarmUpDelay] = new CommandInfo("swud", "Set warm up delay.", true, true);
+            LaserCommon.cmdDict[CommandId.GetWarmUpDelay] = new CommandInfo("gwud?", "Get warm up delay.", true, true);
+            LaserCommon.cmdDict[CommandId.SetAutostartWarmUpCurrent] = new CommandInfo("sawuc", "Set autostart warm up current.", true, true);
+            LaserCommon.cmdDict[CommandId.GetAutostartWarmUpCurrent] = new CommandInfo("gawuc?", "Get autostart warm up current.", true, true);
             LaserCommon.cmdDict.Add(CommandId.Set10VCtr, new CommandInfo("s10vctr", "Set 10V control value.", true, true));
             LaserCommon.cmdDict.Add(CommandId.Get10VCtr, new CommandInfo("g10vctr?", "Get 10V control value.", true, true));
             LaserCommon.cmdDict.Add(CommandId.Set10VEna, new CommandInfo("s10vena", "Set 10V enabled state.", true, true));
@@ -464,13 +464,13 @@ namespace SelraTo.Laser
             LaserCommon.cmdDict.Add(CommandId.WriteTEC2ENA, new CommandInfo(":tec2ena", "Set Tec 2 enabled.", true, true));
             LaserCommon.cmdDict.Add(CommandId.WriteTEC3ENA, new CommandInfo(":tec3ena", "Set TecC 3 enabled.", true, true));
             LaserCommon.cmdDict.Add(CommandId.WriteTECldENA, new CommandInfo(":tecldena", "Set Tec Ld enabled.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.Disable5VDirectInputStart, new CommandInfo("d5vdis", "Disable 5V direct input start.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.Enable5VDirectInputStart, new CommandInfo("e5vdis", "Enable 5V direct input start.", true, true));
+            LaserCommon.cmdDict[CommandId.Disable5VDirectInputStart] = new CommandInfo("d5vdis", "Disable 5V direct input start.", true, true);
+            LaserCommon.cmdDict[CommandId.Enable5VDirectInputStart] = new CommandInfo("e5vdis", "Enable 5V direct input start.", true, true);
             // These two direct-control entries pass false for both flags, unlike every other entry
             // in this table.
-            LaserCommon.cmdDict.Add(CommandId.EnableDisableDirectInput, new CommandInfo("@cobasdr", "Enable/disable direct control.", false, false));
-            LaserCommon.cmdDict.Add(CommandId.GetDirectInputEnableState, new CommandInfo("gdies?", "Get direct input enable state.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.GetDirectInputEnableState2, new CommandInfo("@cobasdr?", "Get direct control enable state.", false, false));
+            LaserCommon.cmdDict[CommandId.EnableDisableDirectInput] = new CommandInfo("@cobasdr", "Enable/disable direct control.", false, false);
+            LaserCommon.cmdDict[CommandId.GetDirectInputEnableState] = new CommandInfo("gdies?", "Get direct input enable state.", true, true);
+            LaserCommon.cmdDict[CommandId.GetDirectInputEnableState2] = new CommandInfo("@cobasdr?", "Get direct control enable state.", false, false);
             LaserCommon.cmdDict.Add(CommandId.GetSerialNumber3, new CommandInfo("glsn?", "Get serial number", true, true));
             LaserCommon.cmdDict.Add(CommandId.SetSerialNumber, new CommandInfo("slsn", "Set serial number", true, true));
             LaserCommon.cmdDict.Add(CommandId.GetLaserModel, new CommandInfo("glm?", "Get laser model", true, true));
@@ -588,7 +588,7 @@ namespace SelraTo.Laser
                     {
                         // Produces commands such as "stec1t 25" for TEC1, matching the
                         // stec1t..stec3t dictionary entries.
-                        sw.WriteLine("stec" + (i + 1) + "t {0}", tecs[i].Temp);
+                        sw.WriteLine("stec" + (i + 1) + "t {0}", tecs[i].SetPoint);
                     }
 
                     sw.WriteLine();

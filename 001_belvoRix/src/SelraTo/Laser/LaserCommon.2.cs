@@ -68,7 +68,17 @@ namespace SelraTo.Laser
         CalibrateLdCurr, EnableCalibrateLdCurr, GetCalibrateLdCurr,
         SetCmdName, GetCmdName, SetAdChannels, GetAdChannels,
         EnableTeclLdThresholdCalibration,  ReadTecLdThreshold, SetTecLdThreshold, GetTecLdThreshold,
-        GetTecLdDefaultThreshold, WriteFactoryDefaultLaserInfo, SpecialCommand
+        GetTecLdDefaultThreshold, WriteFactoryDefaultLaserInfo, SpecialCommand,
+        GetPidForTecld, SetPidForTecld, SetTecldTemperature, GetTecldTemperature, ReadTecldTemperature,
+        GetSerialNumber3, SetSerialNumber, DisableTecld, EnableTecld, GetTecldEnabledState,
+        RunTecld, StopTecld, GetTecldRunState, ReadTecldDrive, SetTecldMaxDrive, GetTecldMaxDrive,
+        ReadTec1Ntc, ReadTec2Ntc, ReadTecldNtc, ReadTec1Curr, ReadTec2Curr, ReadTec3Curr, ReadTecldCurr,
+        WriteTec1Ctrl, WriteTec2Ctrl, WriteTec3Ctrl, WriteTecldCtrl, WriteTEC1ENA, WriteTEC2ENA, WriteTEC3ENA, WriteTECldENA,
+        ReadBoardTemp, GetRemoteOnDetect, Set10VCtr, Get10VCtr, Set10VEna, Get10VEna, GetDac,
+        SetPhotoDiodeDarkVal, GetPhotoDiodeDarkVal, EnterTestMode, ExitTestMode,
+        ReadDCSEN, ReadPWRMON, ReadREMON, ReadBTMP, ReadLDREM, Write10VENA, WriteACLEV, WriteCCLIM, WriteBIAS, Write10VCTR,
+        GetLaserModel, SetLaserModel, GetDriverNumber, SetDriverNumber,
+        SetTec1Offset, SetTec2Offset, SetTec3Offset, SetTecLdOffset, ReadAllJSON, ReadAllSetPointsJSON, SetBaud, FirmwareUpdate
     } ;
 
     /// <summary>

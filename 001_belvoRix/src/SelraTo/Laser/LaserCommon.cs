@@ -17,7 +17,7 @@ namespace SelraTo.Laser
         // Time when next GOH (get operating hours) is to be sent.
         DateTime _timeOfNextGoh;
 
-        private System.Timers.Timer timerComm;
+        protected System.Timers.Timer timerComm;
 
         private bool _getValues = true;
 
@@ -74,6 +74,19 @@ namespace SelraTo.Laser
         protected bool _ldCalibrated;
 
         protected object _valueLock;
+
+        // Board temperature, reported by lasers whose read-all holds it (Gen06_81).
+        protected float boardTemp;
+
+        // The members above under the names that Gen06_81Laser uses.
+        protected Tec[] tecs { get { return _tecs; } }
+        protected object valueLock { get { return _valueLock; } }
+        protected static Dictionary<CommandId, CommandInfo> cmdDict { get { return _cmdDict; } }
+        protected string MaxLaserCurrent { get { lock (_valueLock) { return _maxLaserCurrent; } } }
+        protected string LdKp { get { lock (_valueLock) { return _ldKp; } } }
+        protected string LdKi { get { lock (_valueLock) { return _ldKi; } } }
+        protected string MaxLaserPower { get { lock (_valueLock) { return _maxLaserPower; } } }
+        protected float TecsDeltaTemperature { get { lock (_valueLock) { return _tecsDeltaTemperature; } } }
 
         public LaserCommon(SerialHandler sh, int nTecs)
         {
@@ -263,6 +276,14 @@ namespace SelraTo.Laser
                     return _autoStart;
                 }
             }
+
+            protected set
+            {
+                lock (_valueLock)
+                {
+                    _autoStart = value;
+                }
+            }
         }
 
         public bool DirectInput
@@ -274,6 +295,14 @@ namespace SelraTo.Laser
                     return _directInput;
                 }
             }
+
+            protected set
+            {
+                lock (_valueLock)
+                {
+                    _directInput = value;
+                }
+            }
         }
 
         public bool Cdrh
@@ -283,6 +312,14 @@ namespace SelraTo.Laser
                 lock (_valueLock)
                 {
                     return _cdrh;
+                }
+            }
+
+            protected set
+            {
+                lock (_valueLock)
+                {
+                    _cdrh = value;
                 }
             }
         }
@@ -406,6 +443,14 @@ namespace SelraTo.Laser
                     return _ledBits;
                 }
             }
+
+            protected set
+            {
+                lock (_valueLock)
+                {
+                    _ledBits = value;
+                }
+            }
         }
 
         public bool ConstantCurrent
@@ -415,6 +460,14 @@ namespace SelraTo.Laser
                 lock (_valueLock)
                 {
                     return constantCurrent;
+                }
+            }
+
+            protected set
+            {
+                lock (_valueLock)
+                {
+                    constantCurrent = value;
                 }
             }
         }
@@ -428,6 +481,14 @@ namespace SelraTo.Laser
                     return constantPower;
                 }
             }
+
+            protected set
+            {
+                lock (_valueLock)
+                {
+                    constantPower = value;
+                }
+            }
         }
 
         public int LaserFault
@@ -437,6 +498,14 @@ namespace SelraTo.Laser
                 lock (_valueLock)
                 {
                     return _laserFault;
+                }
+            }
+
+            protected set
+            {
+                lock (_valueLock)
+                {
+                    _laserFault = value;
                 }
             }
         }
@@ -450,6 +519,37 @@ namespace SelraTo.Laser
                     return _neVolt;
                 }
             }
+        }
+
+        public float BoardTemp
+        {
+            get
+            {
+                lock (_valueLock)
+                {
+                    return boardTemp;
+                }
+            }
+        }
+
+        public float PowerRangeMin
+        {
+            get { return powerRangeMin; }
+        }
+
+        public float PowerRangeMax
+        {
+            get { return powerRangeMax; }
+        }
+
+        public float CurrentRangeMin
+        {
+            get { return currentRangeMin; }
+        }
+
+        public float CurrentRangeMax
+        {
+            get { return currentRangeMax; }
         }
 
         public bool TecLdCalibrated
@@ -951,6 +1051,11 @@ namespace SelraTo.Laser
                 commandId, arg, AsString(commandId, arg)));
         }
 
+        protected void SendCommand(CommandId commandId)
+        {
+            SendCommand(commandId, "");
+        }
+
         public void SendCommand(string cmd)
         {
             // This issues a command with no sender(null) specified
@@ -1022,7 +1127,7 @@ namespace SelraTo.Laser
         /// The result is written to an out field while _valueLock is held. If parsing fails,
         /// defaultValue is stored rather than the previous value.
         /// </summary>
-        private void ParseFloatResponse(string resp, out float outVar, float defaultValue)
+        protected void ParseFloatResponse(string resp, out float outVar, float defaultValue = 0)
         {
             float tmp;
             lock (_valueLock)
@@ -1039,7 +1144,7 @@ namespace SelraTo.Laser
             }
         }
 
-        private void ParseGetLaserCurrentResponse(string resp)
+        protected void ParseGetLaserCurrentResponse(string resp)
         {
             float laserCurr;
             if (float.TryParse(resp, System.Globalization.NumberStyles.Float,
@@ -1052,7 +1157,7 @@ namespace SelraTo.Laser
             }
         }
 
-        private void ParseGetWarmUpCurrentResponse(string resp)
+        protected void ParseGetWarmUpCurrentResponse(string resp)
         {
             float warmCurrent;
             if (float.TryParse(resp, System.Globalization.NumberStyles.Float,
@@ -1065,7 +1170,7 @@ namespace SelraTo.Laser
             }
         }
 
-        private void ParseGetWarmUpTimeResponse(string resp)
+        protected void ParseGetWarmUpTimeResponse(string resp)
         {
             float warmTime;
             if (float.TryParse(resp, System.Globalization.NumberStyles.Float,
@@ -1078,7 +1183,7 @@ namespace SelraTo.Laser
             }
         }
 
-        private void ParseGetDeltaTempResponse(string resp)
+        protected void ParseGetDeltaTempResponse(string resp)
         {
             float tmp;
             if (float.TryParse(resp, System.Globalization.NumberStyles.Float,
@@ -1091,7 +1196,7 @@ namespace SelraTo.Laser
             }
         }
 
-        private void ParseReadLaserCurrentResponse(string resp)
+        protected void ParseReadLaserCurrentResponse(string resp)
         {
             float laserCurrent;
             if (float.TryParse(resp, System.Globalization.NumberStyles.Float,
@@ -1143,7 +1248,7 @@ namespace SelraTo.Laser
             }
         }
 
-        private void ParseReadPhotoDiodeVoltageResponse(string resp)
+        protected void ParseReadPhotoDiodeVoltageResponse(string resp)
         {
             float PhotoDiode;
             if (float.TryParse(resp, System.Globalization.NumberStyles.Float,
@@ -1156,7 +1261,7 @@ namespace SelraTo.Laser
             }
         }
 
-        private void ParseReadLaserPowerResponse(string resp)
+        protected void ParseReadLaserPowerResponse(string resp)
         {
             float laserPower;
             if (float.TryParse(resp, System.Globalization.NumberStyles.Float,
@@ -1169,7 +1274,7 @@ namespace SelraTo.Laser
             }
         }
 
-        private void ParseGetLaserPowerResponse(string resp)
+        protected void ParseGetLaserPowerResponse(string resp)
         {
             float laserPower;
             if (float.TryParse(resp, System.Globalization.NumberStyles.Float,
@@ -1186,7 +1291,7 @@ namespace SelraTo.Laser
         /// All three values must parse before anything is stored, so a Tec never ends up with a
         /// partial update. args must hold startIdx+2 entries, or indexing throws.
         /// </summary>
-        private void ParseGetPidResponse(string[] args, int startIdx, int tecIdx)
+        protected void ParseGetPidResponse(string[] args, int startIdx, int tecIdx)
         {
             float kp;
             // A failure at any one of the three values leaves the previous Kp, Ki and Kd
@@ -1232,7 +1337,7 @@ namespace SelraTo.Laser
         /// <summary>
         /// The Tec is updated only when parsing succeeds. Otherwise the previous set point stays.
         /// </summary>
-        private void ParseGetTempResponse(string resp, int tecIdx)
+        protected void ParseGetTempResponse(string resp, int tecIdx)
         {
             float tempValue = 0;
             lock (_tecs.SyncRoot)
@@ -1245,7 +1350,7 @@ namespace SelraTo.Laser
             }
         }
 
-        private void ParseReadTempResponse(string resp, int tecIdx)
+        protected void ParseReadTempResponse(string resp, int tecIdx)
         {
             float tempValue;
             lock (_tecs.SyncRoot)
@@ -1271,7 +1376,7 @@ namespace SelraTo.Laser
             }
         }
 
-        private void ParseReadDriveResponse(string resp, int tecIdx)
+        protected void ParseReadDriveResponse(string resp, int tecIdx)
         {
             float driveValue;
             lock (_tecs.SyncRoot)
@@ -1281,6 +1386,14 @@ namespace SelraTo.Laser
                 {
                     _tecs[tecIdx].Drive = driveValue;
                 }
+            }
+        }
+
+        protected void ParseReadTecRunningResponse(string resp, int tecIdx)
+        {
+            lock (_tecs.SyncRoot)
+            {
+                _tecs[tecIdx].Running = resp.Contains("1");
             }
         }
 
@@ -1295,6 +1408,186 @@ namespace SelraTo.Laser
                     _tecs[tecIdx].MaxDrive = maxValue;
                 }
             }
+        }
+
+        // The reply to "ra?" must hold exactly 18 space-separated fields, otherwise the
+        // whole frame is dropped and no value is updated. The layout is 4 TEC
+        // temperatures, 4 TEC drives, then current, power, LD voltage, RMS voltage, RMS
+        // percent, photodiode voltage, LED bits, operating mode, CC/CP flag and a packed
+        // fault word. The fixed indices 8 to 17 below assume 4 TECs.
+        protected virtual void ParseReadAllResponse(string resp)
+        {
+            string[] respArgs = resp.Split(' ');
+            if (respArgs.Length != 18)
+            {
+                return;
+            }
+
+            int ii;
+            // The TEC temperatures sit in fields 0 to _tecs.Length-1. With fewer than
+            // 4 TECs the drive fields would shift away from the fixed indices used
+            // after them.
+            for (ii = 0; ii < _tecs.Length; ii++)
+            {
+                ParseReadTempResponse(respArgs[ii], ii);
+            }
+
+            for (ii = 0; ii < _tecs.Length; ii++)
+            {
+                // The drive fields follow the temperatures. With 4 TECs, TEC ii reads
+                // field ii+4, so TEC1 reads field 4 and TEC4 reads field 7.
+                ParseReadDriveResponse(respArgs[ii + _tecs.Length], ii);
+            }
+
+            ParseReadLaserCurrentResponse(respArgs[8]);
+            ParseReadLaserPowerResponse(respArgs[9]);
+            ParseReadLaserDiodeVoltageResponse(respArgs[10]);
+            ParseReadRmsVoltageResponse(respArgs[11]);
+            ParseReadRmsPercentResponse(respArgs[12]);
+            ParseReadPhotoDiodeVoltageResponse(respArgs[13]);
+
+            lock(_valueLock)
+            {
+                // If the LED field fails to parse, TryParse writes 0 into _ledBits
+                // rather than keeping the previous value.
+                int.TryParse(respArgs[14], out _ledBits);
+            }
+
+            int opMode;
+            // Only values 0 to 6 are cast to OperatingMode. Anything else leaves the
+            // previous mode in place.
+            if (int.TryParse(respArgs[15], out opMode)
+                && (opMode >= 0) && (opMode < 7))
+            {
+                lock (_valueLock)
+                {
+                    _opMode = (OperatingMode)opMode;
+                }
+            }
+
+            // Field 16 selects the regulation mode: "0" means constant current and "1"
+            // means constant power. Any other text leaves both flags unchanged, so
+            // they never disagree.
+            if (respArgs[16].Equals("0"))
+            {
+                lock (_valueLock)
+                {
+                    constantCurrent = true;
+                    constantPower = false;
+                }
+            }
+            else if (respArgs[16].Equals("1"))
+            {
+                lock (_valueLock)
+                {
+                    constantCurrent = false;
+                    constantPower = true;
+                }
+            }
+            int faults;
+            // If the fault word fails to parse, the per-TEC faults, the laser fault
+            // and the running flags all keep their previous values.
+            if (!int.TryParse(respArgs[17], out faults))
+            {
+                return;
+            }
+
+            int f;
+            lock (_tecs.SyncRoot)
+            {
+                // The fault word is unpacked from the low nibble upward. Each TEC
+                // takes 4 bits, then the laser takes the next 4, and the bits above
+                // that are per-TEC running flags. With 4 TECs, a value of 0x1F030
+                // gives TEC2 fault 3, laser fault 0, and running flags 0x1F, so TECs 1
+                // to 4 are running.
+                for (ii = 0; ii < _tecs.Length; ii++)
+                {
+                    f = faults & 0x0F;
+                    _tecs[ii].Fault = f;
+                    faults = faults >> 4;
+                }
+
+                f = faults & 0x0F;
+                // This value indexes _strLaserFault in GetLaserFault, which holds 5
+                // entries (0 to 4). A nibble can reach 15.
+                _laserFault = f;
+                faults = faults >> 4;
+
+                for (ii = 0; ii < _tecs.Length; ii++)
+                {
+                    // The running flags are read after 4 bits per TEC plus 4 laser
+                    // bits have been shifted off. That is bit 20+ii of the original
+                    // word when there are 4 TECs.
+                    _tecs[ii].Running = ((faults & (0x01 << ii)) != 0);
+                }
+            }
+        }
+
+        // The reply to "rasp?" must hold exactly 22 fields, otherwise the frame is
+        // ignored. The layout is 4 TEC set points, one flag byte, 4×3 PID values, then
+        // laser current and power set points, warm-up current, warm-up time and TEC delta.
+        protected virtual void ParseReadAllSetPointsResponse(string resp)
+        {
+            string[] respArgs = resp.Split(' ');
+            if (respArgs.Length != 22)
+            {
+                return;
+            }
+
+            int ii;
+            for (ii = 0;
+                 ii < _tecs.Length;
+                 ii++)
+            {
+                ParseGetTempResponse(respArgs[ii], ii);
+            }
+
+            int val;
+            // Bits 0 to 3 are the TEC1 to TEC4 enable flags. Bit 4 is autostart, bit 5
+            // is CDRH (key switch) and bit 6 is direct input. If parsing fails, val is
+            // 0 and every flag reads false.
+            int.TryParse(respArgs[4], out val);
+
+            lock (_tecs.SyncRoot)
+            {
+                // TECs 0 to 3 are indexed directly here, so this branch needs at least
+                // 4 TECs.
+                _tecs[0].Enabled = ((val & 0x01) != 0);
+                _tecs[1].Enabled = ((val & 0x02) != 0);
+                _tecs[2].Enabled = ((val & 0x04) != 0);
+                _tecs[3].Enabled = ((val & 0x08) != 0);
+            }
+            lock (_valueLock)
+            {
+                _autoStart = ((val & 0x10) != 0);
+                _cdrh = ((val & 0x20) != 0);
+                _directInput = ((val & 0x40) != 0);
+            }
+            for (ii = 0;
+                 ii < _tecs.Length;
+                 ii++)
+            {
+                // Each TEC's PID triple starts at field 5+ii*3. TEC1 uses fields 5 to
+                // 7 and TEC4 uses 14 to 16, which leaves 17 to 21 for the laser
+                // values.
+                ParseGetPidResponse(respArgs, 5 + ii * 3, ii);
+            }
+
+            // The delta is parsed first and then copied into every Tec, so each TEC's
+            // tolerance matches the last value reported.
+            ParseGetDeltaTempResponse(respArgs[21]);
+            lock (_tecs.SyncRoot)
+            {
+                foreach (Tec tec in _tecs)
+                {
+                    tec.Delta = _tecsDeltaTemperature;
+                }
+            }
+
+            ParseGetLaserCurrentResponse(respArgs[17]);
+            ParseGetLaserPowerResponse(respArgs[18]);
+            ParseGetWarmUpCurrentResponse(respArgs[19]);
+            ParseGetWarmUpTimeResponse(respArgs[20]);
         }
 
         protected virtual void ProcessResponse(CommandResponse resp)
@@ -1339,6 +1632,10 @@ namespace SelraTo.Laser
 
                 case CommandId.GetAutostartWarmUpCurrent:
                     ParseGetWarmUpCurrentResponse(resp.Resp);
+                    break;
+
+                case CommandId.GetWarmUpDelay:
+                    ParseGetWarmUpTimeResponse(resp.Resp);
                     break;
 
                 case CommandId.GetLaserCurrent:
@@ -1474,118 +1771,8 @@ namespace SelraTo.Laser
                     ParseGetLaserPowerResponse(resp.Resp);
                     break;
 
-                // The reply to "ra?" must hold exactly 18 space-separated fields, otherwise the
-                // whole frame is dropped and no value is updated. The layout is 4 TEC
-                // temperatures, 4 TEC drives, then current, power, LD voltage, RMS voltage, RMS
-                // percent, photodiode voltage, LED bits, operating mode, CC/CP flag and a packed
-                // fault word. The fixed indices 8 to 17 below assume 4 TECs.
                 case CommandId.ReadAll:
-                    {
-                        string[] respArgs = resp.Resp.Split(' ');
-                        if (respArgs.Length != 18)
-                        {
-                            break;
-                        }
-
-                        int ii;
-                        // The TEC temperatures sit in fields 0 to _tecs.Length-1. With fewer than
-                        // 4 TECs the drive fields would shift away from the fixed indices used
-                        // after them.
-                        for (ii = 0; ii < _tecs.Length; ii++)
-                        {
-                            ParseReadTempResponse(respArgs[ii], ii);
-                        }
-
-                        for (ii = 0; ii < _tecs.Length; ii++)
-                        {
-                            // The drive fields follow the temperatures. With 4 TECs, TEC ii reads
-                            // field ii+4, so TEC1 reads field 4 and TEC4 reads field 7.
-                            ParseReadDriveResponse(respArgs[ii + _tecs.Length], ii);
-                        }
-
-                        ParseReadLaserCurrentResponse(respArgs[8]);
-                        ParseReadLaserPowerResponse(respArgs[9]);
-                        ParseReadLaserDiodeVoltageResponse(respArgs[10]);
-                        ParseReadRmsVoltageResponse(respArgs[11]);
-                        ParseReadRmsPercentResponse(respArgs[12]);
-                        ParseReadPhotoDiodeVoltageResponse(respArgs[13]);
-
-                        lock(_valueLock)
-                        {
-                            // If the LED field fails to parse, TryParse writes 0 into _ledBits
-                            // rather than keeping the previous value.
-                            int.TryParse(respArgs[14], out _ledBits);
-                        }
-
-                        int opMode;
-                        // Only values 0 to 6 are cast to OperatingMode. Anything else leaves the
-                        // previous mode in place.
-                        if (int.TryParse(respArgs[15], out opMode)
-                            && (opMode >= 0) && (opMode < 7))
-                        {
-                            lock (_valueLock)
-                            {
-                                _opMode = (OperatingMode)opMode;
-                            }
-                        }
-
-                        // Field 16 selects the regulation mode: "0" means constant current and "1"
-                        // means constant power. Any other text leaves both flags unchanged, so
-                        // they never disagree.
-                        if (respArgs[16].Equals("0"))
-                        {
-                            lock (_valueLock)
-                            {
-                                constantCurrent = true;
-                                constantPower = false;
-                            }
-                        }
-                        else if (respArgs[16].Equals("1"))
-                        {
-                            lock (_valueLock)
-                            {
-                                constantCurrent = false;
-                                constantPower = true;
-                            }
-                        }
-                        int faults;
-                        // If the fault word fails to parse, the per-TEC faults, the laser fault
-                        // and the running flags all keep their previous values.
-                        if (!int.TryParse(respArgs[17], out faults))
-                        {
-                            break;
-                        }
-
-                        int f;
-                        lock (_tecs.SyncRoot)
-                        {
-                            // The fault word is unpacked from the low nibble upward. Each TEC
-                            // takes 4 bits, then the laser takes the next 4, and the bits above
-                            // that are per-TEC running flags. With 4 TECs, a value of 0x1F030
-                            // gives TEC2 fault 3, laser fault 0, and running flags 0x1F, so TECs 1
-                            // to 4 are running.
-                            for (ii = 0; ii < _tecs.Length; ii++)
-                            {
-                                f = faults & 0x0F;
-                                _tecs[ii].Fault = f;
-                                faults = faults >> 4;
-                            }
-
-                            f = faults & 0x0F;
-                            // This value indexes _strLaserFault in GetLaserFault, which holds 5
-                            // entries (0 to 4). A nibble can reach 15.
-                            _laserFault = f;
-                            faults = faults >> 4;
-
-                            for (ii = 0; ii < _tecs.Length; ii++)
-                            {
-                                // The running flags are read after 4 bits per TEC plus 4 laser
-                                // bits have been shifted off. That is bit 20+ii of the original
-                                // word when there are 4 TECs.
-                                _tecs[ii].Running = ((faults & (0x01 << ii)) != 0);
-                            }
-                        }
-                    }
+                    ParseReadAllResponse(resp.Resp);
                     break;
 
                 case CommandId.GetMaxLaserCurrent:
@@ -1602,72 +1789,8 @@ namespace SelraTo.Laser
                     }
                     break;
 
-                // The reply to "rasp?" must hold exactly 22 fields, otherwise the frame is
-                // ignored. The layout is 4 TEC set points, one flag byte, 4×3 PID values, then
-                // laser current and power set points, warm-up current, warm-up time and TEC delta.
                 case CommandId.ReadAllSetPoints:
-                    {
-                        string[] respArgs = resp.Resp.Split(' ');
-                        if (respArgs.Length != 22)
-                        {
-                            break;
-                        }
-
-                        int ii;
-                        for (ii = 0;
-                             ii < _tecs.Length;
-                             ii++)
-                        {
-                            ParseGetTempResponse(respArgs[ii], ii);
-                        }
-
-                        int val;
-                        // Bits 0 to 3 are the TEC1 to TEC4 enable flags. Bit 4 is autostart, bit 5
-                        // is CDRH (key switch) and bit 6 is direct input. If parsing fails, val is
-                        // 0 and every flag reads false.
-                        int.TryParse(respArgs[4], out val);
-
-                        lock (_tecs.SyncRoot)
-                        {
-                            // TECs 0 to 3 are indexed directly here, so this branch needs at least
-                            // 4 TECs.
-                            _tecs[0].Enabled = ((val & 0x01) != 0);
-                            _tecs[1].Enabled = ((val & 0x02) != 0);
-                            _tecs[2].Enabled = ((val & 0x04) != 0);
-                            _tecs[3].Enabled = ((val & 0x08) != 0);
-                        }
-                        lock (_valueLock)
-                        {
-                            _autoStart = ((val & 0x10) != 0);
-                            _cdrh = ((val & 0x20) != 0);
-                            _directInput = ((val & 0x40) != 0);
-                        }
-                        for (ii = 0;
-                             ii < _tecs.Length;
-                             ii++)
-                        {
-                            // Each TEC's PID triple starts at field 5+ii*3. TEC1 uses fields 5 to
-                            // 7 and TEC4 uses 14 to 16, which leaves 17 to 21 for the laser
-                            // values.
-                            ParseGetPidResponse(respArgs, 5 + ii * 3, ii);
-                        }
-
-                        // The delta is parsed first and then copied into every Tec, so each TEC's
-                        // tolerance matches the last value reported.
-                        ParseGetDeltaTempResponse(respArgs[21]);
-                        lock (_tecs.SyncRoot)
-                        {
-                            foreach (Tec tec in _tecs)
-                            {
-                                tec.Delta = _tecsDeltaTemperature;
-                            }
-                        }
-
-                        ParseGetLaserCurrentResponse(respArgs[17]);
-                        ParseGetLaserPowerResponse(respArgs[18]);
-                        ParseGetWarmUpCurrentResponse(respArgs[19]);
-                        ParseGetWarmUpTimeResponse(respArgs[20]);
-                    }
+                    ParseReadAllSetPointsResponse(resp.Resp);
                     break;
 
                 case CommandId.GetSerialNumber:
@@ -2466,7 +2589,10 @@ namespace SelraTo.Laser
                 SendCommand(CommandId.GetTec1MaxDrive, "");
                 SendCommand(CommandId.GetTec2MaxDrive, "");
                 SendCommand(CommandId.GetTec3MaxDrive, "");
-                SendCommand(CommandId.GetTec4MaxDrive, "");
+                if (_tecs.Length > 3)
+                {
+                    SendCommand(CommandId.GetTec4MaxDrive, "");
+                }
                 SendCommand(CommandId.GetSerialNumber, "");
                 SendCommand(CommandId.GetCmdName, "");
                 SendCommand(CommandId.GetFirmwareVersion, "");

@@ -99,11 +99,11 @@ namespace SelraTo.Gui.Logic
                     curr.Tec1Temp = lstTec[0].Temp;
                     curr.Tec2Temp = lstTec[1].Temp;
                     curr.Tec3Temp = lstTec[2].Temp;
-                    curr.TecLdTemp = lstTec[3].Temp;
+                    curr.TecLdTemp = lstTec.Length > 3 ? lstTec[3].Temp : 0;
                     curr.Tec1Drive = lstTec[0].Drive;
                     curr.Tec2Drive = lstTec[1].Drive;
                     curr.Tec3Drive = lstTec[2].Drive;
-                    curr.TecLdDrive = lstTec[3].Drive;
+                    curr.TecLdDrive = lstTec.Length > 3 ? lstTec[3].Drive : 0;
                     curr.LdCurr = laser.LaserCurrent;
                     curr.LdPow = laser.LaserPower;
                     curr.LdVolt = laser.LaserDiodeVoltage;
