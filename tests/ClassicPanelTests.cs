@@ -2,12 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using belvoRix;
 using belvoRix.GUI;
-using belvoRix.Infrastructure;
 using Tests.Support;
+using static Tests.Support.FormDriver;
+using static Tests.Support.MainWindow;
+using static Tests.Support.Ui;
 using Xunit;
 
 namespace Tests
@@ -18,117 +19,17 @@ namespace Tests
     /// </summary>
     public class ClassicPanelTests
     {
-        const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
-
-        /// <summary>
-        /// Starts the main window as Program.Main does, with every port but the simulator's excluded
-        /// (other simulators may be running), and returns the laser's panel once its serial number
-        /// shows.
-        /// </summary>
-        static Level1BaseControl OpenPanel(SimLaser sim, bool loggedIn, out Level0Form form)
-        {
-            Ui.ExcludeConsolePorts();
-            string config = Path.Combine(Environment.CurrentDirectory, "selraTo.config.xml");
-            string others = string.Concat(Enumerable.Range(0, 200).Select(i => "/dev/ttyUSB" + i).Concat(Directory.GetFiles("/dev", "ttyACM*"))
-                .Where(p => p != sim.Port).Select(p => "<port>" + p + "</port>"));
-            File.WriteAllText(config, File.ReadAllText(config).Replace("</ports>", others + "</ports>"));
-
-            var session = new Session();
-            if (loggedIn)
-                typeof(Session).GetField("_isLoggedIn", Hidden).SetValue(session, true);
-            form = new Level0Form(session);
-            form.Show();
-            Level1BaseControl panel = null;
-            Level0Form main = form;
-            Assert.True(Ui.WaitUntil(() => (panel = Ui.All<Level1BaseControl>(main).FirstOrDefault()) != null
-                                           && Text(panel, "lbSerialNumberWrite").Length > 0, 20000), string.Join(" ", sim.ReceivedCommands()));
-            return panel;
-        }
-
-        static void CloseAll(Level0Form form)
-        {
-            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToArray())
-                f.Close();
-            form.Close();
-            Ui.WaitUntil(() => form.IsDisposed);
-        }
-
-        static string Text(Control root, string name) => Ui.All<Control>(root).First(c => c.Name == name).Text;
-
-        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, Hidden | BindingFlags.FlattenHierarchy).GetValue(o);
-
-        static bool Sent(SimLaser sim, string command) => Ui.WaitUntil(() => sim.ReceivedCommands().Contains(command));
-
-        /// <summary>
-        /// From a UI timer, closes the message boxes that open from now on with OK (noting their
-        /// text in seen), answers the next file dialog with path and the login dialog with
-        /// password, so that a modal window cannot block a test.
-        /// </summary>
-        static Timer Answer(List<string> seen, string path = null, string password = null)
-        {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToArray())
-                {
-                    if (f.GetType().Name == "MessageBoxForm")
-                    {
-                        seen.Add((string)f.GetType().GetField("msgbox_text", Hidden).GetValue(f));
-                        Ui.All<Button>(f).OrderBy(b => b.Text != "OK").First().PerformClick();
-                    }
-                    else if (path != null && f.GetType().Name == "DialogForm")
-                    {
-                        Ui.All<ComboBox>(f).First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle != ComboBoxStyle.DropDownList).Text = path;
-                        Ui.All<Button>(f).First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
-                        path = null;
-                    }
-                    else if (password != null && f is LogInDlg)
-                    {
-                        Ui.All<TextBox>(f).First(t => t.Name == "tbPassword").Text = password;
-                        Click(f, "btnOk");
-                        password = null;
-                    }
-                }
-            };
-            timer.Start();
-            return timer;
-        }
-
-        static void Click(Control root, string name) => Ui.All<Button>(root).First(b => b.Name == name).PerformClick();
-
-        /// <summary>Types text into the box and presses Enter.</summary>
-        static void Enter(TextBox box, string text)
-        {
-            box.Text = text;
-            typeof(Control).GetMethod("OnKeyPress", Hidden).Invoke(box, new object[] { new KeyPressEventArgs('\r') });
-            Ui.Pump(200);
-        }
+        /// <summary>The laser's panel, from the main window, once its serial number shows.</summary>
+        static Level1BaseControl OpenPanel(SimLaser sim, bool loggedIn, out Level0Form form) =>
+            MainWindow.OpenPanel<Level1BaseControl>(sim, loggedIn, out form, p => Text(p, "lbSerialNumberWrite").Length > 0);
 
         /// <summary>Clicks a check box or radio button as the mouse does (Click, then MouseClick).</summary>
         static void Toggle(ButtonBase box)
         {
-            typeof(Control).GetMethod("OnClick", Hidden).Invoke(box, new object[] { EventArgs.Empty });
-            typeof(Control).GetMethod("OnMouseClick", Hidden).Invoke(box, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+            Raise(box, "OnClick", EventArgs.Empty);
+            MouseClick(box);
             Ui.Pump(100);
         }
-
-        static ToolStripItemCollection ModeMenu(Level1BaseControl panel) => Field<ContextMenuStrip>(panel, "contextMode").Items;
-
-        /// <summary>Opens the panel's More form.</summary>
-        static Level2BaseForm More(Level1BaseControl panel)
-        {
-            Click(panel, "btnMore");
-            Level2BaseForm more = null;
-            Assert.True(Ui.WaitUntil(() => (more = Application.OpenForms.OfType<Level2BaseForm>().FirstOrDefault()) != null));
-            return more;
-        }
-
-        static ToolStripMenuItem Item(Form form, string name) => Items(Ui.All<MenuStrip>(form)[0].Items).First(i => i.Name == name);
-
-        static IEnumerable<ToolStripMenuItem> Items(ToolStripItemCollection items) =>
-            items.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(Items(i.DropDownItems)));
-
-        static void Menu(Form form, string name) => Item(form, name).PerformClick();
 
         [Fact]
         public void PanelShowsTheLaserItsReadoutLedsWavelengthAndMessages()
@@ -143,20 +44,20 @@ namespace Tests
                     Assert.Equal("0532-05-01", Text(panel, "lbModelNumberWrite"));
                     Assert.Equal("SIM-G5-0001", Text(panel, "lbSerialNumberWrite"));
                     Assert.Equal("1523.75 h", Text(panel, "tbOperatingHours"));
-                    Assert.Equal("532 nm", Field<string>(panel, "laserWaveLength"));
+                    Assert.Equal("532 nm", F<string>(panel, "laserWaveLength"));
 
                     // Shining at 1.5 A: (1.5 - 0.8) * 150 mW, with the laser-on LED lit.
                     sim.Set("phase", "on");
-                    var laserOn = Field<PictureBox>(panel, "laserOnLed");
-                    Assert.True(Ui.WaitUntil(() => Text(panel, "tbLaserPower") == "105.0 mW" && laserOn.Image == Field<object>(panel, "_led2")));
+                    var laserOn = F<PictureBox>(panel, "laserOnLed");
+                    Assert.True(Ui.WaitUntil(() => Text(panel, "tbLaserPower") == "105.0 mW" && laserOn.Image == F<object>(panel, "_led2")));
 
                     sim.Set("ilk", "0");
                     Assert.True(Ui.WaitUntil(() => Text(panel, "tbMessage").Contains("Interlock open")));
-                    Assert.Same(Field<object>(panel, "_ledRed"), Field<PictureBox>(panel, "ledInterlock").Image);
+                    Assert.Same(F<object>(panel, "_ledRed"), F<PictureBox>(panel, "ledInterlock").Image);
                     sim.Set("ilk", "1");
                     sim.Set("tec2f", "3");
                     Assert.True(Ui.WaitUntil(() => Text(panel, "tbMessage").Trim() == "TEC 2 fault"));
-                    Assert.Same(Field<object>(panel, "_led4"), Field<PictureBox>(panel, "errorLed").Image);
+                    Assert.Same(F<object>(panel, "_led4"), F<PictureBox>(panel, "errorLed").Image);
                 }
                 finally
                 {
@@ -176,7 +77,7 @@ namespace Tests
                 {
                     Assert.True(Ui.WaitUntil(() => panel.Laser.AutoStart));
                     Click(panel, "btnLaserOn");
-                    Assert.True(Sent(sim, "restart"));
+                    Assert.True(Ui.WaitUntil(() => sim.Received("restart")));
                     Assert.True(Ui.WaitUntil(() => sim.Get("phase") != "off"));
                     Click(panel, "btnLaserOff");
                     Assert.True(Ui.WaitUntil(() => sim.Get("phase") == "off"));
@@ -203,7 +104,7 @@ namespace Tests
             {
                 var panel = OpenPanel(sim, false, out Level0Form form);
                 var seen = new List<string>();
-                var boxes = Answer(seen);
+                var boxes = AnswerModals(seen);
                 try
                 {
                     var menu = ModeMenu(panel);
@@ -219,7 +120,7 @@ namespace Tests
                     var current = Ui.All<CurrentModeControl>(panel).Single(c => c.Visible);
                     var box = Ui.All<TextBox>(current).First(t => t.Name == "tbCurrent");
                     Enter(box, "0.5");
-                    Assert.True(Ui.WaitUntil(() => sim.ReceivedCommands().SkipWhile(c => c != "slc 0.5").Contains("glc?") && box.Text == "0.50"));
+                    Assert.True(Ui.WaitUntil(() => sim.SetAndReadBack("slc 0.5", "glc?") && box.Text == "0.50"));
                     Assert.Equal("0.5", sim.Get("lc"));
 
                     int count = sim.ReceivedCommands().Count(c => c.StartsWith("slc"));
@@ -246,7 +147,7 @@ namespace Tests
                 var panel = OpenPanel(sim, true, out Level0Form form);
                 try
                 {
-                    var more = More(panel);
+                    var more = More<Level2BaseForm>(panel);
                     Assert.IsType<Gen4Gen5Form>(more);
 
                     var tec2 = Ui.All<TecControl>(more)[1];
@@ -255,12 +156,12 @@ namespace Tests
                     Toggle(Ui.All<CheckBox>(tec2).First(c => c.Name == "cbRunning"));
                     Assert.True(Ui.WaitUntil(() => sim.Get("tec2rs") == "0"));
                     Ui.All<NumericUpDown>(tec2).Single().Value = 31.5m;
-                    Assert.True(Ui.WaitUntil(() => sim.ReceivedCommands().SkipWhile(c => c != "stec2t 31.5").Contains("gtec2t?")));
+                    Assert.True(Ui.WaitUntil(() => sim.SetAndReadBack("stec2t 31.5", "gtec2t?")));
                     Assert.Equal("31.5", sim.Get("tec2t"));
 
                     var power = Ui.All<RadioButton>(Ui.All<PowerModeLevel2Control>(more).Single()).Single();
                     Toggle(power);
-                    Assert.True(Ui.WaitUntil(() => sim.ReceivedCommands().SkipWhile(c => c != "ecp").Contains("gom?")));
+                    Assert.True(Ui.WaitUntil(() => sim.SetAndReadBack("ecp", "gom?")));
                     Assert.Equal("1", sim.Get("om"));
                     Ui.Pump(300);
                     Assert.True(power.Checked);
@@ -277,14 +178,14 @@ namespace Tests
                     Enter(Ui.All<TextBox>(autostart).First(t => t.Name == "warmupTimeField"), "3");
                     Assert.True(Ui.WaitUntil(() => sim.Get("awuc") == "1.25" && sim.Get("wud") == "3"));
                     Click(autostart, "btnRestart");
-                    Assert.True(Sent(sim, "restart") && Ui.WaitUntil(() => sim.Get("phase") != "off"));
+                    Assert.True(Ui.WaitUntil(() => sim.Received("restart")) && Ui.WaitUntil(() => sim.Get("phase") != "off"));
                     Click(autostart, "abortButton");
                     Assert.True(Ui.WaitUntil(() => sim.Get("phase") == "aborted"));
 
                     sim.Set("kses", "0");
                     sim.Set("phase", "on");
                     var leds = Ui.All<LedStatusControl>(more).Single();
-                    Assert.True(Ui.WaitUntil(() => Ui.All<PictureBox>(leds).First(b => b.Name == "ledLaserOn").Image == Field<object>(leds, "_led2")));
+                    Assert.True(Ui.WaitUntil(() => Ui.All<PictureBox>(leds).First(b => b.Name == "ledLaserOn").Image == F<object>(leds, "_led2")));
                     Assert.True(Ui.WaitUntil(() => Ui.All<Label>(Ui.All<MeasuredControl>(more).Single()).Any(c => c.Text == "1.80 V")));
 
                     var faults = Ui.All<FaultStatusControl>(more).Single();
@@ -313,7 +214,7 @@ namespace Tests
                 var panel = OpenPanel(sim, false, out Level0Form form);
                 try
                 {
-                    var more = More(panel);
+                    var more = More<Level2BaseForm>(panel);
                     Assert.IsType<OdinForm>(more);
                     var control = Ui.All<WavelenghtControl>(more).Single();
                     Assert.True(control.Visible);
@@ -341,34 +242,31 @@ namespace Tests
                 Timer answer = null;
                 try
                 {
-                    var more = More(panel);
-                    var save = Item(more, "saveCMDToolStripMenuItem");
+                    var more = More<Level2BaseForm>(panel);
+                    var save = MenuItem(more, "saveCMDToolStripMenuItem");
                     Assert.False(save.Available);
-                    answer = Answer(seen, password: "1960");
+                    answer = AnswerModals(seen, password: "1960");
                     Menu(more, "loginToolStripMenuItem");
                     Assert.True(save.Available);
                     Assert.Contains("CAUTION!", seen.Single());
                     answer.Stop();
 
                     // The file written for this Rumba head runs on it again, line for line.
-                    string dir = Path.Combine(Path.GetTempPath(), "belvoRixTests");
-                    Directory.CreateDirectory(dir);
-                    string saved = Path.Combine(dir, "rumba.txt");
-                    File.Delete(saved);
-                    answer = Answer(seen, saved);
+                    string saved = TempFile("rumba.txt");
+                    answer = AnswerModals(seen, saved);
                     Menu(more, "saveCMDToolStripMenuItem");
                     answer.Stop();
                     Assert.Contains("smlc 3", File.ReadAllLines(saved));
                     sim.Set("mlc", "2");
-                    answer = Answer(seen, saved);
+                    answer = AnswerModals(seen, saved);
                     Menu(more, "loadCMDToolStripMenuItem");
                     Assert.True(Ui.WaitUntil(() => sim.Get("mlc") == "3" && sim.Get("cn") == "rumba"));
                     answer.Stop();
                     Assert.Single(seen);
 
-                    string bad = Path.Combine(dir, "bad.txt");
+                    string bad = TempFile("bad.txt");
                     File.WriteAllLines(bad, new[] { "slc 0.75", "xyz 1" });
-                    answer = Answer(seen, bad);
+                    answer = AnswerModals(seen, bad);
                     Menu(more, "loadCMDToolStripMenuItem");
                     Assert.True(Ui.WaitUntil(() => seen.Count == 2));
                     answer.Stop();
@@ -381,7 +279,7 @@ namespace Tests
                     Menu(more, "exitToolStripMenuItem");
                     Assert.True(Ui.WaitUntil(() => more.IsDisposed));
 
-                    Menu(More(panel), "disconnectToolStripMenuItem");
+                    Menu(More<Level2BaseForm>(panel), "disconnectToolStripMenuItem");
                     Assert.True(Ui.WaitUntil(() => panel.IsDisposed && !Application.OpenForms.OfType<Level2BaseForm>().Any()));
                 }
                 finally
@@ -400,15 +298,15 @@ namespace Tests
                 var panel = OpenPanel(sim, true, out Level0Form form);
                 try
                 {
-                    var more = More(panel);
+                    var more = More<Level2BaseForm>(panel);
                     Menu(more, "fastToolStripMenuItem");
-                    Assert.False(Item(more, "fastToolStripMenuItem").Enabled);
+                    Assert.False(MenuItem(more, "fastToolStripMenuItem").Enabled);
                     int before = sim.ReceivedCommands().Count(c => c == "ra?");
                     Ui.Pump(1000);
                     Assert.InRange(sim.ReceivedCommands().Count(c => c == "ra?") - before, 5, 11);
 
                     Menu(more, "defaultToolStripMenuItem");
-                    Assert.True(Item(more, "fastToolStripMenuItem").Enabled);
+                    Assert.True(MenuItem(more, "fastToolStripMenuItem").Enabled);
                     before = sim.ReceivedCommands().Count(c => c == "ra?");
                     Ui.Pump(2500);
                     Assert.InRange(sim.ReceivedCommands().Count(c => c == "ra?") - before, 1, 2);
@@ -480,7 +378,7 @@ namespace Tests
                 var panel = OpenPanel(sim, false, out Level0Form form);
                 try
                 {
-                    var list = Ui.All<ListBox>(More(panel)).First(l => l.Name == "lbAutostartState");
+                    var list = Ui.All<ListBox>(More<Level2BaseForm>(panel)).First(l => l.Name == "lbAutostartState");
                     Assert.True(Ui.WaitUntil(() => "Unknown".Equals(list.SelectedItem)));
                 }
                 finally
@@ -502,12 +400,12 @@ namespace Tests
                     var menu = ModeMenu(panel);
                     Assert.Equal(new[] { "Current mode", "Reprate mode", "Burst mode" },
                                  menu.Cast<ToolStripItem>().Where(i => i.Available).Select(i => i.Name));
-                    Assert.False(Field<Label>(panel, "lblLaserPower").Visible);
+                    Assert.False(F<Label>(panel, "lblLaserPower").Visible);
                     menu["Reprate mode"].PerformClick();
                     Assert.True(Ui.WaitUntil(() => sim.Get("om") == "2"));
                     var box = Ui.All<TextBox>(Ui.All<ReprateModeControl>(panel).Single(c => c.Visible)).First(t => t.Name == "tbSetRepRate");
                     Enter(box, "20000");
-                    Assert.True(Ui.WaitUntil(() => sim.ReceivedCommands().SkipWhile(c => c != "slf 20000").Contains("glf?") && sim.Get("lf") == "20000"));
+                    Assert.True(Ui.WaitUntil(() => sim.SetAndReadBack("slf 20000", "glf?") && sim.Get("lf") == "20000"));
                 }
                 finally
                 {
@@ -524,10 +422,10 @@ namespace Tests
                 var panel = OpenPanel(sim, true, out Level0Form form);
                 try
                 {
-                    var tabs = Ui.All<TabControl>(More(panel)).First(t => t.Name == "laserTab");
+                    var tabs = Ui.All<TabControl>(More<Level2BaseForm>(panel)).First(t => t.Name == "laserTab");
                     tabs.SelectedIndex = 1;
                     Toggle(Ui.All<RadioButton>(tabs.TabPages[1]).First(r => r.Text.StartsWith("Constant Curr")));
-                    Assert.True(Ui.WaitUntil(() => sim.ReceivedCommands().SkipWhile(c => c != "2ecc").Contains("gtec2t?")));
+                    Assert.True(Ui.WaitUntil(() => sim.SetAndReadBack("2ecc", "gtec2t?")));
                 }
                 finally
                 {

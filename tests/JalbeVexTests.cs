@@ -19,17 +19,7 @@ namespace Tests
     {
         const string Password = "<service-password>";
 
-        /// <summary>Starts the program, connects it to the simulated laser and waits until it is filled.</summary>
-        static MainForm0681 Connect(SimLaser sim, bool login = false)
-        {
-            var form = Start<MainForm0681>(sim.Port);
-            if (login)
-                Login(form, Password);
-            F<ToolStripMenuItem>(form, "connectToolStripMenuItem").PerformClick();
-            Assert.True(Ui.WaitUntil(() => F<NumericUpDown>(form, "nudTec2SetTemp").Value == 30
-                                           && F<TextBox>(form, "tbTec3Temp").Text == "35.00"));
-            return form;
-        }
+        static MainForm0681 Connect(SimLaser sim, bool login = false) => FormDriver.Connect<MainForm0681>(sim, login ? Password : null);
 
         [Fact]
         public void Job1_ConnectFillsTheWindowAndDisconnectResetsIt()

@@ -15,6 +15,8 @@ using belvoRix.GUI.Base;
 using belvoRix.Infrastructure;
 using belvoRix.Logic;
 using Tests.Support;
+using static Tests.Support.FormDriver;
+using static Tests.Support.MainWindow;
 using Xunit;
 
 namespace Tests
@@ -39,52 +41,6 @@ namespace Tests
             public Panel(Session session, Level2BaseForm more) : base(null, session) { level2GUI = more; }
         }
 
-        static Level0Form Open(Session session, string configExtra = "")
-        {
-            Ui.ExcludeConsolePorts();
-            string config = Path.Combine(Environment.CurrentDirectory, "selraTo.config.xml");
-            File.WriteAllText(config, File.ReadAllText(config).Replace("</config>", configExtra + "</config>"));
-            var form = new Level0Form(session);
-            form.Show();
-            Ui.Pump(300);
-            return form;
-        }
-
-        static void Close(Form form)
-        {
-            form.Close();
-            Ui.WaitUntil(() => form.IsDisposed);
-        }
-
-        static ToolStripMenuItem Item(Form form, string name) =>
-            Items(Ui.All<MenuStrip>(form)[0].Items).First(i => i.Name == name);
-
-        static IEnumerable<ToolStripMenuItem> Items(ToolStripItemCollection items) =>
-            items.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(Items(i.DropDownItems)));
-
-        /// <summary>
-        /// Answers the modal windows that open while a menu runs, one step each, from a UI timer;
-        /// a step returns true once it is done with its window.
-        /// </summary>
-        static void Answer(params Func<Form, bool>[] steps)
-        {
-            int next = 0;
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-                    if (next < steps.Length && f.Visible && f.Modal && steps[next](f)) next++;
-                if (next == steps.Length) timer.Stop();
-            };
-            timer.Start();
-        }
-
-        static bool Press(Form f, string button)
-        {
-            Ui.All<Button>(f).First(b => b.Text == button).PerformClick();
-            return true;
-        }
-
         static Func<Form, bool> Password(string password, string button = "OK") => f =>
         {
             if (!(f is LogInDlg)) return false;
@@ -92,77 +48,69 @@ namespace Tests
             return Press(f, button);
         };
 
-        /// <summary>Notes the message box's text and presses the button.</summary>
-        static Func<Form, bool> Box(List<string> seen, string button = "OK") => f =>
-        {
-            if (f.GetType().Name != "MessageBoxForm") return false;
-            seen.Add((string)f.GetType().GetField("msgbox_text", Hidden).GetValue(f));
-            return Press(f, button);
-        };
-
         static void Login(Level0Form form, List<string> seen)
         {
             Answer(Password("1960"), Box(seen));
-            Item(form, "loginToolStripMenuItem").PerformClick();
+            Menu(form, "loginToolStripMenuItem");
         }
 
         [Fact]
         public void FileLoginShowsMoreAndToolsForTheRightPasswordOnly()
         {
             var session = new Session();
-            var form = Open(session);
+            var form = OpenMain(session);
             var seen = new List<string>();
             try
             {
                 Answer(Password("1234"), Box(seen));
-                Item(form, "loginToolStripMenuItem").PerformClick();
+                Menu(form, "loginToolStripMenuItem");
                 Assert.Equal(new[] { "Incorrect password" }, seen);
                 Answer(Password("1960", "Cancel"));
-                Item(form, "loginToolStripMenuItem").PerformClick();
-                Assert.False(session.IsLoggedIn || Item(form, "moreToolStripMenuItem").Visible);
+                Menu(form, "loginToolStripMenuItem");
+                Assert.False(session.IsLoggedIn || MenuItem(form, "moreToolStripMenuItem").Visible);
 
                 Login(form, seen);
                 Assert.StartsWith("CAUTION!", seen[1]);
                 Assert.True(session.IsLoggedIn);
-                Assert.True(Item(form, "moreToolStripMenuItem").Visible && Item(form, "toolsToolStripMenuItem").Visible);
+                Assert.True(MenuItem(form, "moreToolStripMenuItem").Visible && MenuItem(form, "toolsToolStripMenuItem").Visible);
 
-                Item(form, "logoutToolStripMenuItem").PerformClick();
-                Assert.False(session.IsLoggedIn || Item(form, "moreToolStripMenuItem").Visible || Item(form, "toolsToolStripMenuItem").Visible);
+                Menu(form, "logoutToolStripMenuItem");
+                Assert.False(session.IsLoggedIn || MenuItem(form, "moreToolStripMenuItem").Visible || MenuItem(form, "toolsToolStripMenuItem").Visible);
             }
-            finally { Close(form); }
+            finally { CloseAll(form); }
         }
 
         [Fact]
         public void DeveloperLoginWritesTheTraceLogUntilLogout()
         {
-            var form = Open(new Session());
+            var form = OpenMain(new Session());
             var seen = new List<string>();
             try
             {
                 Login(form, seen);
                 Answer(Password("1960"), Box(seen));
-                Item(form, "loginLogToolStripMenuItem").PerformClick();
+                Menu(form, "loginLogToolStripMenuItem");
                 Assert.Equal("Incorrect password", seen.Last());
-                Assert.False(Item(form, "logoutLogToolStripMenuItem").Enabled);
+                Assert.False(MenuItem(form, "logoutLogToolStripMenuItem").Enabled);
 
                 Answer(Password("1970"));
-                Item(form, "loginLogToolStripMenuItem").PerformClick();
+                Menu(form, "loginLogToolStripMenuItem");
                 string log = Path.Combine(Environment.CurrentDirectory, CustomPrints.LogFileName);
                 Assert.True(File.Exists(log));
-                Item(form, "logoutLogToolStripMenuItem").PerformClick();
+                Menu(form, "logoutLogToolStripMenuItem");
                 string text = File.ReadAllText(log);
                 Assert.Contains("TRACE STARTED", text);
                 Assert.Contains("TRACE ENDED", text);
-                Assert.True(Item(form, "loginLogToolStripMenuItem").Enabled);
+                Assert.True(MenuItem(form, "loginLogToolStripMenuItem").Enabled);
             }
-            finally { Close(form); }
+            finally { CloseAll(form); }
         }
 
         [Fact]
         public void KeepMoreOpenKeepsAPanelsMoreFormWhenItsLaserGoes()
         {
             var session = new Session();
-            var form = Open(session);
+            var form = OpenMain(session);
             try
             {
                 Login(form, new List<string>());
@@ -175,9 +123,9 @@ namespace Tests
                 kept.Show();
                 closed.Show();
 
-                Item(form, "keepMoreOpenToolStripMenuItem").PerformClick();
+                Menu(form, "keepMoreOpenToolStripMenuItem");
                 first.Cleanup();
-                Item(form, "keepMoreOpenToolStripMenuItem").PerformClick();
+                Menu(form, "keepMoreOpenToolStripMenuItem");
                 second.Cleanup();
                 Ui.Pump(200);
 
@@ -185,13 +133,13 @@ namespace Tests
                 Assert.True(closed.IsDisposed);
                 kept.Close();
             }
-            finally { Close(form); }
+            finally { CloseAll(form); }
         }
 
         [Fact]
         public void HelpAboutShowsTheNameAndVersion()
         {
-            var form = Open(new Session());
+            var form = OpenMain(new Session());
             string shown = null;
             try
             {
@@ -201,12 +149,12 @@ namespace Tests
                     shown = f.Text + " " + string.Join(" ", Ui.All<Label>(f).Select(l => l.Text));
                     return Press(f, "OK");
                 });
-                Item(form, "aboutSelraToToolStripMenuItem").PerformClick();
+                Menu(form, "aboutSelraToToolStripMenuItem");
                 Assert.Contains("Synotia Monitor", shown);
                 Assert.Contains(Version, shown);
                 Assert.Contains(Version, form.Text);
             }
-            finally { Close(form); }
+            finally { CloseAll(form); }
         }
 
         /// <summary>Serves page at a free local address; hits counts the requests.</summary>
@@ -246,7 +194,7 @@ namespace Tests
         /// <summary>Runs Help > Check for updates > Check now; returns the status and the link shown.</summary>
         static string[] CheckNow(string url, Action<CheckForUpdatesForm> also = null)
         {
-            var form = Open(new Session(), "<updatepage>" + url + "</updatepage>");
+            var form = OpenMain(new Session(), "<updatepage>" + url + "</updatepage>");
             string[] found = null;
             bool clicked = false;
             try
@@ -266,10 +214,10 @@ namespace Tests
                     found = new[] { status.Text, link.Visible ? link.Text : "" };
                     return Press(f, "Close");
                 });
-                Item(form, "checkForUpdatesToolStripMenuItem").PerformClick();
+                Menu(form, "checkForUpdatesToolStripMenuItem");
                 return found;
             }
-            finally { Close(form); }
+            finally { CloseAll(form); }
         }
 
         [Fact]
@@ -317,22 +265,21 @@ namespace Tests
                 var form = new Level0Form(new Session());
                 form.Show();
                 Assert.True(Ui.WaitUntil(() => hits[0] == 1));
-                Close(form);
+                CloseAll(form);
             }
         }
 
         [Fact]
         public void FileExitClosesTheWindowAndStopsThePortScan()
         {
-            var form = Open(new Session());
-            var laserList = typeof(Level0Form).GetField("laserList", Hidden).GetValue(form);
-            var scanning = laserList.GetType().GetField("scanningPorts", Hidden);
-            Assert.True(Ui.WaitUntil(() => (bool)scanning.GetValue(laserList)));
+            var form = OpenMain(new Session());
+            var laserList = F<object>(form, "laserList");
+            Assert.True(Ui.WaitUntil(() => F<bool>(laserList, "scanningPorts")));
 
-            Item(form, "exitToolStripMenuItem").PerformClick();
+            Menu(form, "exitToolStripMenuItem");
 
             Assert.True(Ui.WaitUntil(() => form.IsDisposed));
-            Assert.False((bool)scanning.GetValue(laserList));
+            Assert.False(F<bool>(laserList, "scanningPorts"));
         }
 
         [Fact]

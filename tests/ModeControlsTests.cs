@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using belvoRix;
 using belvoRix.GUI;
@@ -8,6 +7,8 @@ using belvoRix.Infrastructure;
 using belvoRix.Logic;
 using belvoRix.Logic.Lasers;
 using Tests.Support;
+using static Tests.Support.FormDriver;
+using static Tests.Support.MainWindow;
 using Xunit;
 
 namespace Tests
@@ -18,8 +19,6 @@ namespace Tests
     /// </summary>
     public class ModeControlsTests
     {
-        const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
-
         /// <summary>
         /// Runs body with a laser of the given type connected to a simulator of the profile, as
         /// LaserList connects it (and waits for the first read-out), then tears both down.
@@ -57,29 +56,11 @@ namespace Tests
             return form;
         }
 
-        /// <summary>Types text into the box and presses Enter.</summary>
-        static void Enter(TextBox box, string text)
-        {
-            box.Text = text;
-            typeof(Control).GetMethod("OnKeyPress", Hidden).Invoke(box, new object[] { new KeyPressEventArgs('\r') });
-        }
-
         /// <summary>Clicks the named item of the panel's mode menu.</summary>
         static void ChooseMode(Level1BaseControl panel, string item)
         {
-            var menu = (ContextMenuStrip)typeof(Level1BaseControl).GetField("contextMode", Hidden).GetValue(panel);
-            menu.Items[item].PerformClick();
+            ModeMenu(panel)[item].PerformClick();
             Ui.Pump(100);
-        }
-
-        static bool Received(SimLaser sim, string command) => sim.ReceivedCommands().Contains(command);
-
-        /// <summary>True once the laser got the set command and, after it, the read-back.</summary>
-        static bool SetAndReadBack(SimLaser sim, string set, string get)
-        {
-            var commands = sim.ReceivedCommands().ToList();
-            int at = commands.IndexOf(set);
-            return at >= 0 && commands.Skip(at + 1).Contains(get);
         }
 
         static T Shown<T>(Control root) where T : Control => Ui.All<T>(root).Single(c => c.Visible);
@@ -92,13 +73,13 @@ namespace Tests
                 var panel = new Level1BaseControl(laser, new Session());
                 var form = Host(panel);
                 ChooseMode(panel, "Burst mode");
-                Assert.True(Ui.WaitUntil(() => Received(sim, "ebm")));
+                Assert.True(Ui.WaitUntil(() => sim.Received("ebm")));
 
                 var control = Shown<BurstModeControl>(panel);
                 var ticksOn = Ui.Find<TextBox>(control, "tbTicksOn");
                 Assert.False(Ui.Find<TextBox>(control, "tbHighCurrent").Visible);   // logged out
                 Enter(ticksOn, "12");
-                Assert.True(Ui.WaitUntil(() => SetAndReadBack(sim, "stlon 12", "gtlon?") && ticksOn.Text == "12"));
+                Assert.True(Ui.WaitUntil(() => sim.SetAndReadBack("stlon 12", "gtlon?") && ticksOn.Text == "12"));
                 form.Close();
             });
         }
@@ -111,12 +92,12 @@ namespace Tests
                 var panel = new Level1BaseControl(laser, new Session());
                 var form = Host(panel);
                 ChooseMode(panel, "Modulation mode");
-                Assert.True(Ui.WaitUntil(() => Received(sim, "em")));
+                Assert.True(Ui.WaitUntil(() => sim.Received("em")));
 
                 var control = Shown<ModulationModeControlMDPL>(panel);
                 var current = Ui.Find<TextBox>(control, "tbModCurrent");
                 Enter(current, "120");
-                Assert.True(Ui.WaitUntil(() => SetAndReadBack(sim, "smc 120", "gmc?") && current.Text == "120.0"));
+                Assert.True(Ui.WaitUntil(() => sim.SetAndReadBack("smc 120", "gmc?") && current.Text == "120.0"));
                 Assert.False(Ui.Find<TextBox>(control, "tbMaxLowCurrent").Visible);
                 form.Close();
             });
@@ -134,7 +115,7 @@ namespace Tests
                 var control = Shown<DigitalModulationModeControl>(panel);
                 var power = Ui.All<TextBox>(control).Single();
                 Enter(power, "20");
-                Assert.True(Ui.WaitUntil(() => SetAndReadBack(sim, "slmp 20", "glmp?") && power.Text == "20.0"));
+                Assert.True(Ui.WaitUntil(() => sim.SetAndReadBack("slmp 20", "glmp?") && power.Text == "20.0"));
                 form.Close();
             });
         }
@@ -151,12 +132,12 @@ namespace Tests
 
                 var burst = Ui.All<BurstModeLevel2Control>(form).Single();
                 var mode = Ui.Find<RadioButton>(burst, "rbBurst");
-                typeof(Control).GetMethod("OnMouseClick", Hidden).Invoke(mode, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
-                Assert.True(Ui.WaitUntil(() => Received(sim, "ebm") && mode.Checked));
+                MouseClick(mode);
+                Assert.True(Ui.WaitUntil(() => sim.Received("ebm") && mode.Checked));
 
                 var ticksOff = Ui.Find<TextBox>(burst, "tbTicksOff");
                 Enter(ticksOff, "7");
-                Assert.True(Ui.WaitUntil(() => SetAndReadBack(sim, "stloff 7", "gtloff?") && ticksOff.Text == "7"));
+                Assert.True(Ui.WaitUntil(() => sim.SetAndReadBack("stloff 7", "gtloff?") && ticksOff.Text == "7"));
                 form.Close();
             });
         }
@@ -174,7 +155,7 @@ namespace Tests
                 Assert.IsType<ModulationModeLevel2Control>(modulation);
                 var power = Ui.Find<TextBox>(modulation, "tbModPower");
                 Enter(power, "30");
-                Assert.True(Ui.WaitUntil(() => SetAndReadBack(sim, "slmp 30", "glmp?") && power.Text == "30.0"));
+                Assert.True(Ui.WaitUntil(() => sim.SetAndReadBack("slmp 30", "glmp?") && power.Text == "30.0"));
                 form.Close();
             });
         }
@@ -195,7 +176,7 @@ namespace Tests
                 Assert.True(Ui.WaitUntil(() => current.Text == "100.0" && laser.LaserModMlth == 50));
                 var low = Ui.Find<TextBox>(modulation, "tbLowCurrent");
                 Enter(low, "10");
-                Assert.True(Ui.WaitUntil(() => SetAndReadBack(sim, "slth 10", "glth?") && low.Text == "10.0"));
+                Assert.True(Ui.WaitUntil(() => sim.SetAndReadBack("slth 10", "glth?") && low.Text == "10.0"));
                 Assert.Null(Ui.Find<TextBox>(modulation, "tbMaxLowCurrent"));   // logged out
                 form.Close();
             });

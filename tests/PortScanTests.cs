@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.IO.Ports;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -11,6 +9,9 @@ using belvoRix.GUI.Base;
 using belvoRix.Infrastructure;
 using belvoRix.Logic;
 using Tests.Support;
+using static Tests.Support.FormDriver;
+using static Tests.Support.MainWindow;
+using static Tests.Support.Ui;
 using Xunit;
 
 namespace Tests
@@ -23,70 +24,21 @@ namespace Tests
     {
         const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
 
-        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, Hidden).GetValue(o);
-
-        /// <summary>
-        /// Starts the main window as Program.Main does. Besides /dev/ttyS*, the ports of devices
-        /// other than this test's simulators are excluded, so that only these are scanned.
-        /// </summary>
-        static Level0Form Open(params SimLaser[] sims)
-        {
-            Ui.ExcludeConsolePorts();
-            string config = Path.Combine(Environment.CurrentDirectory, "selraTo.config.xml");
-            string others = string.Concat(SerialPort.GetPortNames()
-                .Where(p => !p.StartsWith("/dev/ttyS") && sims.All(s => s.Port != p)).Select(p => "<port>" + p + "</port>"));
-            File.WriteAllText(config, File.ReadAllText(config).Replace("</ports>", others + "</ports>"));
-            var form = new Level0Form(Registry.Instance.Session);
-            form.Show();
-            Ui.Pump(200);
-            return form;
-        }
-
-        static void Close(Form form)
-        {
-            form.Close();
-            Ui.WaitUntil(() => form.IsDisposed);
-        }
-
         static Level1BaseInterface[] Panels(Form form, string port) =>
             Ui.All<Level1BaseInterface>(form).Where(p => p.Laser != null && p.Laser.GetPortName() == port && !p.IsDisposed).ToArray();
 
         static Level1UnknownLaserControl Unknown(Form form, string port) =>
             Ui.All<Level1UnknownLaserControl>(form).FirstOrDefault(u => Ui.All<Label>(u).Any(l => l.Text.EndsWith(" " + port)));
 
-        static string Text(Control root, string name) => Ui.Find<Control>(root, name).Text;
-
-        /// <summary>Answers the modal windows that open next, one step each, from a UI timer.</summary>
-        static void Answer(params Func<Form, bool>[] steps)
-        {
-            int next = 0;
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-                    if (next < steps.Length && f.Visible && f.Modal && steps[next](f)) next++;
-                if (next == steps.Length) timer.Stop();
-            };
-            timer.Start();
-        }
-
         static Func<Form, bool> AddLaser(string port, LaserPlatform platform, LaserHead head, string button = "btnConnect") => f =>
         {
             if (!(f is AddLaserForm)) return false;
-            var ports = Field<ComboBox>(f, "cbCOMPort");
+            var ports = F<ComboBox>(f, "cbCOMPort");
             ports.SelectedItem = port;
-            Field<ComboBox>(f, "cbBaudRate").SelectedItem = 115200;
-            Field<ComboBox>(f, "cbConnectAsDriver").SelectedIndex = (int)platform;
-            Field<ComboBox>(f, "cbConnectAsHead").SelectedIndex = (int)head;
-            Field<Button>(f, button).PerformClick();
-            return true;
-        };
-
-        static Func<Form, bool> Ok(List<string> seen) => f =>
-        {
-            if (f.GetType().Name != "MessageBoxForm") return false;
-            seen.Add((string)f.GetType().GetField("msgbox_text", Hidden).GetValue(f));
-            Ui.All<Button>(f).First(b => b.Text == "OK").PerformClick();
+            F<ComboBox>(f, "cbBaudRate").SelectedItem = 115200;
+            F<ComboBox>(f, "cbConnectAsDriver").SelectedIndex = (int)platform;
+            F<ComboBox>(f, "cbConnectAsHead").SelectedIndex = (int)head;
+            F<Button>(f, button).PerformClick();
             return true;
         };
 
@@ -95,7 +47,7 @@ namespace Tests
         {
             var gen5 = SimLaser.Start("gen5");
             var mld = SimLaser.Start("mld");
-            var form = Open(gen5, mld);
+            var form = OpenMain(Registry.Instance.Session, "", gen5, mld);
             try
             {
                 Assert.True(Ui.WaitUntil(() => Panels(form, gen5.Port).Length == 1 && Panels(form, mld.Port).Length == 1, 20000));
@@ -113,19 +65,19 @@ namespace Tests
 
                 gen5.Dispose();
                 gen5 = null;
-                Assert.True(Ui.WaitUntil(() => Field<Control>(form, "grpConnectedLasers").Text == "No laser is connected!", 20000));
+                Assert.True(Ui.WaitUntil(() => F<Control>(form, "grpConnectedLasers").Text == "No laser is connected!", 20000));
                 Assert.Empty(Ui.All<Level1BaseInterface>(form));
             }
-            finally { Close(form); mld?.Dispose(); gen5?.Dispose(); }
+            finally { CloseAll(form); mld?.Dispose(); gen5?.Dispose(); }
         }
 
         [Fact]
         public void AddLaserConnectsTheChosenTypeOnAListedPortOnlyOnce()
         {
             var sim = SimLaser.Start("ambiguous");
-            var form = Open(sim);
-            var status = Field<Label>(form, "lbPortSettings");
-            var add = Field<Button>(form, "btnAddLaser");
+            var form = OpenMain(Registry.Instance.Session, "", sim);
+            var status = F<Label>(form, "lbPortSettings");
+            var add = F<Button>(form, "btnAddLaser");
             try
             {
                 Assert.True(Ui.WaitUntil(() => Unknown(form, sim.Port) != null, 20000));
@@ -148,49 +100,49 @@ namespace Tests
                 add.PerformClick();
                 Assert.Equal("Laser is already connected or selected combination isn't available.", status.Text);
             }
-            finally { Close(form); sim.Dispose(); }
+            finally { CloseAll(form); sim.Dispose(); }
         }
 
         [Fact]
         public void ExcludingAPortDisconnectsItsLaserAndIncludingFindsItAgain()
         {
             var sim = SimLaser.Start("gen5");
-            var form = Open(sim);
+            var form = OpenMain(Registry.Instance.Session, "", sim);
             var seen = new List<string>();
             try
             {
                 Assert.True(Ui.WaitUntil(() => Panels(form, sim.Port).Length == 1, 20000));
-                Field<Button>(form, "btnPortSettings").PerformClick();
-                var settings = Field<Form>(form, "PortSettingsAdvancedGUI");
-                var available = Field<ComboBox>(settings, "addPortIgnoreList");
+                F<Button>(form, "btnPortSettings").PerformClick();
+                var settings = F<Form>(form, "PortSettingsAdvancedGUI");
+                var available = F<ComboBox>(settings, "addPortIgnoreList");
                 available.SelectedItem = sim.Port;
-                Answer(Ok(seen));
-                Field<Button>(settings, "buttonAdd").PerformClick();
+                Answer(Box(seen));
+                F<Button>(settings, "buttonAdd").PerformClick();
                 Assert.Equal(new[] { "The laser on " + sim.Port + " will be disconnected.\nPress OK to continue." }, seen);
-                Field<Button>(settings, "buttonClose").PerformClick();
+                F<Button>(settings, "buttonClose").PerformClick();
                 // Hiding the window hands the focus back to the main window (no window manager here).
-                typeof(Form).GetMethod("OnDeactivate", Hidden).Invoke(settings, new object[] { EventArgs.Empty });
+                Raise(settings, "OnDeactivate", EventArgs.Empty);
                 Assert.True(Ui.WaitUntil(() => Panels(form, sim.Port).Length == 0, 20000));
-                Assert.Contains(sim.Port, Field<Label>(form, "excludedPorts").Text);
-                Assert.StartsWith("Excluded ports: ", Field<Label>(form, "excludedPorts").Text);
+                Assert.Contains(sim.Port, F<Label>(form, "excludedPorts").Text);
+                Assert.StartsWith("Excluded ports: ", F<Label>(form, "excludedPorts").Text);
                 Assert.Contains(sim.Port, new PortSettingsFile().GetIgnoredPorts());
 
-                Field<Button>(form, "btnPortSettings").PerformClick();
-                var excluded = Field<ComboBox>(settings, "portIgnoreList");
+                F<Button>(form, "btnPortSettings").PerformClick();
+                var excluded = F<ComboBox>(settings, "portIgnoreList");
                 settings.GetType().GetMethod("portIgnoreList_Click", Hidden).Invoke(settings, new object[] { excluded, EventArgs.Empty });
                 excluded.SelectedItem = sim.Port;
-                Field<Button>(settings, "buttonRemove").PerformClick();
+                F<Button>(settings, "buttonRemove").PerformClick();
                 Assert.DoesNotContain(sim.Port, new PortSettingsFile().GetIgnoredPorts());
                 Assert.True(Ui.WaitUntil(() => Panels(form, sim.Port).Length == 1, 20000));
             }
-            finally { Close(form); sim.Dispose(); }
+            finally { CloseAll(form); sim.Dispose(); }
         }
 
         [Fact]
         public void AnAmbiguousDeviceIsShownAsUnknownAndConnectsAsTheChosenType()
         {
             var sim = SimLaser.Start("ambiguous");
-            var form = Open(sim);
+            var form = OpenMain(Registry.Instance.Session, "", sim);
             try
             {
                 Assert.True(Ui.WaitUntil(() => Unknown(form, sim.Port) != null, 20000));
@@ -203,15 +155,15 @@ namespace Tests
                 Assert.Equal(LaserHead.DPL_08, Panels(form, sim.Port)[0].Laser.Head);
                 Assert.True(unknown.IsDisposed);
             }
-            finally { Close(form); sim.Dispose(); }
+            finally { CloseAll(form); sim.Dispose(); }
         }
 
         [Fact]
         public void DisconnectFromThePanelFreesThePortAndTheDeviceCanBeConnectedAgain()
         {
             var sim = SimLaser.Start("gen5");
-            var form = Open(sim);
-            var laserList = Field<LaserList>(form, "laserList");
+            var form = OpenMain(Registry.Instance.Session, "", sim);
+            var laserList = F<LaserList>(form, "laserList");
             try
             {
                 Assert.True(Ui.WaitUntil(() => Panels(form, sim.Port).Length == 1, 20000));
@@ -226,7 +178,7 @@ namespace Tests
                 Assert.True(Ui.WaitUntil(() => Panels(form, sim.Port).Length == 1, 20000));
                 Assert.Equal(LaserHead.Samba, Panels(form, sim.Port)[0].Laser.Head);
             }
-            finally { Close(form); sim.Dispose(); }
+            finally { CloseAll(form); sim.Dispose(); }
         }
 
         [Fact]

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using SelraTo;
 using SelraTo.Gui;
@@ -18,17 +17,7 @@ namespace Tests
     {
         static MainForm Start(string port) => Start<MainForm>(port);
 
-        /// <summary>Starts the program, connects it to the simulated laser and waits until it is filled.</summary>
-        static MainForm Connect(SimLaser sim, bool login = false)
-        {
-            var form = Start(sim.Port);
-            if (login)
-                Login(form, "1960");
-            F<ToolStripMenuItem>(form, "connectToolStripMenuItem").PerformClick();
-            Assert.True(Ui.WaitUntil(() => F<NumericUpDown>(form, "nudTec2SetTemp").Value == 30
-                                           && F<TextBox>(form, "tbTec3Temp").Text == "35.00"));
-            return form;
-        }
+        static MainForm Connect(SimLaser sim, bool login = false) => FormDriver.Connect<MainForm>(sim, login ? "1960" : null);
 
         [Fact]
         public void Job1_ConnectFillsTheWindowAndDisconnectResetsIt()
@@ -86,7 +75,7 @@ namespace Tests
                     Assert.True(Ui.WaitUntil(() => F<TextBox>(form, "tbSetPower").Text == "250.0"));
                     Enter(F<TextBox>(form, "tbSetCurrent"), "2.25");
                     Assert.True(Ui.WaitUntil(() => F<TextBox>(form, "tbSetCurrent").Text == "2.250"));
-                    Raise(F<RadioButton>(form, "rbSetCurrent"), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                    MouseClick(F<RadioButton>(form, "rbSetCurrent"));
                     Assert.True(Ui.WaitUntil(() => sim.Get("om") == "0"));
                     Enter(F<TextBox>(form, "tbSetWarmUpCurrent"), "1.25");
                     Enter(F<TextBox>(form, "tbCalibratePower"), "90");

@@ -1,15 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.IO.Ports;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using belvoRix;
 using belvoRix.GUI;
 using belvoRix.GUI.TorXe;
-using belvoRix.Infrastructure;
 using Tests.Support;
+using static Tests.Support.FormDriver;
+using static Tests.Support.MainWindow;
+using static Tests.Support.Ui;
 using Xunit;
 
 namespace Tests
@@ -20,106 +20,14 @@ namespace Tests
     /// </summary>
     public class TorXePanelTests
     {
-        const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+        /// <summary>The TorXe panel, from the main window, once it shows the laser's state.</summary>
+        static LysaLevel1Control OpenPanel(SimLaser sim, bool loggedIn, out Level0Form form) =>
+            MainWindow.OpenPanel<LysaLevel1Control>(sim, loggedIn, out form, p => State(p).Length > 0);
 
-        static T Field<T>(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, Hidden | BindingFlags.Public);
-                if (f != null) return (T)f.GetValue(o);
-            }
-            throw new MissingFieldException(name);
-        }
-
-        /// <summary>Starts the main window as Program.Main does, scanning only the simulator's port.</summary>
-        static LysaLevel1Control OpenPanel(SimLaser sim, bool loggedIn, out Level0Form form)
-        {
-            Ui.ExcludeConsolePorts();
-            string config = Path.Combine(Environment.CurrentDirectory, "selraTo.config.xml");
-            // Every other port, also the simulators other tests start meanwhile, stays unscanned.
-            string others = string.Concat(SerialPort.GetPortNames().Concat(Enumerable.Range(90, 10).Select(i => "/dev/ttyUSB" + i)).Distinct()
-                .Where(p => !p.StartsWith("/dev/ttyS") && p != sim.Port).Select(p => "<port>" + p + "</port>"));
-            File.WriteAllText(config, File.ReadAllText(config).Replace("</ports>", others + "</ports>"));
-            var session = new Session();
-            if (loggedIn)
-                typeof(Session).GetField("_isLoggedIn", Hidden).SetValue(session, true);
-            form = new Level0Form(session);
-            form.Show();
-            LysaLevel1Control panel = null;
-            Level0Form main = form;
-            Assert.True(Ui.WaitUntil(() => (panel = Ui.All<LysaLevel1Control>(main).FirstOrDefault()) != null
-                                           && Field<TextBox>(panel, "tbMessage").Text.Length > 0, 20000));
-            return panel;
-        }
-
-        static void CloseAll(Level0Form form)
-        {
-            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToArray())
-                f.Close();
-            form.Close();
-            Ui.WaitUntil(() => form.IsDisposed);
-        }
-
-        static void Click(Control root, string name) => Field<Button>(root, name).PerformClick();
-
-        static void Raise(Control c, string method, EventArgs e) => c.GetType().GetMethod(method, Hidden).Invoke(c, new object[] { e });
-
-        static bool Sent(SimLaser sim, string command) => sim.ReceivedCommands().Contains(command);
-
-        static string State(Control panel) => Field<TextBox>(panel, "tbMessage").Text;
+        static string State(Control panel) => F<TextBox>(panel, "tbMessage").Text;
 
         static bool Led(Control owner, string led, string image) =>
-            Field<PictureBox>(owner, led).Image == Field<System.Drawing.Image>(owner, image);
-
-        static ToolStripMenuItem MenuItem(Form form, string name) =>
-            Ui.All<MenuStrip>(form)[0].Items.OfType<ToolStripMenuItem>()
-                .SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).First(i => i.Name == name);
-
-        static LysaForm More(LysaLevel1Control panel)
-        {
-            Click(panel, "_moreButton");
-            LysaForm more = null;
-            Assert.True(Ui.WaitUntil(() => (more = Application.OpenForms.OfType<LysaForm>().FirstOrDefault()) != null));
-            return more;
-        }
-
-        /// <summary>
-        /// Answers the modal windows that open, from a UI timer: the login dialog with the
-        /// password, a file dialog with the path; message boxes are noted in seen and closed.
-        /// </summary>
-        static Timer AnswerModals(List<string> seen, string path = null)
-        {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToArray())
-                {
-                    string button = "OK";
-                    if (f.GetType().Name == "MessageBoxForm")
-                        seen.Add((string)f.GetType().GetField("msgbox_text", Hidden).GetValue(f));
-                    else if (f is LogInDlg)
-                        Ui.Find<TextBox>(f, "tbPassword").Text = "1960";
-                    else if (f.GetType().Name == "DialogForm")
-                    {
-                        Ui.All<ComboBox>(f).First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle != ComboBoxStyle.DropDownList).Text = path;
-                        button = Ui.All<Button>(f).Any(b => b.Text == "Save") ? "Save" : "Open";
-                    }
-                    Ui.All<Button>(f).First(b => b.Text == button).PerformClick();
-                }
-            };
-            timer.Start();
-            return timer;
-        }
-
-        static string TempFile(string name)
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "belvoRixTests");
-            Directory.CreateDirectory(dir);
-            string path = Path.Combine(dir, name);
-            File.Delete(path);
-            return path;
-        }
+            F<PictureBox>(owner, led).Image == F<System.Drawing.Image>(owner, image);
 
         [Fact]
         public void PanelShowsTheLaserItsLedsAndItsState()
@@ -129,11 +37,11 @@ namespace Tests
                 var panel = OpenPanel(sim, false, out Level0Form form);
                 try
                 {
-                    Assert.Equal(sim.Port, Field<Label>(panel, "_comPortLabel").Text);
-                    Assert.Equal("Tor XE™", Field<Label>(panel, "_commercialNameLabel").Text);
-                    Assert.Equal("1064-10-71", Field<Label>(panel, "_modelNumberLabel").Text);
-                    Assert.Equal("SIM-TXE-0001", Field<Label>(panel, "_serialNumberLabel").Text);
-                    Assert.StartsWith("75.25", Field<TextBox>(panel, "_operatingHoursLabel").Text);
+                    Assert.Equal(sim.Port, F<Label>(panel, "_comPortLabel").Text);
+                    Assert.Equal("Tor XE™", F<Label>(panel, "_commercialNameLabel").Text);
+                    Assert.Equal("1064-10-71", F<Label>(panel, "_modelNumberLabel").Text);
+                    Assert.Equal("SIM-TXE-0001", F<Label>(panel, "_serialNumberLabel").Text);
+                    Assert.StartsWith("75.25", F<TextBox>(panel, "_operatingHoursLabel").Text);
                     Assert.Equal("Laser state:\r\nOff", State(panel));
                     Assert.True(Led(panel, "_powerOnLed", "_ledGreenImage"));
                     Assert.True(Led(panel, "_laserOnLed", "_ledGrayImage"));
@@ -163,31 +71,31 @@ namespace Tests
                 var panel = OpenPanel(sim, false, out Level0Form form);
                 try
                 {
-                    var on = Field<Button>(panel, "_laserOnButton");
-                    var off = Field<Button>(panel, "_laserOffButton");
-                    var clear = Field<Button>(panel, "_clearFaultButton");
+                    var on = F<Button>(panel, "_laserOnButton");
+                    var off = F<Button>(panel, "_laserOffButton");
+                    var clear = F<Button>(panel, "_clearFaultButton");
                     Assert.True(on.Enabled && !off.Enabled && !clear.Visible);
                     on.PerformClick();
                     Assert.True(Ui.WaitUntil(() => State(panel) == "Laser state:\r\nOn" && off.Enabled && !on.Enabled));
-                    Assert.True(Sent(sim, "l1"));
+                    Assert.True(sim.Received("l1"));
                     off.PerformClick();
                     Assert.True(Ui.WaitUntil(() => State(panel) == "Laser state:\r\nOff" && on.Enabled));
-                    Assert.True(Sent(sim, "l0"));
+                    Assert.True(sim.Received("l0"));
 
                     sim.Set("as", "1");
                     panel.Laser.GetSetPoints();
                     Assert.True(Ui.WaitUntil(() => panel.Laser.AutoStart));
                     on.PerformClick();
-                    Assert.True(Ui.WaitUntil(() => Sent(sim, "restart") && State(panel) != "Laser state:\r\nOff" && off.Enabled));
+                    Assert.True(Ui.WaitUntil(() => sim.Received("restart") && State(panel) != "Laser state:\r\nOff" && off.Enabled));
                     Assert.DoesNotContain("l1", sim.ReceivedCommands().SkipWhile(c => c != "l0"));
 
                     sim.Set("lfault", "3");
                     Assert.True(Ui.WaitUntil(() => clear.Visible && !on.Enabled && !off.Enabled));
-                    var more = More(panel);
+                    var more = More<LysaForm>(panel, "_moreButton");
                     var faults = Ui.All<FaultStatusControl>(more).Single();
                     Assert.True(Ui.WaitUntil(() => Ui.Find<TextBox>(faults, "tbFaultStatus").Text == "Simulated fault"));
                     clear.PerformClick();
-                    Assert.True(Ui.WaitUntil(() => !clear.Visible && Sent(sim, "cf") && State(panel) == "Laser state:\r\nOff"));
+                    Assert.True(Ui.WaitUntil(() => !clear.Visible && sim.Received("cf") && State(panel) == "Laser state:\r\nOff"));
                     Assert.True(Ui.WaitUntil(() => Ui.Find<TextBox>(faults, "tbFaultStatus").Text == "System OK!"));
                 }
                 finally
@@ -211,7 +119,7 @@ namespace Tests
                     trigger.SelectedIndex = trigger.FindStringExact("External");
                     Raise(trigger, "OnSelectionChangeCommitted", EventArgs.Empty);
                     Assert.True(Ui.WaitUntil(() => sim.Get("lt") == "external"));
-                    Assert.True(Ui.WaitUntil(() => sim.ReceivedCommands().SkipWhile(c => c != "slt external").Contains("rasp?")));
+                    Assert.True(Ui.WaitUntil(() => sim.SetAndReadBack("slt external", "rasp?")));
                     Ui.Pump(300);
                     Assert.Equal("External", trigger.Text);
                 }
@@ -230,9 +138,7 @@ namespace Tests
                 var panel = OpenPanel(sim, true, out Level0Form form);
                 try
                 {
-                    Click(panel, "_commandsButton");
-                    ComTerminal terminal = null;
-                    Assert.True(Ui.WaitUntil(() => (terminal = Application.OpenForms.OfType<ComTerminal>().FirstOrDefault()) != null));
+                    var terminal = Opened<ComTerminal>(() => Click(panel, "_commandsButton"));
                     Ui.Find<TextBox>(terminal, "tbCommand").Text = "glm?";
                     Click(terminal, "btnSend");
                     Assert.True(Ui.WaitUntil(() => Ui.Find<ListBox>(terminal, "lbLog").Items.Contains("1064-10-71")));
@@ -256,15 +162,15 @@ namespace Tests
                 var panel = OpenPanel(sim, true, out Level0Form form);
                 try
                 {
-                    var more = More(panel);
+                    var more = More<LysaForm>(panel, "_moreButton");
                     var pulsed = Ui.All<PulsedModeLevel2Control>(more).Single();
-                    Assert.True(Ui.WaitUntil(() => Field<TextBox>(pulsed, "_highCurrentSetpointTextBox").Text == "2.50"), Field<TextBox>(pulsed, "_highCurrentSetpointTextBox").Text);
+                    Assert.True(Ui.WaitUntil(() => F<TextBox>(pulsed, "_highCurrentSetpointTextBox").Text == "2.50"), F<TextBox>(pulsed, "_highCurrentSetpointTextBox").Text);
                     void Enter(string box, string value, string command, string key, string shown)
                     {
-                        var tb = Field<TextBox>(pulsed, box);
+                        var tb = F<TextBox>(pulsed, box);
                         tb.Text = value;
                         Raise(tb, "OnKeyUp", new KeyEventArgs(Keys.Return));
-                        Assert.True(Ui.WaitUntil(() => Sent(sim, command) && sim.Get(key) == value), command);
+                        Assert.True(Ui.WaitUntil(() => sim.Received(command) && sim.Get(key) == value), command);
                         tb.Text = "";
                         Raise(tb, "OnKeyUp", new KeyEventArgs(Keys.Escape));
                         Assert.True(Ui.WaitUntil(() => { panel.Laser.GetSetPoints(); return tb.Text == shown; }), command + ": " + tb.Text);
@@ -273,38 +179,38 @@ namespace Tests
                     Enter("_pulseLengthSetpointTextBox", "20", "slpl 20", "lpl", "20");
                     Enter("_highCurrentSetpointTextBox", "3", "slpch 3", "lpch", "3.00");
                     Enter("_lowCurrentSetpointTextBox", "0.5", "slpcl 0.5", "lpcl", "0.50");
-                    Field<CheckBox>(pulsed, "_showTrigToPulseDelayCheckbox").Checked = true;
+                    F<CheckBox>(pulsed, "_showTrigToPulseDelayCheckbox").Checked = true;
                     Assert.True(Ui.WaitUntil(() => sim.Get("laser.1:pdflank:mode") == "pulse_delay"));
 
                     // Laser ON / OFF
                     var modes = Ui.All<LysaOperationModesControl>(more).Single();
-                    Field<Button>(modes, "_laserOnButton").PerformClick();
-                    Assert.True(Ui.WaitUntil(() => sim.Get("phase") == "on" && !Field<Button>(modes, "_laserOnButton").Enabled));
-                    Field<Button>(modes, "_laserOffButton").PerformClick();
-                    Assert.True(Ui.WaitUntil(() => sim.Get("phase") == "off" && Field<Button>(modes, "_laserOnButton").Enabled));
+                    F<Button>(modes, "_laserOnButton").PerformClick();
+                    Assert.True(Ui.WaitUntil(() => sim.Get("phase") == "on" && !F<Button>(modes, "_laserOnButton").Enabled));
+                    F<Button>(modes, "_laserOffButton").PerformClick();
+                    Assert.True(Ui.WaitUntil(() => sim.Get("phase") == "off" && F<Button>(modes, "_laserOnButton").Enabled));
 
                     // Autostart: enable, key switch, 5 V, restart, abort
                     var autostart = Ui.All<LysaAutostartControl>(more).Single();
                     void Tick(string box)
                     {
-                        var cb = Field<CheckBox>(autostart, box);
+                        var cb = F<CheckBox>(autostart, box);
                         Assert.True(cb.Enabled, box);
-                        Raise(cb, "OnClick", EventArgs.Empty);
+                        Click(cb);
                     }
                     Tick("_autostartCheckbox");
-                    Assert.True(Ui.WaitUntil(() => sim.Get("as") == "1" && Field<CheckBox>(autostart, "_keySwitchCheckbox").Enabled));
+                    Assert.True(Ui.WaitUntil(() => sim.Get("as") == "1" && F<CheckBox>(autostart, "_keySwitchCheckbox").Enabled));
                     Tick("_keySwitchCheckbox");
                     Assert.True(Ui.WaitUntil(() => sim.Get("kses") == "1"));
                     Assert.True(Ui.WaitUntil(() => { panel.Laser.GetSetPoints(); return panel.Laser.Cdrh; }));
                     Tick("_keySwitchCheckbox");
-                    Assert.True(Ui.WaitUntil(() => sim.Get("kses") == "0" && Field<CheckBox>(autostart, "_directInputCheckbox").Enabled));
+                    Assert.True(Ui.WaitUntil(() => sim.Get("kses") == "0" && F<CheckBox>(autostart, "_directInputCheckbox").Enabled));
                     Tick("_directInputCheckbox");
                     Assert.True(Ui.WaitUntil(() => sim.Get("5vdis") == "1"));
-                    Field<Button>(autostart, "_restartButton").PerformClick();
-                    Assert.True(Ui.WaitUntil(() => Sent(sim, "restart") && sim.Get("phase") != "off"));
-                    Field<Button>(autostart, "_abortButton").PerformClick();
-                    Assert.True(Ui.WaitUntil(() => Sent(sim, "abort") && sim.Get("phase") == "aborted"));
-                    var states = Field<ListBox>(autostart, "_autostartStateListBox");
+                    F<Button>(autostart, "_restartButton").PerformClick();
+                    Assert.True(Ui.WaitUntil(() => sim.Received("restart") && sim.Get("phase") != "off"));
+                    F<Button>(autostart, "_abortButton").PerformClick();
+                    Assert.True(Ui.WaitUntil(() => sim.Received("abort") && sim.Get("phase") == "aborted"));
+                    var states = F<ListBox>(autostart, "_autostartStateListBox");
                     Assert.True(Ui.WaitUntil(() => (string)states.SelectedItem == "Aborted"));
 
                     // TEC settings: five rows; a set point is sent and read back
@@ -340,11 +246,11 @@ namespace Tests
                 var seen = new List<string>();
                 try
                 {
-                    var more = More(panel);
+                    var more = More<LysaForm>(panel, "_moreButton");
                     string run = TempFile("pulse.txt");
                     File.WriteAllLines(run, new[] { "% pulse settings", "slpl 15", "sif 500" });
                     var timer = AnswerModals(seen, run);
-                    MenuItem(more, "loadCMDToolStripMenuItem").PerformClick();
+                    Menu(more, "loadCMDToolStripMenuItem");
                     Assert.True(Ui.WaitUntil(() => sim.Get("lpl") == "15" && sim.Get("if") == "500"));
                     var cmd = Ui.All<CMDControl>(more).Single();
                     Assert.True(Ui.WaitUntil(() => Ui.Find<TextBox>(cmd, "tbLastCmdFile").Text == "pulse"));
@@ -353,19 +259,17 @@ namespace Tests
                     timer.Stop();
                     string saved = TempFile("saved.txt");
                     timer = AnswerModals(seen, saved);
-                    MenuItem(more, "saveCMDToolStripMenuItem").PerformClick();
+                    Menu(more, "saveCMDToolStripMenuItem");
                     timer.Stop();
                     Assert.Equal(new[] { "nothing saved" }, seen);
                     Assert.False(File.Exists(saved));
 
                     // The I-log sweep sets the current with commands a TorXe lacks; its window refuses
                     // the 5000 A maximum current and the menu ends in "Not supported laser type".
-                    MenuItem(more, "iLoggCurveToolStripMenuItem").PerformClick();
+                    Menu(more, "iLoggCurveToolStripMenuItem");
                     Assert.Empty(Application.OpenForms.OfType<ILog>());
 
-                    MenuItem(more, "pidMonitorToolStripMenuItem").PerformClick();
-                    PIDMonitor monitor = null;
-                    Assert.True(Ui.WaitUntil(() => (monitor = Application.OpenForms.OfType<PIDMonitor>().FirstOrDefault()) != null));
+                    var monitor = Opened<PIDMonitor>(() => Menu(more, "pidMonitorToolStripMenuItem"));
                     Assert.True(Ui.WaitUntil(() => Ui.Find<TextBox>(monitor, "tbPid4_1").Text == "0.1"));
                 }
                 finally
@@ -383,17 +287,15 @@ namespace Tests
                 var panel = OpenPanel(sim, false, out Level0Form form);
                 try
                 {
-                    Click(panel, "_commandsButton");
-                    ComTerminal terminal = null;
-                    Assert.True(Ui.WaitUntil(() => (terminal = Application.OpenForms.OfType<ComTerminal>().FirstOrDefault()) != null));
+                    var terminal = Opened<ComTerminal>(() => Click(panel, "_commandsButton"));
                     var commands = Ui.Find<ListBox>(terminal, "lbCommands");
                     Assert.DoesNotContain(commands.Items.Cast<string>(), c => c.StartsWith("gof?"));
 
-                    var timer = AnswerModals(new List<string>());
-                    MenuItem(form, "loginToolStripMenuItem").PerformClick();
+                    var timer = AnswerModals(new List<string>(), password: "1960");
+                    Menu(form, "loginToolStripMenuItem");
                     timer.Stop();
                     Assert.Contains(commands.Items.Cast<string>(), c => c.StartsWith("gof?"));
-                    MenuItem(form, "logoutToolStripMenuItem").PerformClick();
+                    Menu(form, "logoutToolStripMenuItem");
                     Assert.DoesNotContain(commands.Items.Cast<string>(), c => c.StartsWith("gof?"));
                 }
                 finally
@@ -411,9 +313,7 @@ namespace Tests
                 var panel = OpenPanel(sim, false, out Level0Form form);
                 try
                 {
-                    MenuItem(More(panel), "parameterLoggingToolStripMenuItem").PerformClick();
-                    ParameterLog log = null;
-                    Assert.True(Ui.WaitUntil(() => (log = Application.OpenForms.OfType<ParameterLog>().FirstOrDefault()) != null));
+                    var log = Opened<ParameterLog>(() => Menu(More<LysaForm>(panel, "_moreButton"), "parameterLoggingToolStripMenuItem"));
                     Ui.Find<NumericUpDown>(log, "numericUpDownInterval").Value = 0;
                     Click(log, "btnStart");
                     Click(panel, "_laserOnButton");

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 
 namespace Tests.Support
@@ -103,6 +104,12 @@ namespace Tests.Support
                 return reader.ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
             }
         }
+
+        /// <summary>True once the device received the command.</summary>
+        public bool Received(string command) => ReceivedCommands().Contains(command);
+
+        /// <summary>True once the device received the set command and, after it, the read-back.</summary>
+        public bool SetAndReadBack(string set, string get) => ReceivedCommands().SkipWhile(c => c != set).Contains(get);
 
         private string Control(string request)
         {

@@ -229,8 +229,10 @@ namespace belvoRix.Logic
                     catch (Exception) { bytes = -1; }
                     if (bytes < 0)
                         return;
+                    // A handler that throws (e.g. a closed window's BeginInvoke, which Mono refuses)
+                    // is logged, so the port keeps being read.
                     if (bytes > 0)
-                        raise(null);
+                        try { raise(null); } catch (Exception ex) { CustomPrints.OutputLogging(ex.ToString(), null); }
                     Thread.Sleep(5);
                 }
             }) { IsBackground = true }.Start();
