@@ -39,6 +39,10 @@ namespace Tests
                 clear.PerformClick();
                 Assert.True(Ui.WaitUntil(() => !clear.Visible && sim.Received("cf")));
 
+                // Autostart state 3 (on/off modulation) shows the on/off-modulation control.
+                sim.Set("asid", "3");
+                Assert.True(Ui.WaitUntil(() => Ui.All<OnOffModulationControl>(panel).Any(c => c.Visible)));
+
                 var more = More<MLDForm>(panel);
                 Assert.Single(Ui.All<TecControl>(more));
                 // The base-plate slider only shows the laser's reading: a drag snaps back.

@@ -11,7 +11,8 @@
 # (LASERSIM_DIR defaults to /tmp/lasersim). Control requests: "set KEY VALUE" (KEY may be "N:KEY"
 # for sub-laser N of a multiline), "get KEY". Keys are the state keys below (e.g. tec1f = TEC1
 # fault code, lfault = laser fault, ilk = interlock closed, kss = key switch on, amb = ambient, baud,
-# phase = off|wait_tec|wait_key|warmup|completed|on|fault|aborted). The .ctl/.log files stay out of
+# phase = off|wait_tec|wait_key|warmup|completed|on|fault|aborted, asid = an autostart id reported
+# in place of the phase's). The .ctl/.log files stay out of
 # /dev because Mono lists every /dev/ttyUSB* file as a serial port.
 import os, re, select, signal, socket, sys, termios, time, tty
 
@@ -207,7 +208,7 @@ class Dev:
         if tok == 'rr': return s['lf'] if s['phase'] in SHINING else '0'
         if tok == 'led': return str(self.led())
         if tok == 'on': return '1' if s['phase'] in SHINING else '0'
-        if tok == 'as': return str((AS_IDS_GEN6 if self.layout == 'gen6' else AS_IDS)[s['phase']])
+        if tok == 'as': return s.get('asid') or str((AS_IDS_GEN6 if self.layout == 'gen6' else AS_IDS)[s['phase']])
         if tok == 'en': return str(sum(1 << (j - 1) for j in range(1, self.n + 1) if self.on('tec%des' % j)))
         if tok == 'flags':
             bits = []
