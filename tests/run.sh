@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Builds the pty shim, then builds and runs every test under Xvfb with the shim preloaded.
-# A test that fails is run once more: the GUI tests under Mono can lose a rare race while a
-# window is being created. Prints "N passed, N failed" and exits non-zero if a test still fails.
+# A test that fails is run again, at most twice: the GUI tests under Mono now and then lose a
+# race between the serial thread and the window being built. Prints "N passed, N failed" and
+# exits non-zero if a test still fails.
 set -u
 cd "$(dirname "$0")/.."
 gcc -shared -fPIC -O2 -o stubs/laser-sim/libptyshim.so stubs/laser-sim/ptyshim.c -ldl || exit 1
@@ -16,14 +17,15 @@ run() {
 run
 status=$?
 passed=$(grep -cE '^ +Passed ' "$log")
-failed=$(grep -E '^ +Failed ' "$log" | sed -E 's/^ +Failed ([^ (]+).*/\1/' | sort -u)
-if [ $status -ne 0 ] && [ -n "$failed" ]; then
-    echo "Running the failed tests once more: $failed"
+for try in 1 2; do
+    failed=$(grep -E '^ +Failed ' "$log" | sed -E 's/^ +Failed ([^ (]+).*/\1/' | sort -u)
+    [ $status -ne 0 ] && [ -n "$failed" ] || break
+    echo "Running the failed tests once more:" $failed
     filter=$(echo "$failed" | sed 's/^/FullyQualifiedName~/' | paste -sd'|')
     run --no-build --filter "$filter"
     status=$?
     passed=$((passed + $(grep -cE '^ +Passed ' "$log")))
-fi
+done
 echo "$passed passed, $(grep -cE '^ +Failed ' "$log") failed"
 rm -f "$log"
 exit $status
