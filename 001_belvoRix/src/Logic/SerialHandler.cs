@@ -117,13 +117,14 @@ namespace belvoRix.Logic
                     serialPort.Open ();
                     serialPort.DiscardInBuffer ();
                     serialPort.DataReceived += SerialPort_DataReceived;
-                    StartMonoDataReceived(serialPort);
 
                     // The mode-select string is sent before the flag is set; the first data event
                     // after this is read and discarded.
                     SendString("1"); // select mode
 
                     _modeSelectCommandSent = true;
+                    // Started once the flag is set, so the reply to "1" cannot be taken for a command's.
+                    StartMonoDataReceived(serialPort);
                 }
             }
 
