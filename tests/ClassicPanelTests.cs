@@ -23,6 +23,15 @@ namespace Tests
         static Level1BaseControl OpenPanel(SimLaser sim, bool loggedIn, out Level0Form form) =>
             MainWindow.OpenPanel<Level1BaseControl>(sim, loggedIn, out form, p => Text(p, "lbSerialNumberWrite").Length > 0);
 
+        /// <summary>After a Disconnect: the device shows as unknown and is not connected again.</summary>
+        static void StaysUnknown(Level0Form form)
+        {
+            Assert.True(Ui.WaitUntil(() => Ui.All<Level1UnknownLaserControl>(form).Any()));
+            Ui.Pump(4000);
+            Assert.Single(Ui.All<Level1UnknownLaserControl>(form));
+            Assert.Empty(Ui.All<Level1BaseControl>(form));
+        }
+
         /// <summary>Clicks a check box or radio button as the mouse does (Click, then MouseClick).</summary>
         static void Toggle(ButtonBase box)
         {
@@ -42,7 +51,7 @@ namespace Tests
                     Assert.Equal(sim.Port, Text(panel, "lbLaserTypeWrite"));
                     Assert.Equal("Samba\u2122", Text(panel, "lbLaserCommercialName"));
                     Assert.Equal("0532-05-01", Text(panel, "lbModelNumberWrite"));
-                    Assert.Equal("SIM-G5-0001", Text(panel, "lbSerialNumberWrite"));
+                    Assert.Equal("50001", Text(panel, "lbSerialNumberWrite"));
                     Assert.Equal("1523.75 h", Text(panel, "tbOperatingHours"));
                     Assert.Equal("532 nm", F<string>(panel, "laserWaveLength"));
 
@@ -205,11 +214,7 @@ namespace Tests
         [Fact]
         public void OdinMoreFormSetsTheWavelengthWithinTheLasersTable()
         {
-            // An Odin head on a Gen5b driver: the driver whose dictionary holds the wavelength commands.
-            string profile = Path.Combine(Path.GetTempPath(), "odin-gen5b.txt");
-            File.WriteAllText(profile, File.ReadAllText(Path.Combine(SimLaser.RepoRoot, "stubs", "laser-sim", "profiles", "odin.txt"))
-                .Replace("layout gen5", "layout gen5b").Replace("gfv? 5.123", "gfv? 5.0123"));
-            using (var sim = SimLaser.Start(profile))
+            using (var sim = SimLaser.Start("odin"))
             {
                 var panel = OpenPanel(sim, false, out Level0Form form);
                 try
@@ -278,9 +283,38 @@ namespace Tests
                     Assert.False(save.Available);
                     Menu(more, "exitToolStripMenuItem");
                     Assert.True(Ui.WaitUntil(() => more.IsDisposed));
+                    // The closed More form leaves the link as it was, and Disconnect leaves the
+                    // device as an unknown that is not found again.
+                    Ui.Pump(3000);
+                    Assert.False(panel.IsDisposed);
 
                     Menu(More<Level2BaseForm>(panel), "disconnectToolStripMenuItem");
                     Assert.True(Ui.WaitUntil(() => panel.IsDisposed && !Application.OpenForms.OfType<Level2BaseForm>().Any()));
+                    StaysUnknown(form);
+                }
+                finally
+                {
+                    answer?.Stop();
+                    CloseAll(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void SaveCmdWritesTheTecSetPointsNotTheReadings()
+        {
+            using (var sim = SimLaser.Start("gen5"))
+            {
+                sim.Set("tec3rs", "0");     // TEC3 stops and cools to 25 °C; its set point stays 35 °C
+                var panel = OpenPanel(sim, true, out Level0Form form);
+                Timer answer = null;
+                try
+                {
+                    Assert.True(Ui.WaitUntil(() => panel.Laser.GetTecs()[2].Temp == 25f));
+                    string saved = TempFile("samba.txt");
+                    answer = AnswerModals(new List<string>(), saved);
+                    Menu(More<Level2BaseForm>(panel), "saveCMDToolStripMenuItem");
+                    Assert.Contains("stec3t 35", File.ReadAllLines(saved));
                 }
                 finally
                 {
@@ -339,6 +373,9 @@ namespace Tests
                     Ui.Pump(2500);
                     Assert.False(panel.IsDisposed);
                     Assert.Same(panel, Ui.All<Level1BaseControl>(form).Single());
+
+                    FormDriver.Click(panel, "btnDisconnect");
+                    StaysUnknown(form);
                 }
                 finally
                 {
@@ -355,7 +392,7 @@ namespace Tests
                 var panel = OpenPanel(sim, false, out Level0Form form);
                 try
                 {
-                    Assert.Equal("SIM-G4-0001", Text(panel, "lbSerialNumberWrite"));
+                    Assert.Equal("40001", Text(panel, "lbSerialNumberWrite"));
                     Assert.Equal("N/A", Text(panel, "lbModelNumberWrite"));
                 }
                 finally
@@ -393,7 +430,6 @@ namespace Tests
         {
             using (var sim = SimLaser.Start("tor"))
             {
-                sim.Set("mlf", "50000");
                 var panel = OpenPanel(sim, false, out Level0Form form);
                 try
                 {

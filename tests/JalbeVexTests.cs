@@ -26,14 +26,13 @@ namespace Tests
         {
             using (var sim = SimLaser.Start("dpl"))
             {
-                sim.Set("sn?", "4711");
                 sim.Set("bt", "31.50");
                 var form = Connect(sim);
                 try
                 {
                     using (var next = new MainForm0681())
                         Assert.Equal(sim.Port, F<ToolStripStatusLabel>(next, "tsPort").Text);
-                    Assert.True(Ui.WaitUntil(() => F<ToolStripStatusLabel>(form, "tsSerNo").Text == "4711"));
+                    Assert.True(Ui.WaitUntil(() => F<ToolStripStatusLabel>(form, "tsSerNo").Text == "68101"));
                     Assert.Equal("6.081.1234", F<ToolStripStatusLabel>(form, "tsFwVer").Text);
                     Assert.True(Ui.WaitUntil(() => F<ToolStripStatusLabel>(form, "toolStripStatusLabelHours").Text == "412.50"));
                     Assert.Equal("31.50 °C", F<Label>(form, "lbBoardTemp").Text);
@@ -43,8 +42,10 @@ namespace Tests
                     Assert.DoesNotContain("gt4md?", sim.ReceivedCommands());
 
                     F<ToolStripMenuItem>(form, "disconnectToolStripMenuItem").PerformClick();
+                    Ui.Pump(1000);
                     Assert.True(F<ToolStripMenuItem>(form, "connectToolStripMenuItem").Enabled);
                     Assert.False(F<Button>(form, "btnSetpoints").Enabled);
+                    Assert.False(F<Button>(form, "buttonLaserOn").Enabled);
                 }
                 finally { form.Close(); }
             }
@@ -238,6 +239,8 @@ namespace Tests
 
                     OnDialog("AboutDlg", d => d.Close());
                     F<ToolStripMenuItem>(form, "aboutSelraToToolStripMenuItem").PerformClick();
+                    // The plain version that About shows (in the test host About names the library it is in).
+                    Assert.EndsWith(" - 1.0.0.0", form.Text);
                 }
                 finally { form.Close(); }
             }

@@ -35,12 +35,6 @@ namespace Tests
         static readonly string StubPage = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory,
             "..", "..", "..", "..", "stubs", "update-page", "index.html"));
 
-        /// <summary>A laser panel with no laser whose More form is given.</summary>
-        class Panel : Level1BaseInterface
-        {
-            public Panel(Session session, Level2BaseForm more) : base(null, session) { level2GUI = more; }
-        }
-
         static Func<Form, bool> Password(string password, string button = "OK") => f =>
         {
             if (!(f is LogInDlg)) return false;
@@ -109,31 +103,34 @@ namespace Tests
         [Fact]
         public void KeepMoreOpenKeepsAPanelsMoreFormWhenItsLaserGoes()
         {
-            var session = new Session();
-            var form = OpenMain(session);
+            var first = SimLaser.Start("gen5");
+            var second = SimLaser.Start("gen5");
+            var form = OpenMain(new Session(), "", first, second);
             try
             {
                 Login(form, new List<string>());
-                var kept = new Level2BaseForm();
-                var closed = new Level2BaseForm();
-                var first = new Panel(session, kept);
-                var second = new Panel(session, closed);
-                form.Controls.Add(first);
-                form.Controls.Add(second);
-                kept.Show();
-                closed.Show();
+                Level1BaseInterface[] panels = null;
+                Assert.True(Ui.WaitUntil(() => (panels = Ui.All<Level1BaseInterface>(form)).Length == 2, 20000));
+                var kept = More<Level2BaseForm>(panels.Single(p => p.Laser.GetPortName() == first.Port));
+                var closed = More<Level2BaseForm>(panels.Single(p => p.Laser.GetPortName() == second.Port));
 
                 Menu(form, "keepMoreOpenToolStripMenuItem");
-                first.Cleanup();
+                first.Dispose();
+                first = null;
+                Assert.True(Ui.WaitUntil(() => panels[0].IsDisposed || panels[1].IsDisposed, 20000));
                 Menu(form, "keepMoreOpenToolStripMenuItem");
-                second.Cleanup();
+                second.Dispose();
+                second = null;
+                Assert.True(Ui.WaitUntil(() => Ui.All<Level1BaseInterface>(form).Length == 0, 20000));
                 Ui.Pump(200);
 
                 Assert.True(!kept.IsDisposed && kept.Visible);
                 Assert.True(closed.IsDisposed);
                 kept.Close();
+                Ui.Pump(500);
+                Assert.True(!form.IsDisposed && form.Visible);
             }
-            finally { CloseAll(form); }
+            finally { CloseAll(form); first?.Dispose(); second?.Dispose(); }
         }
 
         [Fact]

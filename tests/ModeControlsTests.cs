@@ -165,8 +165,6 @@ namespace Tests
         {
             OnLaser("mdpl", LaserPlatform.Gen6, LaserHead.MDPL, (sim, laser) =>
             {
-                sim.Set("mc", "100");       // modulation current and maximum low current (mA)
-                sim.Set("mlth", "50");
                 var form = Registry.Instance.MvcFactory.CreateLaserDetailControllerObject(laser, new Session());
                 form.Show();
                 Ui.Pump(200);

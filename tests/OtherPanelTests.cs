@@ -70,6 +70,13 @@ namespace Tests
                 Ui.Find<Button>(panel, "btnLaserOff").PerformClick();
                 Assert.True(Ui.WaitUntil(() => sim.Received("ld")), "off");
 
+                // A sub-laser's fault clears with the panel's Clear Fault.
+                sim.Set("1:lfault", "3");
+                var clear = Ui.Find<Button>(panel, "btnClearFault");
+                Assert.True(Ui.WaitUntil(() => clear.Visible), "fault");
+                clear.PerformClick();
+                Assert.True(Ui.WaitUntil(() => sim.Get("1:lfault") == "0" && !clear.Visible), "cleared");
+
                 var more = More<MultilineForm>(panel);
                 Assert.Equal(4, Ui.All<TecControl>(more).Length);
                 var tabs = Ui.Find<TabControl>(more, "laserTab");
@@ -92,6 +99,12 @@ namespace Tests
                 var cc = Ui.All<RadioButton>(tabs.TabPages[1]).First(r => r.Text.StartsWith("Constant Curr"));
                 MouseClick(cc);
                 Assert.True(Ui.WaitUntil(() => sim.Received("2ecc")));
+                Enter(Ui.Find<TextBox>(tabs.TabPages[1], "tbWarmupCurrent"), "650");
+                Assert.True(Ui.WaitUntil(() => sim.SetAndReadBack("2sawuc 650", "2gawuc?")), "warm-up");
+
+                // Disable Single Tab lays out one page per sub-laser again.
+                tabs.ContextMenu.MenuItems[0].PerformClick();
+                Assert.Equal(2, tabs.TabCount);
                 Ui.Pump(500);
                 CloseAll(form);
             }
@@ -131,6 +144,7 @@ namespace Tests
             {
                 var panel = OpenPanel<Level1TecPlateControl>(sim, true, out Level0Form form);
                 Assert.True(Ui.WaitUntil(() => F<Label>(panel, "lbSerialNumberWrite").Text == "SIM-TP-0001"));
+                Assert.Equal("N/A", F<Label>(panel, "lbModelNumberWrite").Text);   // a Gen4 head has no model command
                 Assert.Equal("87.10 h", F<Control>(panel, "tbOperatingHours").Text);
                 Assert.Equal(4, Ui.All<TecControl>(panel).Single().Tec.Number);
                 Assert.NotNull(F<PictureBox>(panel, "powerOnLed").Image);

@@ -52,7 +52,7 @@ namespace Tests
             {
                 Assert.True(Ui.WaitUntil(() => Panels(form, gen5.Port).Length == 1 && Panels(form, mld.Port).Length == 1, 20000));
                 var panel = Panels(form, gen5.Port)[0];
-                Assert.True(Ui.WaitUntil(() => Text(panel, "lbSerialNumberWrite") == "SIM-G5-0001" && Text(panel, "tbOperatingHours") == "1523.75 h"));
+                Assert.True(Ui.WaitUntil(() => Text(panel, "lbSerialNumberWrite") == "50001" && Text(panel, "tbOperatingHours") == "1523.75 h"));
                 Assert.Equal(gen5.Port, Text(panel, "lbLaserTypeWrite"));
                 Assert.Equal("0532-05-01", Text(panel, "lbModelNumberWrite"));
                 Assert.Contains("Samba", Text(panel, "lbLaserCommercialName"));
@@ -81,6 +81,13 @@ namespace Tests
             try
             {
                 Assert.True(Ui.WaitUntil(() => Unknown(form, sim.Port) != null, 20000));
+
+                // Connect with no driver chosen tells so and keeps the dialog open.
+                string shown = null;
+                Answer(f => f is AddLaserForm && Press(f, "Connect"),
+                       f => { shown = F<Label>(f, "lbAddLaser").Text; return Press(f, "Close"); });
+                add.PerformClick();
+                Assert.Equal("No chosen laser driver for connecting", shown);
 
                 Answer(AddLaser(sim.Port, LaserPlatform.Gen6, LaserHead.DPL_08, "buttonClose"));
                 add.PerformClick();
@@ -185,8 +192,10 @@ namespace Tests
         public void ExcludedPortsPersistInTheConfigFile()
         {
             Ui.ExcludeConsolePorts();
+            new UpdateSettingsFile().StoreSetting(true);
             var settings = new PortSettingsFile();
             settings.AddPortToXml("/dev/ttyUSB42");
+            new UpdateSettingsFile().StoreSetting(false);
 
             Assert.Contains("/dev/ttyUSB42", new PortSettingsFile().GetIgnoredPorts());
             Assert.Contains("/dev/ttyS0", new PortSettingsFile().GetIgnoredPorts());
@@ -195,6 +204,8 @@ namespace Tests
             var reread = new PortSettingsFile().GetIgnoredPorts();
             Assert.DoesNotContain("/dev/ttyUSB42", reread);
             Assert.Equal(32, reread.Count);
+            // What the update setting wrote to the same file meanwhile stays.
+            Assert.False(new UpdateSettingsFile().AutomaticUpdateEnabled);
         }
     }
 }

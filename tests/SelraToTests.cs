@@ -24,22 +24,23 @@ namespace Tests
         {
             using (var sim = SimLaser.Start("gen5"))
             {
-                sim.Set("sn?", "4711");
                 var form = Connect(sim);
                 try
                 {
                     Assert.Equal(sim.Port, F<ToolStripStatusLabel>(form, "tsPort").Text);
                     Assert.Equal("115200", F<ToolStripStatusLabel>(form, "tsBaudRate").Text);
-                    Assert.True(Ui.WaitUntil(() => F<ToolStripStatusLabel>(form, "tsSerNo").Text == "4711"));
+                    Assert.True(Ui.WaitUntil(() => F<ToolStripStatusLabel>(form, "tsSerNo").Text == "50001"));
                     Assert.Equal("5.123", F<ToolStripStatusLabel>(form, "tsFwVer").Text);
                     Assert.True(Ui.WaitUntil(() => F<ToolStripStatusLabel>(form, "toolStripStatusLabelHours").Text == "1523.75"));
                     Assert.Equal("1.500", F<TextBox>(form, "tbSetCurrent").Text);
                     Assert.Equal("100.0", F<TextBox>(form, "tbSetPower").Text);
 
                     F<ToolStripMenuItem>(form, "disconnectToolStripMenuItem").PerformClick();
+                    Ui.Pump(1000);
                     Assert.True(F<ToolStripMenuItem>(form, "connectToolStripMenuItem").Enabled);
                     Assert.False(F<Button>(form, "btnSetpoints").Enabled);
                     Assert.False(F<TextBox>(form, "tbSetPower").Enabled);
+                    Assert.False(F<Button>(form, "buttonLaserOn").Enabled);
                 }
                 finally { form.Close(); }
             }
@@ -246,6 +247,8 @@ namespace Tests
 
                     OnDialog("AboutDlg", d => d.Close());
                     F<ToolStripMenuItem>(form, "aboutSelraToToolStripMenuItem").PerformClick();
+                    // The plain version that About shows (in the test host About names the library it is in).
+                    Assert.EndsWith(" - 1.0.0.0", form.Text);
                 }
                 finally { form.Close(); }
             }

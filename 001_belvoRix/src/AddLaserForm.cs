@@ -71,8 +71,8 @@ namespace belvoRix
             if (this.cbConnectAsDriver.SelectedItem == null)
             {
                 this.lbAddLaser.Text = "No chosen laser driver for connecting";
-                // btnConnect carries DialogResult.OK, which would close the dialog after this
-                // handler; resetting to None keeps it open so the user can fix the choice.
+                // The dialog stays open (its result is set only once every choice is made), so
+                // the user can fix the choice.
                 this.DialogResult = DialogResult.None;
                 return;
             }
@@ -107,6 +107,7 @@ namespace belvoRix
             // Baud items are stored as ints, so 115200 is returned as "115200".
             this.Baudrate = (string)this.cbBaudRate.SelectedItem.ToString();
             this.Port = (string)this.cbCOMPort.SelectedItem.ToString();
+            this.DialogResult = DialogResult.OK;
         }
           
         private void AddLaserForm_Load(object sender, EventArgs e)
@@ -228,7 +229,6 @@ namespace belvoRix
             this.btnConnect.Corners.LowerRight = 10;
             this.btnConnect.Corners.UpperLeft = 10;
             this.btnConnect.Corners.UpperRight = 10;
-            this.btnConnect.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnConnect.FillType = CButtonLib.CButton.eFillType.Solid;
             designerRectTracker4.IsActive = false;
             designerRectTracker4.TrackerRectangle = ((System.Drawing.RectangleF)(resources.GetObject("designerRectTracker4.TrackerRectangle")));

@@ -396,6 +396,7 @@ namespace belvoRix {
                 if (level1BaseControl == null) return;
                 if (this.Controls.Contains(level1BaseControl))
                 {
+                    level1BaseControl.Cleanup();
                     this.Controls.Remove(level1BaseControl);
                     level1BaseControl.Dispose();
                 }

@@ -570,10 +570,11 @@ namespace belvoRix
         private void Level2ClosedHandler( object sender, FormClosedEventArgs e )
         {
             // The handlers are detached before the reference is dropped so the closed form no
-            // longer calls back into this control.
-            level2GUI.FormClosed -= Level2ClosedHandler;
-            level2GUI.Level2DisconnectEvent -= HandleLevel2DisconnectEvent;
-            level2GUI.Level2ShowComLogEvent -= HandleLevel2ShowComLogEvent;
+            // longer calls back into this control; a form kept open by Cleanup is no longer level2GUI.
+            var form = (Level2BaseForm)sender;
+            form.FormClosed -= Level2ClosedHandler;
+            form.Level2DisconnectEvent -= HandleLevel2DisconnectEvent;
+            form.Level2ShowComLogEvent -= HandleLevel2ShowComLogEvent;
             level2GUI = null;
         }
 

@@ -77,8 +77,9 @@ namespace belvoRix
             sortedLevel1Messages = mhc.GetMessagesSortedLevelAndPrio(1);
             propNamesForLevel1 = mhc.GetNeededPropsForLevel(1);
 
-            //write laser type and commercial name
+            //write laser type, model and commercial name
             lbLaserTypeWrite.Text = laser.GetPortName();
+            lbModelNumberWrite.Text = laser.Model;
             // An unknown driver shows an empty commercial name rather than the laser's value.
             if (laser.Driver == LaserPlatform.Unknown) { lbLaserCommercialName.Text = ""; }
             else { lbLaserCommercialName.Text = laser.CommercialName; }

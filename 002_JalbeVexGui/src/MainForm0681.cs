@@ -725,8 +725,9 @@ namespace JalbeVex.Gui
 		/// </summary>
 		private void disconnectToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			Disconnect();
 			laser.Disconnect();
+			// The controls are reset after the updates the laser posted while it closed its port.
+			BeginInvoke(new MethodInvoker(Disconnect));
 			connectToolStripMenuItem.Enabled = true;
 			disconnectToolStripMenuItem.Enabled = false;
 			// Update connect state since we disconnected

@@ -350,8 +350,8 @@ class Sim:
                 return SYNTAX
         if name not in KNOWN:
             return SYNTAX
-        if dev is self.dev and self.subs and name in ('lde', 'ld', 'restart', 'abort'):
-            for sub in self.subs.values():   # the controller switches its active sub-lasers together
+        if dev is self.dev and self.subs and name in ('lde', 'ld', 'restart', 'abort', 'cf'):
+            for sub in self.subs.values():   # the controller switches (and clears) its active sub-lasers together
                 if sub.on('la') or name not in ('lde', 'restart'):
                     sub.handle(name, '')
         return dev.handle(name, args.strip())

@@ -348,13 +348,14 @@ namespace belvoRix.GUI
 
         /// <summary>
         /// Unhooks all three handlers and clears the reference, so the next More click builds a
-        /// fresh window.
+        /// fresh window (a window kept open by Cleanup is no longer level2GUI).
         /// </summary>
         private void OnLevel2WindowClosed(object sender, FormClosedEventArgs e)
         {
-            level2GUI.FormClosed -= OnLevel2WindowClosed;
-            level2GUI.Level2DisconnectEvent -= OnDisconnectRequest;
-            level2GUI.Level2ShowComLogEvent -= OnCliWindowOpenRequest;
+            var form = (Level2BaseForm)sender;
+            form.FormClosed -= OnLevel2WindowClosed;
+            form.Level2DisconnectEvent -= OnDisconnectRequest;
+            form.Level2ShowComLogEvent -= OnCliWindowOpenRequest;
             level2GUI = null;
         }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Globalization;
 using System.Windows.Forms;
 using belvoRix.Logic.Lasers;
@@ -174,7 +175,7 @@ namespace belvoRix.GUI
             {
                 guiConcat = true;
                 InitFlowPanel();
-                foreach (TabPage page in laserTab.TabPages)
+                foreach (TabPage page in laserTab.TabPages.Cast<TabPage>().ToList())
                     laserTab.Controls.Remove(page);
                 foreach (var mlForm in _mlForms.Values)
                     panel.Controls.Add(mlForm);
@@ -199,7 +200,7 @@ namespace belvoRix.GUI
         {
             // Cleared first so the EvalSelectedLaserTab call at the end is not skipped.
             guiConcat = false;
-            foreach (TabPage page in laserTab.TabPages)
+            foreach (TabPage page in laserTab.TabPages.Cast<TabPage>().ToList())
                 laserTab.Controls.Remove(page);
 
             foreach (var laser in _laser.getMultilineLasers().Values)

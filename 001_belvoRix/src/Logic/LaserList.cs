@@ -792,6 +792,7 @@ namespace belvoRix.Logic
                             newUnkown.IsUSB = IsUSB;
                             unkownLaser = newUnkown;
                         }
+                        BaudRate = connectedLaser.BaudRate;
                         connectedLaser.Disconnect();
                         // This event is raised while portMonitor is held, so handlers must not
                         // block on another thread that needs this server.

@@ -52,11 +52,12 @@ namespace belvoRix.Logic {
 			}
 		}
 		/// <summary>
-		/// This uses the in-memory document without reloading, so a load must have succeeded first.
+		/// The file is read again first, so what others wrote to it since is kept.
 		/// Only the first child with matching text is removed.
 		/// </summary>
 		protected void RemoveXmlNode(string parrent, string childInnerText) {
 			lock (_fileLock) {
+				LoadXmlFile();
 				XmlNode parrentNode = _xmlDoc.DocumentElement.SelectSingleNode("descendant::" + parrent);
 
 				if (parrentNode != null) {

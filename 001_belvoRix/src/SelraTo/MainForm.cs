@@ -539,11 +539,11 @@ namespace SelraTo {
 
         private void disconnectToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // Disconnect only resets the controls, and the laser's own Disconnect must follow;
-            // laser and _log are assumed set because this item is enabled only after a successful
-            // Connect.
-            Disconnect();
+            // Disconnect only resets the controls, after the laser's own Disconnect and the updates
+            // it posted meanwhile; laser and _log are assumed set because this item is enabled only
+            // after a successful Connect.
             laser.Disconnect();
+            BeginInvoke(new MethodInvoker(Disconnect));
             this.connectToolStripMenuItem.Enabled = true;
             this.disconnectToolStripMenuItem.Enabled = false;
             _log.Connected = laser.IsConnected();

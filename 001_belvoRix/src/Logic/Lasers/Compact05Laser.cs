@@ -613,7 +613,7 @@ namespace belvoRix.Logic.Lasers
                     
                     sw.WriteLine("% TEC Temperature Set Points (C).");
                     for (int i = 0; i < tmptecs.Length; i++)
-                        sw.WriteLine("stec" + (i + 1) + "t {0}", tmptecs[i].Temp);
+                        sw.WriteLine("stec" + (i + 1) + "t {0}", tmptecs[i].SetPoint);
                     sw.WriteLine();
 
                     sw.WriteLine("% TEC Max Drive (%).");

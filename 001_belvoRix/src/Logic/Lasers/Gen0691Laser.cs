@@ -700,7 +700,7 @@ namespace belvoRix.Logic.Lasers
                     {
                         // Produces "stec1t", "stec2t" and so on, which match the
                         // SetTecNTemperature mnemonics.
-                        writer.WriteLine("stec" + (index + 1) + "t {0}", cloneTecs[index].Temp);
+                        writer.WriteLine("stec" + (index + 1) + "t {0}", cloneTecs[index].SetPoint);
                     }
                     writer.WriteLine();
 

@@ -504,7 +504,7 @@ namespace belvoRix.Logic.Lasers
                     {
                         // The temperature goes through WriteLine's format, which uses the current
                         // culture, unlike the en-US values above.
-                        atxFile.WriteLine("stec" + (i+1) + "t {0}", tecs[i].Temp);
+                        atxFile.WriteLine("stec" + (i+1) + "t {0}", tecs[i].SetPoint);
                     }
                     atxFile.WriteLine();
 

@@ -503,7 +503,7 @@ namespace belvoRix.Logic.Lasers
 
                     for (int i = 0; i < tecs.Length; i++)
                     {
-                        sw.WriteLine("stec" + (i + 1) + "t {0}", tecs[i].Temp);
+                        sw.WriteLine("stec" + (i + 1) + "t {0}", tecs[i].SetPoint);
                     }
 
                     sw.WriteLine();

@@ -439,7 +439,7 @@ namespace belvoRix.Logic.Lasers
                     {
                         // Produces stec1t … stec4t, matching SetTec1Temperature …
                         // SetTec4Temperature.
-                        sw.WriteLine("stec" + (i + 1).ToString() + "t {0}", gTecs[i].Temp);
+                        sw.WriteLine("stec" + (i + 1).ToString() + "t {0}", gTecs[i].SetPoint);
                     }
                     sw.WriteLine();
 

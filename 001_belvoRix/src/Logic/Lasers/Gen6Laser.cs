@@ -486,7 +486,7 @@ namespace belvoRix.Logic.Lasers
                     cmdFile.WriteLine("spidtec {0} {1} {2}", ts[0].Kp.ToString(new CultureInfo("en-US")), ts[0].Ki.ToString(new CultureInfo("en-US")), ts[0].Kd.ToString(new CultureInfo("en-US")));
                     cmdFile.WriteLine();
                     cmdFile.WriteLine("% TEC Temperature Set Point (C).");
-                    cmdFile.WriteLine("stect {0}", ts[0].Temp);
+                    cmdFile.WriteLine("stect {0}", ts[0].SetPoint);
                     cmdFile.WriteLine();
                     cmdFile.WriteLine("% TEC Max Drive (%).");
                     cmdFile.WriteLine("stmd {0}", ts[0].MaxDrive);

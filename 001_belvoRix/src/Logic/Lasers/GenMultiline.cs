@@ -515,7 +515,7 @@ namespace belvoRix.Logic.Lasers {
                     streamWriter.WriteLine();
                     streamWriter.WriteLine("% TEC Temperature Set Points (C).");
                     for (int i = 0; i < tecs.Length; i++) {
-                        streamWriter.WriteLine("stec" + (i + 1).ToString() + "t {0}", tecs[i].Temp);
+                        streamWriter.WriteLine("stec" + (i + 1).ToString() + "t {0}", tecs[i].SetPoint);
                     }
                     streamWriter.WriteLine();
                     streamWriter.WriteLine("% TEC Max Drive (%).");

@@ -2737,8 +2737,7 @@ namespace belvoRix.Logic.Lasers
             // parsed from it.
             if (resp.Resp.StartsWith("Syntax error:"))
             {
-                if (LaserUpdatedEvent != null)
-                    LaserUpdatedEvent(null, new LaserUpdatedEvent(resp));
+                OnLaserUpdated(resp);
                 return;
             }
 
@@ -3100,8 +3099,22 @@ namespace belvoRix.Logic.Lasers
             
             // Listeners are told about every response for this laser, including ones no case above
             // handled.
-            if (LaserUpdatedEvent != null)
-                LaserUpdatedEvent(null, new LaserUpdatedEvent(resp));          
+            OnLaserUpdated(resp);
+        }
+
+        /// <summary>
+        /// Tells the listeners of a response. The control of a closed window is passed over: under
+        /// Mono its BeginInvoke throws (on .NET the update does nothing), which would keep the
+        /// response from the listeners after it and from the command waiting for it.
+        /// </summary>
+        private void OnLaserUpdated(CommandResponse resp)
+        {
+            if (LaserUpdatedEvent == null)
+                return;
+            var e = new LaserUpdatedEvent(resp);
+            foreach (EventHandler<LaserUpdatedEvent> handler in LaserUpdatedEvent.GetInvocationList())
+                if (!(handler.Target is System.Windows.Forms.Control control && control.IsDisposed))
+                    handler(null, e);
         }
         
         #region Interactive Logger implementation

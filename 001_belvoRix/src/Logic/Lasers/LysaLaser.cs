@@ -405,7 +405,7 @@ namespace belvoRix.Logic.Lasers
                     sw.WriteLine("% TEC Temperature Set Points (C).");
                     for (int num = 0; num < tecs.Length; num++)
                     {
-                        sw.WriteLine("stec" + (num + 1) + "t {0}", tecs[num].Temp);
+                        sw.WriteLine("stec" + (num + 1) + "t {0}", tecs[num].SetPoint);
                     }
 
                     sw.WriteLine();

@@ -354,7 +354,7 @@ namespace belvoRix.Logic.Lasers
                     for (int i = 0; i < tecs.Length; ++i)
                     {
                         // Builds names such as stec1t and st1md from the 1-based TEC number.
-                        sr.WriteLine("stec" + (i + 1).ToString() + "t {0}", tecs[i].Temp);
+                        sr.WriteLine("stec" + (i + 1).ToString() + "t {0}", tecs[i].SetPoint);
                     }
                     sr.WriteLine();
 
