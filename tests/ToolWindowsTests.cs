@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
 using belvoRix;
 using belvoRix.GUI;
 using Tests.Support;
@@ -16,7 +18,7 @@ namespace Tests
     /// <summary>
     /// The tool windows of a laser panel and its More form, each opened from its button or menu
     /// on a simulated laser found by the main window: terminal, PID monitor, parameter log, power
-    /// and rep-rate calibration, command-file panel.
+    /// and rep-rate calibration, command-file panel, I-log curve.
     /// </summary>
     public class ToolWindowsTests
     {
@@ -187,6 +189,62 @@ namespace Tests
                     CloseAll(form);
                 }
             }
+        }
+
+        [Fact]
+        public void ILogCurveSweepsTheCurrentAndPlotsThePowerAtEachStep()
+        {
+            using (var sim = SimLaser.Start("gen5"))
+            {
+                var panel = OpenPanel<Level1BaseControl>(sim, true, out Level0Form form);
+                try
+                {
+                    var ilog = Opened<ILog>(() => Menu(More<Level2BaseForm>(panel), "iLoggCurveToolStripMenuItem"));
+                    var chart = F<Chart>(ilog, "chart1");
+                    Assert.Equal("Current (A)", chart.ChartAreas["Default"].AxisX.Title);
+                    var points = chart.Series["Data"].Points;
+                    Sweep(ilog, 1.0m, 2.8m);
+                    Assert.True(Ui.WaitUntil(() => Ui.Find<Button>(ilog, "startButton").Enabled, 30000));
+                    Assert.Equal(10, points.Count);
+                    Assert.Equal(2.8, points[9].XValue, 3);
+                    foreach (var p in points)
+                    {
+                        // The simulated gen5 shines (current - ith 0.8 A) * slope 150 mW/A.
+                        Assert.Equal(Math.Max(0, p.XValue - 0.8) * 150, p.YValues[0], 1);
+                        Assert.True(sim.Received("slc " + ((float)p.XValue).ToString(CultureInfo.InvariantCulture)));
+                    }
+
+                    string path = TempFile("ilog.csv");
+                    var seen = new List<string>();
+                    using (AnswerModals(seen, path))
+                        Click(ilog, "exportButton");
+                    Assert.Empty(seen);
+                    Assert.Equal(points.Select(p => (float)p.XValue + ";" + (float)p.YValues[0]), File.ReadAllLines(path));
+
+                    // A second sweep starts on an empty plot; Abort ends it early.
+                    Sweep(ilog, 2.0m, 2.9m);
+                    Assert.True(Ui.WaitUntil(() => points.Count >= 2, 15000));
+                    Click(ilog, "abortButton");
+                    int n = points.Count;
+                    Ui.Pump(2000);
+                    Assert.Equal(n, points.Count);
+                    Assert.InRange(n, 2, 9);
+                    Assert.All(points, p => Assert.InRange(p.XValue, 2.0, 2.9));
+                }
+                finally
+                {
+                    CloseAll(form);
+                }
+            }
+        }
+
+        static void Sweep(ILog ilog, decimal start, decimal end)
+        {
+            Ui.Find<NumericUpDown>(ilog, "numericUpDownStartCurrent").Value = start;
+            Ui.Find<NumericUpDown>(ilog, "numericUpDownEndCurrent").Value = end;
+            Ui.Find<NumericUpDown>(ilog, "numericUpDownSamples").Value = 10;
+            Ui.Find<NumericUpDown>(ilog, "numericUpDownDelay").Value = 0.2m;
+            Click(ilog, "startButton");
         }
     }
 }
