@@ -3103,18 +3103,29 @@ namespace belvoRix.Logic.Lasers
         }
 
         /// <summary>
-        /// Tells the listeners of a response. The control of a closed window is passed over: under
-        /// Mono its BeginInvoke throws (on .NET the update does nothing), which would keep the
-        /// response from the listeners after it and from the command waiting for it.
+        /// Tells the listeners of a response. Under Mono a control without a handle of its own (a
+        /// window being built, a hidden control) would take it on this serial thread, where .NET
+        /// hands it to the windows' thread: it is handed to that thread here. The control of a
+        /// closed window is passed over: under Mono its BeginInvoke throws (on .NET the update does
+        /// nothing), which would keep the response from the listeners after it and from the command
+        /// waiting for it.
         /// </summary>
         private void OnLaserUpdated(CommandResponse resp)
         {
             if (LaserUpdatedEvent == null)
                 return;
             var e = new LaserUpdatedEvent(resp);
+            var forms = System.Windows.Forms.Application.OpenForms;
             foreach (EventHandler<LaserUpdatedEvent> handler in LaserUpdatedEvent.GetInvocationList())
-                if (!(handler.Target is System.Windows.Forms.Control control && control.IsDisposed))
+            {
+                var control = handler.Target as System.Windows.Forms.Control;
+                if (control != null && control.IsDisposed)
+                    continue;
+                if (control == null || control.IsHandleCreated || forms.Count == 0 || !forms[0].IsHandleCreated)
                     handler(null, e);
+                else
+                    forms[0].BeginInvoke(handler, null, e);
+            }
         }
         
         #region Interactive Logger implementation
