@@ -31,6 +31,16 @@ namespace Tests
             Ui.Pump(100);
         }
 
+        /// <summary>Each group of the form (a user control not inside another) lies inside its client area and covers no other.</summary>
+        internal static void GroupsShow(Form form)
+        {
+            bool Nested(Control c) => c.Parent != form && (c.Parent is UserControl || Nested(c.Parent));
+            var groups = Ui.All<UserControl>(form).Where(g => g.Visible && !Nested(g))
+                .Select(g => form.RectangleToClient(g.RectangleToScreen(g.ClientRectangle))).ToList();
+            Assert.All(groups, g => Assert.True(form.ClientRectangle.Contains(g), g.ToString()));
+            Assert.All(groups, g => Assert.Single(groups, o => o.IntersectsWith(g)));
+        }
+
         [Fact]
         public void PanelShowsTheLaserItsReadoutLedsWavelengthAndMessages()
         {
@@ -194,6 +204,23 @@ namespace Tests
                     Click(faults, "btnClearFault");
                     Assert.True(Ui.WaitUntil(() => Text(faults, "tbFaultStatus") == "System OK!"));
                     Assert.Equal("0", sim.Get("tec3f"));
+                }
+                finally
+                {
+                    CloseAll(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void TorMoreFormShowsEveryGroup()
+        {
+            using (var sim = SimLaser.Start("tor"))
+            {
+                var panel = OpenPanel(sim, true, out Level0Form form);
+                try
+                {
+                    GroupsShow(More<TorForm>(panel));
                 }
                 finally
                 {

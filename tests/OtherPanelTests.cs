@@ -44,6 +44,7 @@ namespace Tests
                 Assert.True(Ui.WaitUntil(() => Ui.All<OnOffModulationControl>(panel).Any(c => c.Visible)));
 
                 var more = More<MLDForm>(panel);
+                ClassicPanelTests.GroupsShow(more);
                 Assert.Single(Ui.All<TecControl>(more));
                 // The base-plate slider only shows the laser's reading: a drag snaps back.
                 var slider = Ui.All<MediaSlider.MediaSlider>(more).Single();
@@ -104,6 +105,7 @@ namespace Tests
             {
                 var panel = OpenPanel<Level1TorXsControl>(sim, true, out Level0Form form);
                 var more = More<TorXsForm>(panel);
+                ClassicPanelTests.GroupsShow(more);
                 var modes = Ui.All<OperationModesTorXsControl>(more).Single();
                 Ui.Find<Button>(modes, "_laserOnButton").PerformClick();
                 Assert.True(Ui.WaitUntil(() => sim.Get("phase") == "on"), "on");

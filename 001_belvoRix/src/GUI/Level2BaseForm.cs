@@ -661,6 +661,14 @@ namespace belvoRix.GUI
 			}
 		}
 		
+		// Mono's Form.OnLayout returns before laying out the children of an auto-sized form that
+		// keeps its size, so the flow panels kept their designed size and wrapped groups out of sight.
+		protected override void OnLayout(LayoutEventArgs levent)
+		{
+			base.OnLayout(levent);
+			LayoutEngine.Layout(this, levent);
+		}
+
 		private void Form_SizeChanged(object sender, EventArgs e)
 		{
 			// The form can never shrink below the height recorded when it was first shown plus the

@@ -60,7 +60,6 @@ namespace belvoRix.GUI
             this.grpBoxTec.GroupImage = null;
             this.grpBoxTec.GroupTitle = "";
             this.grpBoxTec.Location = new System.Drawing.Point(0, 8);
-            this.grpBoxTec.Margin = new System.Windows.Forms.Padding(3, 3, 3, 0);
             this.grpBoxTec.Name = "grpBoxTec";
             this.grpBoxTec.Padding = new System.Windows.Forms.Padding(20);
             this.grpBoxTec.PaintGroupBox = false;
