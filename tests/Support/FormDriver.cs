@@ -72,6 +72,9 @@ namespace Tests.Support
 
         static void FileDialog(Form f, string path)
         {
+            // Mono's dialog opens in the last folder it used, else the desktop folder, and refuses
+            // to save while that folder does not exist (as on a new machine).
+            System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             var dialog = F<CommonDialog>(f, "owner");
             F<ComboBox>(dialog, "fileNameComboBox").Text = path;
             F<Button>(dialog, "openSaveButton").PerformClick();
