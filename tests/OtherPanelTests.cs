@@ -93,7 +93,7 @@ namespace Tests
                 Click(autostart);
                 Assert.True(Ui.WaitUntil(() => sim.Get("as") == "1"), "ea");
                 Assert.True(Ui.WaitUntil(() => sim.ReceivedCommands().Count(c => c == "rasp?") > before), "rasp");
-                Assert.True(autostart.Checked);
+                Assert.True(Ui.WaitUntil(() => autostart.Checked), "checked");
 
                 // The DPL sub-laser's mode change reaches the controller's TEC rows.
                 tabs.SelectedIndex = 1;
