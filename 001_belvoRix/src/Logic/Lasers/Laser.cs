@@ -3103,12 +3103,12 @@ namespace belvoRix.Logic.Lasers
         }
 
         /// <summary>
-        /// Tells the listeners of a response. Under Mono a control without a handle of its own (a
-        /// window being built, a hidden control) would take it on this serial thread, where .NET
-        /// hands it to the windows' thread: it is handed to that thread here. The control of a
-        /// closed window is passed over: under Mono its BeginInvoke throws (on .NET the update does
-        /// nothing), which would keep the response from the listeners after it and from the command
-        /// waiting for it.
+        /// Tells the listeners of a response. Under Mono a control whose own handle is not ready (a
+        /// window being built, a hidden control) does not ask for the windows' thread and would take
+        /// the response on this serial thread, where .NET hands it to that thread: it is handed over
+        /// here. The control of a closed window is passed over: under Mono its BeginInvoke throws (on
+        /// .NET the update does nothing), which would keep the response from the listeners after it
+        /// and from the command waiting for it.
         /// </summary>
         private void OnLaserUpdated(CommandResponse resp)
         {
@@ -3121,7 +3121,7 @@ namespace belvoRix.Logic.Lasers
                 var control = handler.Target as System.Windows.Forms.Control;
                 if (control != null && control.IsDisposed)
                     continue;
-                if (control == null || control.IsHandleCreated || forms.Count == 0 || !forms[0].IsHandleCreated)
+                if (control == null || control.InvokeRequired || forms.Count == 0 || !forms[0].IsHandleCreated)
                     handler(null, e);
                 else
                     forms[0].BeginInvoke(handler, null, e);
