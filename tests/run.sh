@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Builds the pty shim, then builds and runs every test under Xvfb with the shim preloaded.
-# A test that fails is run again, at most twice: now and then Mono's TextBox throws as a panel is
-# shown (README, Known limits under Mono). Prints "N passed, N failed" and
+# A test that fails is run again, at most twice: a guard kept from when a Mono window race failed
+# GUI tests now and then (README, Known limits under Mono). Prints "N passed, N failed" and
 # exits non-zero if a test still fails.
 set -u
 cd "$(dirname "$0")/.."
