@@ -145,7 +145,7 @@ namespace Tests
             using (var sim = SimLaser.Start("tecplate"))
             {
                 var panel = OpenPanel<Level1TecPlateControl>(sim, true, out Level0Form form);
-                Assert.True(Ui.WaitUntil(() => F<Label>(panel, "lbSerialNumberWrite").Text == "SIM-TP-0001"));
+                Assert.True(Ui.WaitUntil(() => F<Label>(panel, "lbSerialNumberWrite").Text == "40002"));
                 Assert.Equal("N/A", F<Label>(panel, "lbModelNumberWrite").Text);   // a Gen4 head has no model command
                 Assert.Equal("87.10 h", F<Control>(panel, "tbOperatingHours").Text);
                 Assert.Equal(4, Ui.All<TecControl>(panel).Single().Tec.Number);

@@ -40,7 +40,7 @@ namespace Tests
                     Assert.Equal(sim.Port, F<Label>(panel, "_comPortLabel").Text);
                     Assert.Equal("Tor XE™", F<Label>(panel, "_commercialNameLabel").Text);
                     Assert.Equal("1064-10-71", F<Label>(panel, "_modelNumberLabel").Text);
-                    Assert.Equal("SIM-TXE-0001", F<Label>(panel, "_serialNumberLabel").Text);
+                    Assert.Equal("10001", F<Label>(panel, "_serialNumberLabel").Text);
                     Assert.StartsWith("75.25", F<TextBox>(panel, "_operatingHoursLabel").Text);
                     Assert.Equal("Laser state:\r\nOff", State(panel));
                     Assert.True(Led(panel, "_powerOnLed", "_ledGreenImage"));
