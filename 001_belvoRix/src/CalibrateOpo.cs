@@ -188,7 +188,7 @@ namespace belvoRix
                 else if (scanNumber == maxNumberOfScans - 1)
                 {
                     LogString("Target never reached in forward scan. Aborting calibration");
-                    return;
+                    throw new InvalidOperationException("Target never reached in forward scan.");
                 }
 
                 // The step comes after the check, so a break leaves the TEC 6 setpoint at the
@@ -240,7 +240,7 @@ namespace belvoRix
                 else if (scanNumber == maxNumberOfScans - 1)
                 {
                     LogString("Target never reached in backward scan. Aborting calibration\n");
-                    return;
+                    throw new InvalidOperationException("Target never reached in backward scan.");
                 }
             }
 
@@ -556,7 +556,7 @@ namespace belvoRix
 
         private async void buttonCalibrate_Click(object sender, EventArgs e)
         {
-            if (!LaserInCorrectState())
+            if (_cts != null || !LaserInCorrectState())
                 return;
 
             // The TEC 6 setpoint is captured before anything changes, so the catch can put it back
@@ -578,7 +578,7 @@ namespace belvoRix
                 }
                 finally
                 {
-                    // Runs after success, early return, cancel or failure alike. TEC 5 always ends
+                    // Runs after success, cancel or failure alike. TEC 5 always ends
                     // at _tec5PostCalibrationSetpoint.
                     FinishCalibration();
                     // Clearing the source makes Abort a no-op when no calibration is running.
