@@ -130,9 +130,9 @@ namespace belvoRix
             //code is return
             if (e.KeyChar == '\r')
             {
-                // Parsed with the current culture, while the box is filled using en-US; on a
-                // comma-decimal system "0.500" parses as 500.
-                if (float.TryParse(triggCurrentStr, out current) && current >= 0)
+                // Parsed with en-US, the same culture used to fill the box, so "0.500" reads as
+                // 0.5 on any system.
+                if (float.TryParse(triggCurrentStr, NumberStyles.Float, new CultureInfo("en-US"), out current) && current >= 0)
                 {
                     laser.SetExternalTriggerCurr(current);
                     laser.GetExternalTriggerCurr();
@@ -144,11 +144,11 @@ namespace belvoRix
         protected void unsubscribeToEvents()
         {
             laser.LaserUpdatedEvent -= UpdateGui;
+            laser.LaserLogInOutEvent -= HandleLogin;
         }
         protected override void Dispose(bool disposing)
         {
-            // Only the update handler is removed here; the login handler stays attached to the
-            // laser.
+            // Both the update handler and the login handler are removed from the laser here.
             unsubscribeToEvents();
 
             if (disposing && (components != null))
