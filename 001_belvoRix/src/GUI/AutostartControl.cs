@@ -215,7 +215,7 @@ namespace belvoRix.GUI
             }
             else
             {
-              lbAutostartState.SelectedIndex = _laser.AutostartStateId;
+              lbAutostartState.SelectedIndex = _laser.AutostartStateId < lbAutostartState.Items.Count ? _laser.AutostartStateId : lbAutostartState.SelectedIndex;
             }
         }
 
