@@ -166,7 +166,8 @@ namespace belvoRix.GUI
         {
             // Snaps the selection back to the device state, so the list acts as a read-only
             // indicator; assigning the same index does not raise this event again.
-            lbAutostartState.SelectedIndex = _laser.AutostartStateId;
+            if (_laser != null && _laser.AutostartStateId < lbAutostartState.Items.Count)
+                lbAutostartState.SelectedIndex = _laser.AutostartStateId;
         }
 
         private void cbAutoStart_Click(object sender, EventArgs e)
@@ -295,6 +296,17 @@ namespace belvoRix.GUI
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                if (_laser != null)
+                    _laser.LaserUpdatedEvent -= Laser_Updated;
+
+                if (_session != null)
+                {
+                    _session.LoggedIn -= LoginState_Changed;
+                    _session.LoggedOut -= LoginState_Changed;
+                }
+            }
             if (disposing && components != null) components.Dispose();
             base.Dispose(disposing);
         }
