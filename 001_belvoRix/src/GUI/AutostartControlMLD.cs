@@ -16,6 +16,21 @@ namespace belvoRix.GUI
         public AutostartControlMLD()
         {
             InitializeComponent();
+            Disposed += AutostartControlMLD_Disposed;
+        }
+
+        private void AutostartControlMLD_Disposed(object sender, EventArgs e)
+        {
+            if (_laser != null)
+            {
+                _laser.LaserUpdatedEvent -= UpdateGui;
+            }
+
+            if (_session != null)
+            {
+                _session.LoggedIn -= HandleLoginChangeEvent;
+                _session.LoggedOut -= HandleLoginChangeEvent;
+            }
         }
 
         /// <summary>
@@ -77,6 +92,7 @@ namespace belvoRix.GUI
 
             bool isLoggedIn = _session?.IsLoggedIn ?? false;
             cbAutoStart.Enabled = isLoggedIn;
+            cbKeySwitch.Enabled = _laser.AutoStart & isLoggedIn;
 
             // On an NLD_STM head, entries 3 and 4 show "---" while logged out. The indexes assume
             // the designer's seven-item order.
@@ -153,8 +169,10 @@ namespace belvoRix.GUI
         /// </summary>
         private void lbAutostartState_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (_laser.AutostartStateId < lbAutostartState.Items.Count)
-            lbAutostartState.SelectedIndex = _laser.AutostartStateId;
+            if (_laser != null && _laser.AutostartStateId < lbAutostartState.Items.Count)
+            {
+                lbAutostartState.SelectedIndex = _laser.AutostartStateId;
+            }
         }
 
         private void cbAutoStart_Click(object sender, EventArgs e)
