@@ -19,6 +19,21 @@ namespace belvoRix.GUI
 // ReSharper restore InconsistentNaming
     {
       InitializeComponent();
+      Disposed += HandleDisposed;
+    }
+
+    private void HandleDisposed(object sender, EventArgs e)
+    {
+      if (_laser != null)
+      {
+        _laser.LaserUpdatedEvent -= UpdateGui;
+      }
+
+      if (_session != null)
+      {
+        _session.LoggedIn -= HandleLoginChangeEvent;
+        _session.LoggedOut -= HandleLoginChangeEvent;
+      }
     }
 
     /// <summary>
