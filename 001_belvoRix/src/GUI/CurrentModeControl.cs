@@ -26,19 +26,20 @@ namespace belvoRix.GUI
             if (laser != null)
             {
                 laser.LaserUpdatedEvent += UpdateGui;
+                laser.GetCurrent();
+                // In mA one decimal is shown, so 12.34 shows as "12.3". In A two decimals are shown,
+                // so 1.234 shows as "1.23".
+                ampereFormat = laser.IsMilliAmpere ? "0.0" : "0.00";
+                // Both unit labels follow the same flag and override the designer's "mA".
+                lblUnit.Text = (laser.IsMilliAmpere) ? "mA" : "A"; 
+                label1.Text = (laser.IsMilliAmpere) ? "mA" : "A"; 
             }
-            laser.GetCurrent();
-            // In mA one decimal is shown, so 12.34 shows as "12.3". In A two decimals are shown,
-            // so 1.234 shows as "1.23".
-            ampereFormat = laser.IsMilliAmpere ? "0.0" : "0.00";
-            // Both unit labels follow the same flag and override the designer's "mA".
-            lblUnit.Text = (laser.IsMilliAmpere) ? "mA" : "A"; 
-            label1.Text = (laser.IsMilliAmpere) ? "mA" : "A"; 
         }
 
         ~CurrentModeControl()
         {
-            laser.LaserUpdatedEvent -= UpdateGui;
+            if (laser != null)
+                laser.LaserUpdatedEvent -= UpdateGui;
         }
 
         private void tbCurrent_KeyPress(object sender, KeyPressEventArgs e)
@@ -48,10 +49,10 @@ namespace belvoRix.GUI
             float current;
             string tbInput = tbCurrent.Text;
 
-            // Typing ',' or '.' inserts the current culture's decimal separator instead.
+            // Typing ',' or '.' inserts '.', the separator the value is shown and parsed with.
             if (e.KeyChar == ',' || e.KeyChar == '.')
             {
-                char decimalSeparator = System.Convert.ToChar(System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+                char decimalSeparator = '.';
                 e.KeyChar = decimalSeparator;
             }
 
@@ -107,6 +108,10 @@ namespace belvoRix.GUI
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && laser != null)
+            {
+                laser.LaserUpdatedEvent -= UpdateGui;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
