@@ -55,8 +55,9 @@ namespace belvoRix.GUI
             InitializeComponent();
 
             laser = l;
-            if (laser != null)
-                laser.LaserUpdatedEvent += UpdateGui;
+            if (laser == null)
+                return;
+            laser.LaserUpdatedEvent += UpdateGui;
             // Requests the set-point so the text box is filled once the laser answers through
             // UpdateGui.
             laser.GetCurrent();
@@ -76,6 +77,8 @@ namespace belvoRix.GUI
         /// </summary>
         public void LoginState_Changed(Session session)
         {
+            if (laser == null)
+                return;
             if (_session.IsLoggedIn)
             {
                 ampereFormat = laser.IsMilliAmpere ? "0.0" : "0.000";
@@ -96,10 +99,10 @@ namespace belvoRix.GUI
             
             float current;
             string sCurrent = tbSetCurrent.Text;
-            // Either separator key is replaced with the current culture's decimal separator.
+            // Either separator key is replaced with the en-US decimal separator used for parsing.
             if (e.KeyChar == ',' || e.KeyChar == '.')
             {
-                char decimalSeparator = Convert.ToChar(System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+                char decimalSeparator = Convert.ToChar(new CultureInfo("en-US").NumberFormat.NumberDecimalSeparator);
                 e.KeyChar = decimalSeparator;
             }
             if (e.KeyChar == '\r')
