@@ -25,7 +25,7 @@ namespace belvoRix.GUI
             }
 
             // tbPower stays empty until the reply reaches the ReadAllSetPoints case in UpdateGui.
-            laser.GetSetPoints();
+            if (laser != null) laser.GetSetPoints();
         }
 
         #region Event handlers
@@ -69,7 +69,7 @@ namespace belvoRix.GUI
             // Only Enter commits. Other keys reach the text box unchanged.
             if (e.KeyChar == '\r')
             {
-                if (float.TryParse(tbInput, System.Globalization.NumberStyles.Float, new System.Globalization.CultureInfo("en-US"), out power))
+                if (float.TryParse(tbInput.Replace(',', '.'), System.Globalization.NumberStyles.Float, new System.Globalization.CultureInfo("en-US"), out power))
                 {
                     if ((laser.SetLaserModPower(power)) == false)
                     {
@@ -92,7 +92,7 @@ namespace belvoRix.GUI
 
         protected void unsubscribeToEvents()
         {
-            laser.LaserUpdatedEvent -= UpdateGui;
+            if (laser != null) laser.LaserUpdatedEvent -= UpdateGui;
         }
         
         protected override void Dispose(bool disposing)
