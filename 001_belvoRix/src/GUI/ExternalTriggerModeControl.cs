@@ -59,11 +59,11 @@ namespace belvoRix.GUI
             float setCurrentValue;
             var str = tbCurrent.Text;
 
-            // Both ',' and '.' are mapped to the current culture's separator, but Enter parses
-            // with en-US; on a comma culture "1,5" then fails and shows the bad-format message.
+            // Both ',' and '.' are mapped to the en-US separator, matching the culture used to
+            // parse the value on Enter.
             if (e.KeyChar == ',' || e.KeyChar == '.')
             {
-                var decimalSeparator = Convert.ToChar(Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+                var decimalSeparator = Convert.ToChar(new CultureInfo("en-US").NumberFormat.NumberDecimalSeparator);
                 e.KeyChar = decimalSeparator;
             }
 
