@@ -92,8 +92,9 @@ namespace belvoRix.GUI
 					ledInterlock.Visible = true;
 					// The interlock row goes beside the lock row. On Multiline both are visible
 					// together.
-					ledInterlock.Location = ledLaserLock.Location;
-					lbInterlock.Location = lblLaserLock.Location;
+					int dx = Math.Max(lblLaserLock.Right, ledLaserLock.Right) - Math.Min(lblLaserLock.Left, ledLaserLock.Left) + lblLaserLock.Margin.Horizontal;
+					ledInterlock.Location = new Point(ledLaserLock.Left + dx, ledLaserLock.Top);
+					lbInterlock.Location = new Point(lblLaserLock.Left + dx, lblLaserLock.Top);
 				}
 			}
 		}
