@@ -685,6 +685,17 @@ namespace belvoRix.GUI
 			{
 				components.Dispose();
 			}
+			if (disposing && _laser != null)
+			{
+				_laser.LaserUpdatedEvent -= UpdateGui;
+			}
+			if (disposing && _session != null)
+			{
+				_session.LoggedIn -= HandleLoginEvent;
+				_session.LoggedIn -= LoginState_Changed;
+				_session.LoggedOut -= HandleLogoutEvent;
+				_session.LoggedOut -= LoginState_Changed;
+			}
 			base.Dispose(disposing);
 		}
 
