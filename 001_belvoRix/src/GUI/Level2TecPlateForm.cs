@@ -464,6 +464,18 @@ namespace belvoRix.GUI
 			{
 				components.Dispose();
 			}
+			if (disposing && !this.DesignMode)
+			{
+				if (_laser != null)
+					_laser.LaserUpdatedEvent -= this.UpdateGui;
+				if (_session != null)
+				{
+					_session.LoggedIn -= HandleLoginEvent;
+					_session.LoggedIn -= new Session.LoggedInHandler(LoginState_Changed);
+					_session.LoggedOut -= HandleLogoutEvent;
+					_session.LoggedOut -= new Session.LoggedOutHandler(LoginState_Changed);
+				}
+			}
 			base.Dispose(disposing);
 		}
 
