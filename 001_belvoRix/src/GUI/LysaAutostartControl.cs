@@ -27,7 +27,23 @@ namespace belvoRix.GUI
                 return;
             }
 
+            Disposed += OnControlDisposed;
+
             UpdateGui();
+        }
+
+        private void OnControlDisposed(object sender, EventArgs e)
+        {
+            if (_laser != null)
+            {
+                _laser.LaserUpdatedEvent -= OnLaserCommandResponse;
+            }
+
+            if (_session != null)
+            {
+                _session.LoggedIn -= HandleLoginChangeEvent;
+                _session.LoggedOut -= HandleLoginChangeEvent;
+            }
         }
 
         ~LysaAutostartControl()
@@ -159,7 +175,12 @@ namespace belvoRix.GUI
         {
             // The list only displays the laser's state. Any selection the user makes is put back
             // to the reported state.
-            _autostartStateListBox.SelectedIndex = (int)_laser.AutostartStateStereotype;
+            int stateIndex = (int)_laser.AutostartStateStereotype;
+            if (stateIndex >= _autostartStateListBox.Items.Count)
+            {
+                return;
+            }
+            _autostartStateListBox.SelectedIndex = stateIndex;
         }
 
         private void AutostartCheckbox_Clicked(object sender, EventArgs e)
