@@ -35,6 +35,11 @@ namespace belvoRix.GUI
 
             session.LoggedIn += OnLogInStatus_Changed;
             session.LoggedOut += OnLogInStatus_Changed;
+            Disposed += delegate
+            {
+                session.LoggedIn -= OnLogInStatus_Changed;
+                session.LoggedOut -= OnLogInStatus_Changed;
+            };
             
             // Panels get the session before the laser. The laser setup refreshes the GUI, and that
             // first refresh then already reflects the login state.
