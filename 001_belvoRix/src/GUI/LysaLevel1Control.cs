@@ -65,7 +65,7 @@ namespace belvoRix.GUI
             // Cleanup runs on dispose as well as on disconnect.
             Disposed += LysaLevel1Control_Disposed;
 
-            // This subscription is removed only in the finalizer.
+            // This subscription is removed on dispose, on disconnect and in the finalizer.
             _laser.LaserUpdatedEvent += OnLaserCommandResponse;
             _session.LoggedIn += HandleLoginEvent;
             _session.LoggedOut += HandleLogoutEvent;
@@ -341,6 +341,7 @@ namespace belvoRix.GUI
         private void OnDisconnectButtonClick(object sender, MouseEventArgs e)
         {
             // Cleanup runs before Disconnected is raised.
+            _laser.LaserUpdatedEvent -= OnLaserCommandResponse;
             Cleanup();
             OnDisconnected(new Base.DisconnectEvent());
         }
@@ -372,6 +373,7 @@ namespace belvoRix.GUI
             }
             else
             {
+                _laser.LaserUpdatedEvent -= OnLaserCommandResponse;
                 Cleanup();
                 OnDisconnected(new Base.DisconnectEvent());
             }
@@ -430,6 +432,7 @@ namespace belvoRix.GUI
         /// <param name="e"></param>
         private void LysaLevel1Control_Disposed(object sender, EventArgs e)
         {
+            _laser.LaserUpdatedEvent -= OnLaserCommandResponse;
             Cleanup();
         }
 
