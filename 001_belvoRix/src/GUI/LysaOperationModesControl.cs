@@ -304,6 +304,17 @@ namespace belvoRix.GUI
 
     protected override void Dispose(bool disposing)
     {
+      if (disposing)
+      {
+        if (_laser != null)
+          this._laser.LaserUpdatedEvent -= OnLaserCommandResponse;
+
+        if (_session != null)
+        {
+          this._session.LoggedIn -= OnLoginStateChanged;
+          this._session.LoggedOut -= OnLoginStateChanged;
+        }
+      }
       if (disposing && (components != null))
       {
         components.Dispose();
