@@ -102,7 +102,7 @@ namespace belvoRix.GUI
 
             if (e.KeyChar == ',' || e.KeyChar == '.')
             {
-                char ctmp = Convert.ToChar(System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+                char ctmp = Convert.ToChar(new System.Globalization.CultureInfo("en-US").NumberFormat.NumberDecimalSeparator);
                 e.KeyChar = ctmp;
             }
 
