@@ -18,6 +18,21 @@ namespace belvoRix.GUI
         public OperationModesControl()
         {
             InitializeComponent();
+            Disposed += OperationModesControl_Disposed;
+        }
+
+        private void OperationModesControl_Disposed(object sender, EventArgs e)
+        {
+            if (_laser != null)
+            {
+                _laser.LaserUpdatedEvent -= OnLaserUpdated;
+            }
+
+            if (_session != null)
+            {
+                _session.LoggedIn -= LoginState_Changed;
+                _session.LoggedOut -= LoginState_Changed;
+            }
         }
 
         ~OperationModesControl()
@@ -142,6 +157,8 @@ namespace belvoRix.GUI
         /// </summary>
         private void ReloadGui()
         {
+            if (_laser == null) { return; }
+
             // unregister, SetupWith registers again
             _laser.LaserUpdatedEvent -= OnLaserUpdated;
 
