@@ -23,10 +23,10 @@ namespace belvoRix.GUI
             {
                 laser = l;
                 laser.LaserUpdatedEvent += new EventHandler<LaserUpdatedEvent>(UpdateGui);
-            }
 
-            // Runs even when l is null, so a null laser throws here.
-            laser.GetPower();
+                // Only asked when a laser was given.
+                laser.GetPower();
+            }
         }
 
         private void tbPower_KeyPress(object sender, KeyPressEventArgs e)
@@ -37,11 +37,11 @@ namespace belvoRix.GUI
             string setPoint = tbPower.Text;
             float setPointVal;
 
-            // Either separator key is turned into the current culture's one before the box handles
+            // Either separator key is turned into the en-US one before the box handles
             // it.
             if ((e.KeyChar == ',') || (e.KeyChar == '.'))
             {
-                char decimalSep = Convert.ToChar(Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+                char decimalSep = Convert.ToChar(new CultureInfo("en-US").NumberFormat.NumberDecimalSeparator);
                 e.KeyChar = decimalSep;
             }
 
