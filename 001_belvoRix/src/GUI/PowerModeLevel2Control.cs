@@ -62,7 +62,7 @@ namespace belvoRix.GUI
             {
                 // The value is parsed as en-US whatever the current culture is, so "12.5" gives
                 // 12.5 and "1e1" gives 10.
-                if (float.TryParse(powerValString, NumberStyles.Float, new CultureInfo("en-US"), out powerVal))
+                if (float.TryParse(powerValString.Replace(',', '.'), NumberStyles.Float, new CultureInfo("en-US"), out powerVal))
                 {
 
                     if (!laser.SetPower(powerVal))
