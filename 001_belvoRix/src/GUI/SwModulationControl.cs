@@ -223,12 +223,11 @@ namespace belvoRix.GUI
             float newVal;
             String newText = lowCurrent.Text;
 
-            // Either separator key is turned into the current culture's separator for display,
-            // while the Enter step parses with en-US; with a comma culture a typed decimal fails
-            // to parse.
+            // Either separator key is turned into the en-US separator, matching the display
+            // format and the en-US parse on Enter.
             if (e.KeyChar == ',' || e.KeyChar == '.')
             {
-                char decimalSeperator = Convert.ToChar(Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+                char decimalSeperator = Convert.ToChar(new CultureInfo("en-US").NumberFormat.NumberDecimalSeparator);
                 e.KeyChar = decimalSeperator;
             }
 
