@@ -62,6 +62,7 @@ namespace belvoRix.GUI
             }
 
             _laser.LaserUpdatedEvent += UpdateGui;
+            Disposed += TecControl_Disposed;
 
             if (_tec.IsLD)
             {
@@ -91,8 +92,8 @@ namespace belvoRix.GUI
         }
 
         /// <summary>
-        /// Unsubscribes from the session and the laser; this runs only when the finalizer runs, so
-        /// events can still reach the row until the collector reclaims it.
+        /// Unsubscribes from the session and the laser; the same is done when the control is
+        /// disposed.
         /// </summary>
         ~TecControl()
         {
@@ -110,6 +111,19 @@ namespace belvoRix.GUI
                 _laser.LaserUpdatedEvent -= UpdateGui;
             }
             
+        }
+
+        private void TecControl_Disposed(object sender, EventArgs e)
+        {
+            if (_session != null)
+            {
+                _session.LoggedIn -= LoginState_Changed;
+                _session.LoggedOut -= LoginState_Changed;
+            }
+            if (_laser != null)
+                _laser.LaserUpdatedEvent -= UpdateGui;
+            if (multilineMdplSublaser != null)
+                multilineMdplSublaser.LaserUpdatedEvent -= UpdateGuiMdpl;
         }
 
         /// <summary>

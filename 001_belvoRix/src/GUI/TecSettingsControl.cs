@@ -74,6 +74,9 @@ namespace belvoRix.GUI
             // With no session yet this counts as logged out, so only enabled TECs are shown.
             bool isLoggedIn = _session?.IsLoggedIn ?? false;
             // Rebuilds the list from scratch on every call, with the header row always first.
+            // The old rows are disposed, so they let go of the laser and the session.
+            for (int i = flowPnlTecList.Controls.Count - 1; i >= 0; i--)
+                flowPnlTecList.Controls[i].Dispose();
             flowPnlTecList.Controls.Clear();
             flowPnlTecList.Controls.Add(new TecHeaderControl());
 
