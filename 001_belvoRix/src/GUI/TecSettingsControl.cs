@@ -26,6 +26,16 @@ namespace belvoRix.GUI
         public TecSettingsControl()
         {
             InitializeComponent();
+            Disposed += TecSettingsControl_Disposed;
+        }
+
+        private void TecSettingsControl_Disposed(object sender, EventArgs e)
+        {
+            if (_session != null)
+            {
+                _session.LoggedIn -= LoginState_Changed;
+                _session.LoggedOut -= LoginState_Changed;
+            }
         }
 
         ~TecSettingsControl()
