@@ -29,9 +29,10 @@ namespace belvoRix.GUI.TorXe
                 return;
 
             _runmode = runmode;
-            // Subscribed here and removed only in the finalizer, so the runmode keeps this control
-            // reachable until then.
+            // Subscribed here and removed when the control is disposed, so the runmode keeps this
+            // control reachable until then.
             _runmode.CommandResponseEventHandlers += OnCommandResponse;
+            Disposed += (sender, e) => _runmode.CommandResponseEventHandlers -= OnCommandResponse;
             // Binds the TriggerSources property of the runmode; items show Value and submit Key as
             // SelectedValue.
             _triggerDropDown.DataSource = new BindingSource(_runmode, "TriggerSources");
