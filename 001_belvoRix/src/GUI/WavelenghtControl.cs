@@ -98,8 +98,8 @@ namespace belvoRix.GUI
                 return false;
 
             // Maximum is set before Minimum so the slider range widens upward first; the
-            // fractional part is truncated, so 1550.9 gives a maximum of 1550.
-            waveLengthColorSlider.Maximum = (int)maxWaveLength;
+            // maximum is rounded up, so 1550.9 gives a maximum of 1551.
+            waveLengthColorSlider.Maximum = (int)Math.Ceiling(maxWaveLength);
             waveLengthColorSlider.Value = maxWaveLength;
             waveLengthColorSlider.Minimum = (int)minWaveLength;
 
