@@ -91,7 +91,7 @@ namespace belvoRix.GUIUtils
 
         public decimal DecimalValue
         {
-            get { return decimal.Parse(Text); }
+            get { return decimal.Parse(Text, new CultureInfo("en-US")); }
         }
 
         public bool AllowSpace { get; set; }
