@@ -20,8 +20,8 @@ namespace belvoRix.GUIUtils
         public virtual void HighlightIfNotEqualTo(string backingValue)
         {
             // Trailing zeros and dots are trimmed on both sides, so "1.50" and "1.5" compare
-            // equal. "10" and "1" also compare equal, since zeros before the dot are trimmed too.
-            if (Text.TrimEnd('0', '.') != backingValue.TrimEnd('0', '.'))
+            // equal. Zeros before the dot are kept, so "10" and "1" differ.
+            if (TrimFraction(Text) != TrimFraction(backingValue))
             {
                 // Light blue marks a value that differs from the backing value.
                 BackColor = Color.FromArgb(204, 238, 255);
@@ -30,6 +30,11 @@ namespace belvoRix.GUIUtils
             {
                 BackColor = Color.White;
             }
+        }
+
+        private static string TrimFraction(string value)
+        {
+            return value.IndexOf('.') >= 0 ? value.TrimEnd('0').TrimEnd('.') : value;
         }
 
         protected override void Dispose(bool disposing)
