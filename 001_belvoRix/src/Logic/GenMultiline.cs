@@ -523,7 +523,7 @@ namespace belvoRix.Logic
 
                     sw.WriteLine();
                     sw.WriteLine("% Laser PID settings.");
-                    sw.WriteLine("slpid {0} {1}", LdKp, LdKi);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "slpid {0} {1}", LdKp, LdKi));
 
                     sw.WriteLine();
                     sw.WriteLine("% Maximum laser power (mW).");
@@ -559,7 +559,7 @@ namespace belvoRix.Logic
                     sw.WriteLine();
                     sw.WriteLine("% TEC Temperature Set Points (C).");
                     for (int i = 0; i < tecsCopy.Length; i++)
-                        sw.WriteLine("stec" + (i + 1) + "t {0}", tecsCopy[i].Temp);
+                        sw.WriteLine(string.Format(new CultureInfo("en-US"), "stec" + (i + 1) + "t {0}", tecsCopy[i].Temp));
 
                     sw.WriteLine();
                     sw.WriteLine("% TEC Max Drive (%).");
