@@ -113,11 +113,18 @@ namespace belvoRix.Logic
         {
             if (_started)
             {
-                laser.SetIPLogCurrent(_savedLaserCurrent);
-                Thread.Sleep(20);
-                laser.SetIPLogCurrent(_savedLaserCurrent);
-                Thread.Sleep(20);
-                laser.SetIPLogCurrent(-9);
+                if (laser.HasCommand(CommandId.SetIpLogCurrent))
+                {
+                    laser.SetIPLogCurrent(_savedLaserCurrent);
+                    Thread.Sleep(20);
+                    laser.SetIPLogCurrent(_savedLaserCurrent);
+                    Thread.Sleep(20);
+                    laser.SetIPLogCurrent(-9);
+                }
+                else
+                {
+                    laser.SetCurrent(_savedLaserCurrent);
+                }
             }
             _started = false;
         }
