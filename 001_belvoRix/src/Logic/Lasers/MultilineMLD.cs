@@ -384,22 +384,21 @@ namespace belvoRix.Logic.Lasers
                     file.WriteLine("%----------------------------------------------------------------");
                     file.WriteLine();
                     file.WriteLine("% Set max laser diode current.");
-                    // Values without an explicit culture, such as this one, are formatted with the
-                    // current culture. Under a culture that uses a comma decimal separator, 0,5 is
-                    // written instead of 0.5.
-                    file.WriteLine("smlc {0}", MaxLaserCurrent);
+                    // These values are formatted with the invariant culture, so 0.5 is written
+                    // rather than 0,5 whatever the current culture is.
+                    file.WriteLine(String.Format(System.Globalization.CultureInfo.InvariantCulture, "smlc {0}", MaxLaserCurrent));
                     file.WriteLine();
                     file.WriteLine("% Laser PID settings.");
-                    file.WriteLine("slpid {0} {1}", LdKp, LdKi);
+                    file.WriteLine(String.Format(System.Globalization.CultureInfo.InvariantCulture, "slpid {0} {1}", LdKp, LdKi));
                     file.WriteLine();
                     file.WriteLine("% Maximum laser power (mW).");
-                    file.WriteLine("smlp {0}", MaxLaserPower);
+                    file.WriteLine(String.Format(System.Globalization.CultureInfo.InvariantCulture, "smlp {0}", MaxLaserPower));
                     file.WriteLine();
                     file.WriteLine("% Laser Current Set Point (mA).");
-                    file.WriteLine("slc {0}", LaserCurrentSetPoint);
+                    file.WriteLine(String.Format(System.Globalization.CultureInfo.InvariantCulture, "slc {0}", LaserCurrentSetPoint));
                     file.WriteLine();
                     file.WriteLine("% Laser Power Set Point (mW).");
-                    file.WriteLine("slp {0}", LaserPowerSetPoint);
+                    file.WriteLine(String.Format(System.Globalization.CultureInfo.InvariantCulture, "slp {0}", LaserPowerSetPoint));
                     file.WriteLine();
                     file.WriteLine("% TEC delta setting (C).");
                     // en-US formatting keeps a period as the decimal separator, so 1.5 is written
