@@ -4,6 +4,7 @@ using belvoRix.Infrastructure;
 using belvoRix.Logic.Lasers;
 using belvoRix.Logic.Lasers.Support;
 using System.Threading;
+using System.Globalization;
 
 namespace belvoRix.Logic.Lasers
 {
@@ -41,7 +42,7 @@ namespace belvoRix.Logic.Lasers
                 if (value <= MaxPulseFrequencySetpoint)
                 {
                     _pulseFrequencySetpoint = value;
-                    _laser.SendCommand(CommandId.SetPulseFrequency, _pulseFrequencySetpoint.ToString());
+                    _laser.SendCommand(CommandId.SetPulseFrequency, _pulseFrequencySetpoint.ToString(CultureInfo.InvariantCulture));
                 }
             }
         }
@@ -60,7 +61,7 @@ namespace belvoRix.Logic.Lasers
             set
             {
                 _pulseLengthSetpoint = value;
-                _laser.SendCommand(CommandId.SetPulseLength, _pulseLengthSetpoint.ToString());
+                _laser.SendCommand(CommandId.SetPulseLength, _pulseLengthSetpoint.ToString(CultureInfo.InvariantCulture));
             }
         }
         public double HighCurrentSetpoint
@@ -71,7 +72,7 @@ namespace belvoRix.Logic.Lasers
                 if (value <= MaxCurrentSetpoint)
                 {
                     _highCurrentSetpoint = value;
-                    _laser.SendCommand(CommandId.SetPulseCurrentHigh, _highCurrentSetpoint.ToString());
+                    _laser.SendCommand(CommandId.SetPulseCurrentHigh, _highCurrentSetpoint.ToString(CultureInfo.InvariantCulture));
                 }
             }
         }
@@ -81,7 +82,7 @@ namespace belvoRix.Logic.Lasers
             set
             {
                 _lowCurrentSetpoint = Math.Min(value, MaxCurrentSetpoint);
-                _laser.SendCommand(CommandId.SetPulseCurrentLow, _lowCurrentSetpoint.ToString());
+                _laser.SendCommand(CommandId.SetPulseCurrentLow, _lowCurrentSetpoint.ToString(CultureInfo.InvariantCulture));
             }
         }
         public double MaxCurrentSetpoint
