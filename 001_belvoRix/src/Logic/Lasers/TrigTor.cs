@@ -697,23 +697,23 @@ namespace belvoRix.Logic.Lasers
           sw.WriteLine();
 
           sw.WriteLine("% Set max laser diode current.");
-          sw.WriteLine("smlc {0}", MaxLaserCurrent);
+          sw.WriteLine(string.Format(new CultureInfo("en-US"), "smlc {0}", MaxLaserCurrent));
           sw.WriteLine();
 
           sw.WriteLine("% Laser PID settings.");
-          sw.WriteLine("slpid {0} {1}", LdKp, LdKi);
+          sw.WriteLine(string.Format(new CultureInfo("en-US"), "slpid {0} {1}", LdKp, LdKi));
           sw.WriteLine();
 
           sw.WriteLine("% Laser Repetition rate PID settings.");
-          sw.WriteLine("slrpid {0} {1}", LdRKp, LdRKi);
+          sw.WriteLine(string.Format(new CultureInfo("en-US"), "slrpid {0} {1}", LdRKp, LdRKi));
           sw.WriteLine();
 
           sw.WriteLine("% Maximum laser power (mW).");
-          sw.WriteLine("smlp {0}", MaxLaserPower);
+          sw.WriteLine(string.Format(new CultureInfo("en-US"), "smlp {0}", MaxLaserPower));
           sw.WriteLine();
 
           sw.WriteLine("% Maximum laser repetition rate.");
-          sw.WriteLine("smlf {0}", LaserRepetitionRateMax);
+          sw.WriteLine(string.Format(new CultureInfo("en-US"), "smlf {0}", LaserRepetitionRateMax));
           sw.WriteLine();
 
           sw.WriteLine("% ADC channel mapping.");
@@ -728,24 +728,24 @@ namespace belvoRix.Logic.Lasers
           sw.WriteLine();
 
           sw.WriteLine("% Laser Current Set Point (A).");
-          sw.WriteLine("slc {0}", LaserCurrentSetPoint);
+          sw.WriteLine(string.Format(new CultureInfo("en-US"), "slc {0}", LaserCurrentSetPoint));
           sw.WriteLine();
 
           sw.WriteLine("% Laser Power Set Point (mW).");
-          sw.WriteLine("slp {0}", LaserPowerSetPoint);
+          sw.WriteLine(string.Format(new CultureInfo("en-US"), "slp {0}", LaserPowerSetPoint));
           sw.WriteLine();
 
           sw.WriteLine("% Laser Autostart Warm Up Current Set Point (A).");
-          sw.WriteLine("sawuc {0}", WarmUpCurrent);
+          sw.WriteLine(string.Format(new CultureInfo("en-US"), "sawuc {0}", WarmUpCurrent));
           sw.WriteLine();
 
           sw.WriteLine("% Laser Warm Up Delay setting (s).");
-          sw.WriteLine("swud {0}", WarmUpTime);
+          sw.WriteLine(string.Format(new CultureInfo("en-US"), "swud {0}", WarmUpTime));
           sw.WriteLine();
 
           sw.WriteLine("% TEC delta setting (C).");
           // The delta and PID values are formatted with en-US so the decimal separator is '.'. The
-          // other numbers follow the current culture.
+          // other numbers are formatted with en-US as well.
           sw.WriteLine("stdt {0}", TecsDeltaTemperature.ToString(new CultureInfo("en-US")));
           sw.WriteLine();
 
@@ -760,14 +760,14 @@ namespace belvoRix.Logic.Lasers
           sw.WriteLine("% TEC Temperature Set Points (C).");
           for (int i = 0; i < tecs.Length; i++)
           {
-            sw.WriteLine("stec" + (i + 1) + "t {0}", tecs[i].SetPoint);
+            sw.WriteLine(string.Format(new CultureInfo("en-US"), "stec" + (i + 1) + "t {0}", tecs[i].SetPoint));
           }
           sw.WriteLine();
 
           sw.WriteLine("% TEC Max Drive (%).");
           for (int i = 0; i < tecs.Length; i++)
           {
-            sw.WriteLine("st" + (i + 1) + "md {0}", tecs[i].MaxDrive);
+            sw.WriteLine(string.Format(new CultureInfo("en-US"), "st" + (i + 1) + "md {0}", tecs[i].MaxDrive));
           }
           sw.WriteLine();
 
