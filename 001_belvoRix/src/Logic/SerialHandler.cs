@@ -245,6 +245,8 @@ namespace belvoRix.Logic
             if (_modeSelectCommandSent)
             {
                 serialPort.ReadExisting();
+                if (_sendQ.Count == 0)      // a queued command owns the timer
+                    timerComm.Stop ();
                 _modeSelectCommandSent = false;
                 return;
             }
