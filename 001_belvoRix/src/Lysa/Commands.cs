@@ -134,6 +134,10 @@ namespace belvoRix.Lysa
                 return;
             }
             string arguments = commandString.Substring(MakeString(Path).Length).Trim();
+            if (Action == CommandAction.Get && arguments.EndsWith("?"))
+            {
+                arguments = arguments.Substring(0, arguments.Length - 1).Trim();
+            }
             Arguments = arguments;
 
             // Rebuilding normalises the spacing between path and arguments to one space.
@@ -157,7 +161,7 @@ namespace belvoRix.Lysa
         }
         public override string ToString()
         {
-            return MakeString(Action, Path, Arguments);
+            return MakeString(Action, Path, Arguments ?? "");
         }
     }
 }
