@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -511,12 +512,16 @@ namespace belvoRix.Lysa.GuiExtensions
             
             value = value.Replace(",", ".");
 
-            // Only digits and dots are kept, so signs and letters are dropped: "-12.5 °C" becomes
-            // "12.5". Input without a digit or dot is ignored.
+            // Only digits and dots are kept, plus a leading minus sign, so letters are dropped: "-12.5 °C" becomes
+            // "-12.5". Input without a digit or dot is ignored.
             var numberPartOfValue = new string(value.Where( c => char.IsDigit(c) || c == '.').ToArray());
             if (numberPartOfValue.IsEmpty())
             {
                 return;
+            }
+            if (value.TrimStart().StartsWith("-"))
+            {
+                numberPartOfValue = "-" + numberPartOfValue;
             }
             
             if (Unitless)
@@ -530,15 +535,15 @@ namespace belvoRix.Lysa.GuiExtensions
                 {
                     // For int properties everything from the first dot on is dropped, so "5000.21"
                     // becomes 5000.
-                    castedValue = Convert.ToInt32(new string(numberPartOfValue.TakeWhile(c => char.IsDigit(c)).ToArray()));
+                    castedValue = Convert.ToInt32(new string(numberPartOfValue.TakeWhile((c, i) => char.IsDigit(c) || (i == 0 && c == '-')).ToArray()));
                 }
                 else if (valueType == typeof(float))
                 {
-                    castedValue = Convert.ToSingle(numberPartOfValue);
+                    castedValue = Convert.ToSingle(numberPartOfValue, CultureInfo.InvariantCulture);
                 }
                 else
                 {
-                    castedValue = Convert.ChangeType(numberPartOfValue, valueType);
+                    castedValue = Convert.ChangeType(numberPartOfValue, valueType, CultureInfo.InvariantCulture);
                 }
                 property.SetValue(_backingObject, castedValue);
             }
