@@ -43,12 +43,11 @@ namespace belvoRix.Lysa.Model
             }
             set
             {
-                // The value goes to the device as given, and the cache stores the matching display
-                // key or "None". The getter maps the value against the device words, so it may
-                // show "None" until the next settings refresh.
+                // The value goes to the device as given, and the cache stores its upper-case
+                // device word when it is a known mode (display key or device word), else "None".
+                // The getter maps the cached word back to its display key.
                 _laser.SetDeviceProperty(CommandPath.laser1__burst__trigger__mode, value);
-                string key = AvailableModes.SingleOrDefault((KeyValuePair<string, string> x) => x.Value == value).Key;
-                _selectedMode = key ?? "None";
+                _selectedMode = AvailableModes.ContainsValue(value.ToUpper()) ? value.ToUpper() : "None";
             }
         }
 
