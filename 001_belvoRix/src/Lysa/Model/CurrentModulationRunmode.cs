@@ -36,9 +36,9 @@ namespace belvoRix.Lysa.Model
         
         public bool SupportsLowCurrentSetpoint()
         {
-            // Support is checked on the power modulation low current path, not the current
-            // modulation path that is read and written here.
-            return _laser.SupportsCommand(CommandPath.laser1__powermodulation__current__low__setpoint);
+            // Support is checked on the current modulation low current path that is read and
+            // written here.
+            return _laser.SupportsCommand(CommandPath.laser1__currentmodulation__current__low__setpoint);
         }
         public Current HighCurrentSetpoint {
             get => _highCurrentSetpoint;
