@@ -1175,6 +1175,8 @@ namespace belvoRix.Lysa.Model
 
             List<String> errors = new List<string>();
             message = string.Empty;
+            try
+            {
             using (StreamReader reader = new System.IO.StreamReader(commandFilePath))
             {
                 int lineCount = 0;
@@ -1214,6 +1216,11 @@ namespace belvoRix.Lysa.Model
                 SendCommand(CommandAction.Set, CommandPath.system__macro__name, "\"" + this.cmdName + "\"");
 
                 this.IncludeSettingsOnNextValueFetch = true;
+            }
+            }
+            finally
+            {
+                this.IsFetchingValuesFromDevice = false;
             }
 
             if (errors.Count > 0)
