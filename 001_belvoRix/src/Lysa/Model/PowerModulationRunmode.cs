@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using belvoRix.Logic;
@@ -54,7 +55,7 @@ namespace belvoRix.Lysa.Model
         public float GainSetpoint {
             get => _gainSetpoint;
             set {
-                _laser.SendCommand(CommandAction.Set, CommandPath.laser1__powermodulation__gain, value.ToString());
+                _laser.SendCommand(CommandAction.Set, CommandPath.laser1__powermodulation__gain, value.ToString(CultureInfo.InvariantCulture));
                 _gainSetpoint = value;
             }
         }
@@ -121,6 +122,8 @@ namespace belvoRix.Lysa.Model
             _analogModulatorsString = SupportsMultipleAnalogModulators()
                 ? _laser.GetDeviceProperty(CommandPath.laser1__powermodulation__analog__modulator, "options")
                 : "";
+            if (!_analogModulatorsString.IsEmpty())
+                ParseModulatorsFromStringToList(_analogModulatorsString, AnalogModulators);
             _analogModulator = SupportsMultipleAnalogModulators()
                 ? _laser.GetDeviceProperty(CommandPath.laser1__powermodulation__analog__modulator)
                 : "";
