@@ -1,3 +1,4 @@
+using System.Globalization;
 using belvoRix.Infrastructure;
 using belvoRix.Lysa.Util;
 
@@ -135,21 +136,21 @@ namespace belvoRix.Lysa.Model
                 switch (Number)
                 {
                     case 1:
-                        // float.ToString uses the current culture, so on a machine whose decimal
-                        // separator is a comma the device receives a value like "21,5".
-                        _laser.SendCommand(CommandAction.Set, CommandPath.tec1__temperature__setpoint__active, value.ToString());
+                        // The invariant culture keeps the decimal separator a point, whatever
+                        // the culture of the machine.
+                        _laser.SendCommand(CommandAction.Set, CommandPath.tec1__temperature__setpoint__active, value.ToString(CultureInfo.InvariantCulture));
                         break;
                     case 2:
-                        _laser.SendCommand(CommandAction.Set, CommandPath.tec2__temperature__setpoint__active, value.ToString());
+                        _laser.SendCommand(CommandAction.Set, CommandPath.tec2__temperature__setpoint__active, value.ToString(CultureInfo.InvariantCulture));
                         break;
                     case 3:
-                        _laser.SendCommand(CommandAction.Set, CommandPath.tec3__temperature__setpoint__active, value.ToString());
+                        _laser.SendCommand(CommandAction.Set, CommandPath.tec3__temperature__setpoint__active, value.ToString(CultureInfo.InvariantCulture));
                         break;
                     case 4:
-                        _laser.SendCommand(CommandAction.Set, CommandPath.tec4__temperature__setpoint__active, value.ToString());
+                        _laser.SendCommand(CommandAction.Set, CommandPath.tec4__temperature__setpoint__active, value.ToString(CultureInfo.InvariantCulture));
                         break;
                     case 5:
-                        _laser.SendCommand(CommandAction.Set, CommandPath.tec5__temperature__setpoint__active, value.ToString());
+                        _laser.SendCommand(CommandAction.Set, CommandPath.tec5__temperature__setpoint__active, value.ToString(CultureInfo.InvariantCulture));
                         break;
                 }
             }
@@ -232,19 +233,19 @@ namespace belvoRix.Lysa.Model
                 switch (Number)
                 {
                     case 1:
-                        _laser.SendCommand(CommandAction.Set, CommandPath.tec1__drive__max, value.ToString());
+                        _laser.SendCommand(CommandAction.Set, CommandPath.tec1__drive__max, value.ToString(CultureInfo.InvariantCulture));
                         break;
                     case 2:
-                        _laser.SendCommand(CommandAction.Set, CommandPath.tec2__drive__max, value.ToString());
+                        _laser.SendCommand(CommandAction.Set, CommandPath.tec2__drive__max, value.ToString(CultureInfo.InvariantCulture));
                         break;
                     case 3:
-                        _laser.SendCommand(CommandAction.Set, CommandPath.tec3__drive__max, value.ToString());
+                        _laser.SendCommand(CommandAction.Set, CommandPath.tec3__drive__max, value.ToString(CultureInfo.InvariantCulture));
                         break;
                     case 4:
-                        _laser.SendCommand(CommandAction.Set, CommandPath.tec4__drive__max, value.ToString());
+                        _laser.SendCommand(CommandAction.Set, CommandPath.tec4__drive__max, value.ToString(CultureInfo.InvariantCulture));
                         break;
                     case 5:
-                        _laser.SendCommand(CommandAction.Set, CommandPath.tec5__drive__max, value.ToString());
+                        _laser.SendCommand(CommandAction.Set, CommandPath.tec5__drive__max, value.ToString(CultureInfo.InvariantCulture));
                         break;
                 }
             }
@@ -305,7 +306,7 @@ namespace belvoRix.Lysa.Model
         public override float Delta
         {
             get { return _laser.GetDeviceProperty(CommandPath.tecs__regulation__acceptable__delta).ToFloat(); }
-            set { _laser.SendCommand(CommandAction.Set, CommandPath.tecs__regulation__acceptable__delta, value.ToString()); }
+            set { _laser.SendCommand(CommandAction.Set, CommandPath.tecs__regulation__acceptable__delta, value.ToString(CultureInfo.InvariantCulture)); }
         }
 
         /// <summary>
