@@ -288,6 +288,18 @@ namespace belvoRix.Lysa.ViewController
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing)
+			{
+				if (_laser != null)
+				{
+					_laser.GetCommandCompletedEventHandler -= OnLaserGetCommandResponse;
+				}
+				if (_session != null)
+				{
+					_session.LoggedIn -= HandleLoginChangeEvent;
+					_session.LoggedOut -= HandleLoginChangeEvent;
+				}
+			}
 			if (disposing && components != null)
 			{
 				components.Dispose();
