@@ -183,6 +183,7 @@ namespace belvoRix.Lysa.ViewController
 			{
 				SendCliCommand();
 				e.Handled = true;
+				e.SuppressKeyPress = true;
 				return;
 			}
 
@@ -302,6 +303,15 @@ namespace belvoRix.Lysa.ViewController
 		{
 			if( disposing )
 			{
+				if (_laser != null)
+				{
+					this._laser.CommandResponseEventHandler -= new Laser.CommandResponseDelegate(this.OnCommandResponse);
+				}
+				if (_session != null)
+				{
+					this._session.LoggedIn -= new Session.LoggedInHandler(this.HandleLoggedInOutEvent);
+					this._session.LoggedOut -= new Session.LoggedOutHandler(this.HandleLoggedInOutEvent);
+				}
 				if(components != null)
 				{
 					components.Dispose();
