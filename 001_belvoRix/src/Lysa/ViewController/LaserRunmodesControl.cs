@@ -222,6 +222,15 @@ namespace belvoRix.Lysa.ViewController
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && _laser != null)
+            {
+                _laser.GetCommandCompletedEventHandler -= OnLaserGetCommandResponse;
+            }
+            if (disposing && _session != null)
+            {
+                _session.LoggedIn -= OnLoginStateChanged;
+                _session.LoggedOut -= OnLoginStateChanged;
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
