@@ -49,8 +49,8 @@ namespace belvoRix.Lysa.ViewController {
                 return;
 
             _laser = laser;
-            // From here on the laser's event holds a reference to this control. The finalizer's
-            // unsubscribe only removes this handler if it ever runs.
+            // From here on the laser's event holds a reference to this control until Dispose
+            // removes this handler.
             _laser.GetCommandCompletedEventHandler += OnLaserGetCommandResponse;
         }
 
@@ -109,10 +109,14 @@ namespace belvoRix.Lysa.ViewController {
         }
 
         /// <summary>
-        /// Disposes only the designer component container, and only on an explicit dispose.
+        /// On an explicit dispose, detaches the laser handler and disposes the designer component container.
         /// </summary>
         protected override void Dispose (bool disposing)
         {
+            if (disposing && _laser != null)
+            {
+                _laser.GetCommandCompletedEventHandler -= OnLaserGetCommandResponse;
+            }
             if (disposing && components != null)
             {
                 components.Dispose ();
