@@ -60,8 +60,8 @@ namespace belvoRix.Lysa.ViewController
         }
 
         /// <summary>
-        /// Unsubscribes in the finalizer. The runmode and session events still hold this control,
-        /// so the finalizer cannot run while they stay subscribed.
+        /// Also unsubscribes in the finalizer; Dispose removes the handlers first, so a disposed
+        /// control is no longer held by the runmode and session events.
         /// </summary>
         ~Level1BurstRunmodeTorXTControl()
         {
@@ -142,6 +142,13 @@ namespace belvoRix.Lysa.ViewController
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                _runmode.GetCommandResponseEventHandler -= OnGetCommandResponse;
+                _session.LoggedIn -= OnLogIn;
+                _session.LoggedOut -= OnLogOut;
+            }
+
             if (disposing && (components != null))
             {
                 components.Dispose();
