@@ -116,6 +116,12 @@ namespace belvoRix.Lysa.ViewController
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                _runmode.GetCommandResponseEventHandler -= OnGetCommandResponse;
+                _session.LoggedIn -= OnLogIn;
+                _session.LoggedOut -= OnLogOut;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
