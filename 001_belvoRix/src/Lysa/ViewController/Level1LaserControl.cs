@@ -634,6 +634,8 @@ namespace belvoRix.Lysa.ViewController
                     if (c is Level0Form && ((Level0Form)c).KeepLevel2FormOpen())
                     {
                         closeMoreWindow = false;
+                        if (_moreWindow != null)
+                            _moreWindow.FormClosed -= OnLevel2WindowClosed;
                         _moreWindow = null;
                         break;
                     }
