@@ -138,6 +138,12 @@ namespace belvoRix.Lysa.ViewController
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                _runmode.GetCommandResponseEventHandler -= OnGetCommandResponse;
+                _session.LoggedIn -= OnLogIn;
+                _session.LoggedOut -= OnLogOut;
+            }
             base.Dispose(disposing);
         }
 
