@@ -42,6 +42,14 @@ namespace belvoRix.Lysa.ViewController
             _session.LoggedIn += OnLogIn;
             _session.LoggedOut += OnLogOut;
 
+            Disposed += (sender, e) =>
+            {
+                _runmode.GetCommandResponseEventHandler -= OnGetCommandResponse;
+
+                _session.LoggedIn -= OnLogIn;
+                _session.LoggedOut -= OnLogOut;
+            };
+
             // Applies the current login state once, since LoggedIn and LoggedOut only report later
             // changes.
             if (session.IsLoggedIn)
@@ -64,8 +72,7 @@ namespace belvoRix.Lysa.ViewController
         }
 
         /// <summary>
-        /// Runs only on finalization; while the runmode and session hold these handlers the panel
-        /// stays reachable.
+        /// Backstop only; the Disposed handler normally unsubscribes first.
         /// </summary>
         ~Level2BurstRunmodeControl()
         {
@@ -112,10 +119,10 @@ namespace belvoRix.Lysa.ViewController
             // runmode.
             _modesDropdown.SelectedItem = _runmode.SelectedMode;
 
-            // Pulse count and the trigger button are enabled only in "PoD"; this throws if no item
-            // is selected.
-            _pulseNumberSetpointControl.Enabled = _modesDropdown.SelectedItem.ToString() == "PoD";
-            _trigButton.Enabled = _modesDropdown.SelectedItem.ToString() == "PoD";
+            // Pulse count and the trigger button are enabled only in "PoD"; both are disabled if no
+            // item is selected.
+            _pulseNumberSetpointControl.Enabled = Convert.ToString(_modesDropdown.SelectedItem) == "PoD";
+            _trigButton.Enabled = Convert.ToString(_modesDropdown.SelectedItem) == "PoD";
 
             _reprateSetpointControl.Update();
             _pulseNumberSetpointControl.Update();
@@ -148,6 +155,9 @@ namespace belvoRix.Lysa.ViewController
 
         private void _comboBox_SelectedValueChanged(object sender, EventArgs e)
         {
+            if (_modesDropdown.SelectedItem == null)
+                return;
+
             _runmode.SelectedMode = _modesDropdown.SelectedItem.ToString();
         }
 
