@@ -42,6 +42,8 @@ namespace belvoRix.Lysa.ViewController
             _session.LoggedIn += OnLogIn;
             _session.LoggedOut += OnLogOut;
 
+            Disposed += OnControlDisposed;
+
             // Session events fire only on change, so the current login state is applied once here.
             if (session.IsLoggedIn)
                 OnLogIn(session);
@@ -64,10 +66,18 @@ namespace belvoRix.Lysa.ViewController
         }
 
         /// <summary>
-        /// Unsubscription runs only if this object is finalized, but the runmode and session keep
-        /// it reachable while subscribed.
+        /// Unsubscribes again if this object is finalized; the Disposed handler normally
+        /// unsubscribes first.
         /// </summary>
         ~Level2BurstRunmodeTorXTControl()
+        {
+            _runmode.GetCommandResponseEventHandler -= OnGetCommandResponse;
+
+            _session.LoggedIn -= OnLogIn;
+            _session.LoggedOut -= OnLogOut;
+        }
+
+        private void OnControlDisposed(object sender, EventArgs e)
         {
             _runmode.GetCommandResponseEventHandler -= OnGetCommandResponse;
 
