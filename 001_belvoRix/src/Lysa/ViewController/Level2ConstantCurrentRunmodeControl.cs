@@ -32,6 +32,12 @@ namespace belvoRix.Lysa.ViewController
             _runmode.GetCommandResponseEventHandler += this.OnGetCommandResponse;
             _session.LoggedIn += this.OnLogIn;
             _session.LoggedOut += this.OnLogOut;
+            this.Disposed += (sender, e) =>
+            {
+                _runmode.GetCommandResponseEventHandler -= this.OnGetCommandResponse;
+                _session.LoggedIn -= this.OnLogIn;
+                _session.LoggedOut -= this.OnLogOut;
+            };
 
             // LoggedIn and LoggedOut fire only on later changes, so the current session state is
             // applied once here.
@@ -47,8 +53,7 @@ namespace belvoRix.Lysa.ViewController
 
         ~Level2ConstantCurrentRunmodeControl()
         {
-            // These detach only when the finalizer runs, and while the runmode and session still
-            // hold delegates to this control it stays reachable.
+            // Disposing the control already detaches these; removing them again here is harmless.
             _runmode.GetCommandResponseEventHandler -= this.OnGetCommandResponse;
             _session.LoggedIn -= this.OnLogIn;
             _session.LoggedOut -= this.OnLogOut;
