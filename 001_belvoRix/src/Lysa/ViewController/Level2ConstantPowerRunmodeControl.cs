@@ -32,6 +32,7 @@ namespace belvoRix.Lysa.ViewController
             _runmode.GetCommandResponseEventHandler += this.OnGetCommandResponse;
             _session.LoggedIn += this.OnLogIn;
             _session.LoggedOut += this.OnLogOut;
+            this.Disposed += this.OnDisposed;
 
             // Applies the session state present at construction, because the login events report
             // only later changes.
@@ -47,8 +48,15 @@ namespace belvoRix.Lysa.ViewController
 
         ~Level2ConstantPowerRunmodeControl()
         {
-            // Detached only in the finalizer, which cannot run while the runmode or session still
+            // Also detached in the finalizer, which cannot run while the runmode or session still
             // reference this control through these delegates.
+            _runmode.GetCommandResponseEventHandler -= this.OnGetCommandResponse;
+            _session.LoggedIn -= this.OnLogIn;
+            _session.LoggedOut -= this.OnLogOut;
+        }
+
+        private void OnDisposed(object sender, EventArgs e)
+        {
             _runmode.GetCommandResponseEventHandler -= this.OnGetCommandResponse;
             _session.LoggedIn -= this.OnLogIn;
             _session.LoggedOut -= this.OnLogOut;
