@@ -33,6 +33,7 @@ namespace belvoRix.Lysa.ViewController
             _runmode.GetCommandResponseEventHandler += this.OnGetCommandResponse;
             _session.LoggedIn += this.OnLogIn;
             _session.LoggedOut += this.OnLogOut;
+            this.Disposed += this.OnDisposed;
 
             // Applies the current login state once; both branches refresh the panel, since
             // visibility of the low setpoint depends on being logged in.
@@ -48,8 +49,15 @@ namespace belvoRix.Lysa.ViewController
 
         ~Level2CurrentModulationRunmodeControl()
         {
-            // Runs only at finalization, and the runmode and session keep this control reachable
-            // through these delegates until then.
+            // Runs only at finalization; the handlers are normally removed when the control is
+            // disposed.
+            _runmode.GetCommandResponseEventHandler -= this.OnGetCommandResponse;
+            _session.LoggedIn -= this.OnLogIn;
+            _session.LoggedOut -= this.OnLogOut;
+        }
+
+        private void OnDisposed(object sender, EventArgs e)
+        {
             _runmode.GetCommandResponseEventHandler -= this.OnGetCommandResponse;
             _session.LoggedIn -= this.OnLogIn;
             _session.LoggedOut -= this.OnLogOut;
