@@ -36,6 +36,12 @@ namespace belvoRix.Lysa.ViewController
             _runmode.GetCommandResponseEventHandler += OnGetCommandResponse;
             _session.LoggedIn += OnLogIn;
             _session.LoggedOut += OnLogOut;
+            Disposed += (sender, e) =>
+            {
+                _runmode.GetCommandResponseEventHandler -= OnGetCommandResponse;
+                _session.LoggedIn -= OnLogIn;
+                _session.LoggedOut -= OnLogOut;
+            };
 
             // Runs the login or logout handler once so the initial visibility matches the current
             // session state before any event fires.
