@@ -18,6 +18,10 @@ namespace belvoRix.Lysa.ViewController
         {
             InitializeComponent();
             _labelDelegates = new Dictionary<Label, ValueDelegate>();
+            Disposed += (sender, args) =>
+            {
+                if (_laser != null) { _laser.GetCommandCompletedEventHandler -= OnLaserGetCommandResponse; }
+            };
         }
 
         ~MeasurementsControl()
