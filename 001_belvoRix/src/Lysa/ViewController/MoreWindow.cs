@@ -144,8 +144,11 @@ namespace belvoRix.Lysa.ViewController
         protected override void Dispose(bool disposing)
         {
             _laser.GetCommandCompletedEventHandler -= OnLaserGetCommandResponse;
+            _laser.MemoryReadoutFinished -= OnMemoryReadoutIsFinished;
             _session.LoggedIn -= LoginState_Changed;
             _session.LoggedOut -= LoginState_Changed;
+            _session.LoggedIn -= OnLogInStatus_Changed;
+            _session.LoggedOut -= OnLogInStatus_Changed;
 
             if (disposing && (components != null))
                 components.Dispose();
@@ -347,9 +350,10 @@ namespace belvoRix.Lysa.ViewController
         private void _pidMonitorToolStripMenuItem_Click(object sender, EventArgs e)
         {
 
-            if (pidMonitorGUI != null && pidMonitorGUI.WindowState == FormWindowState.Minimized)
+            if (pidMonitorGUI != null)
             {
-                pidMonitorGUI.WindowState = FormWindowState.Normal;
+                if (pidMonitorGUI.WindowState == FormWindowState.Minimized)
+                    pidMonitorGUI.WindowState = FormWindowState.Normal;
                 pidMonitorGUI.Show();
                 pidMonitorGUI.BringToFront();
             }
@@ -595,7 +599,8 @@ namespace belvoRix.Lysa.ViewController
 
         private void _macroValueLabel_DoubleClick(object sender, EventArgs e)
         {
-            Clipboard.SetText(_macroValueLabel.Text);
+            if (!string.IsNullOrEmpty(_macroValueLabel.Text))
+                Clipboard.SetText(_macroValueLabel.Text);
         }
 
         /// <summary>
