@@ -142,6 +142,8 @@ namespace belvoRix.Lysa.ViewController
     {
       if (disposing && this.components != null)
         this.components.Dispose();
+      if (disposing && this._laser != null)
+        this._laser.GetCommandCompletedEventHandler -= new Laser.GetCommandCompletedDelegate(this.OnGetCommandCompletedEvent);
       base.Dispose(disposing);
     }
 
