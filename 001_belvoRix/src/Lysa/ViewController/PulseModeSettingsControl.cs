@@ -49,12 +49,21 @@ namespace belvoRix.Lysa.ViewController
             // Subscribed after the initial refresh, so a device response can only trigger a
             // refresh once the bindings exist.
             _laser.GetCommandCompletedEventHandler += OnLaserCommandResponse;
+
+            Disposed += OnDisposed;
         }
 
         /// <summary>
         /// Destructor
         /// </summary>
         ~PulseModeSettingsControl()
+        {
+            _session.LoggedIn -= OnLogIn;
+            _session.LoggedOut -= OnLogOut;
+            _laser.GetCommandCompletedEventHandler -= OnLaserCommandResponse;
+        }
+
+        private void OnDisposed(object sender, System.EventArgs e)
         {
             _session.LoggedIn -= OnLogIn;
             _session.LoggedOut -= OnLogOut;
