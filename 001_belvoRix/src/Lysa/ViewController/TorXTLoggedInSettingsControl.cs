@@ -40,6 +40,13 @@ namespace belvoRix.Lysa.ViewController
             }
 
             _laser.GetCommandCompletedEventHandler += OnLaserCommandResponse;
+
+            Disposed += (sender, e) =>
+            {
+                _session.LoggedIn -= OnLogIn;
+                _session.LoggedOut -= OnLogOut;
+                _laser.GetCommandCompletedEventHandler -= OnLaserCommandResponse;
+            };
         }
 
         /// <summary>
