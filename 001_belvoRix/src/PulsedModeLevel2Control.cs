@@ -56,9 +56,8 @@ namespace belvoRix {
         }
 
         /// <summary>
-        /// Unsubscribes from runmode and session events. This runs only when the finalizer runs,
-        /// which will not happen while those long-lived objects still reference this control
-        /// through their handlers.
+        /// Unsubscribes from runmode and session events. A backstop only; Dispose normally
+        /// unsubscribes first.
         /// </summary>
         ~PulsedModeLevel2Control() {
             this._runmode.CommandResponseEventHandlers -= this.OnLaserCommandResponse;
@@ -171,18 +170,19 @@ namespace belvoRix {
         /// <summary>
         /// Acts only on Return. An empty box restores the runmode value instead of sending
         /// anything. Parsing uses en-US so "." is the decimal separator whatever the system culture
-        /// is; text that does not parse throws here.
+        /// is; text that does not parse also restores the runmode value.
         /// </summary>
         private void PulseFrequencySetpointTextbox_KeyUp(object sender, KeyEventArgs e) {
             if (e.KeyCode != Keys.Return) {
                 return;
             }
 
-            if (this._pulseFrequencySetpointTextBox.Text.IsEmpty()) {
+            double value;
+            if (this._pulseFrequencySetpointTextBox.Text.IsEmpty() || !this.TryParseSetpoint(this._pulseFrequencySetpointTextBox.Text, out value)) {
                 this.UpdateSetpointsInGui();
             }
             else {
-                this._runmode.PulseFrequencySetpoint = Double.Parse(this._pulseFrequencySetpointTextBox.Text, new CultureInfo("en-US"));
+                this._runmode.PulseFrequencySetpoint = value;
                 // Reading back after the write shows the value the runmode actually holds.
                 this.UpdateSetpointsInGui();
                 this._pulseFrequencySetpointTextBox.SelectAll();
@@ -194,14 +194,15 @@ namespace belvoRix {
         /// </summary>
         private void PulseLengthSetpointTextBox_KeyUp(object sender, KeyEventArgs e) {
             if (e.KeyCode == Keys.Return) {
-                if (this._pulseLengthSetpointTextBox.Text.IsEmpty()) {
+                double value;
+                if (this._pulseLengthSetpointTextBox.Text.IsEmpty() || !this.TryParseSetpoint(this._pulseLengthSetpointTextBox.Text, out value)) {
                     this.UpdateSetpointsInGui();
                 }
                 else {
                     // Selection happens before the write so the text stays selected even if the
                     // assignment throws.
                     this._pulseLengthSetpointTextBox.SelectAll();
-                    this._runmode.PulseLengthSetpoint = Double.Parse(this._pulseLengthSetpointTextBox.Text, new CultureInfo("en-US"));
+                    this._runmode.PulseLengthSetpoint = value;
                 }
             }
         }
@@ -211,11 +212,12 @@ namespace belvoRix {
                 return;
             }
 
-            if (this._highCurrentSetpointTextBox.Text.IsEmpty()) {
+            double value;
+            if (this._highCurrentSetpointTextBox.Text.IsEmpty() || !this.TryParseSetpoint(this._highCurrentSetpointTextBox.Text, out value)) {
                 this.UpdateSetpointsInGui();
             }
             else {
-                this._runmode.HighCurrentSetpoint = Double.Parse(this._highCurrentSetpointTextBox.Text, new CultureInfo("en-US"));
+                this._runmode.HighCurrentSetpoint = value;
                 this.UpdateSetpointsInGui();
                 this._highCurrentSetpointTextBox.SelectAll();
             }
@@ -223,12 +225,13 @@ namespace belvoRix {
 
         private void LowCurrentSetpointTextBox_KeyUp(object sender, KeyEventArgs e) {
             if (e.KeyCode == Keys.Return) {
-                if (this._lowCurrentSetpointTextBox.Text.IsEmpty()) {
+                double value;
+                if (this._lowCurrentSetpointTextBox.Text.IsEmpty() || !this.TryParseSetpoint(this._lowCurrentSetpointTextBox.Text, out value)) {
                     this.UpdateSetpointsInGui();
                 }
                 else {
                     this._lowCurrentSetpointTextBox.SelectAll();
-                    this._runmode.LowCurrentSetpoint = Double.Parse(this._lowCurrentSetpointTextBox.Text, new CultureInfo("en-US"));
+                    this._runmode.LowCurrentSetpoint = value;
                 }
             }
         }
@@ -241,7 +244,16 @@ namespace belvoRix {
             this._measuredFrequencyLabel.ForeColor = this._showTrigToPulseDelayCheckbox.ForeColor;
         }
 
+        private bool TryParseSetpoint(string text, out double value) {
+            return Double.TryParse(text, NumberStyles.Float | NumberStyles.AllowThousands, new CultureInfo("en-US"), out value);
+        }
+
         protected override void Dispose(bool disposing) {
+            if (disposing && this._runmode != null && this._session != null) {
+                this._runmode.CommandResponseEventHandlers -= this.OnLaserCommandResponse;
+                this._session.LoggedIn -= this.OnLogIn;
+                this._session.LoggedOut -= this.OnLogOut;
+            }
             if (disposing && (this.components != null)) {
                 this.components.Dispose();
             }
