@@ -2049,20 +2049,20 @@ namespace SelraTo.Laser
                     sw.WriteLine();
                     sw.WriteLine("% Laser Current Set Point (A).");
                     // Despite its name, currentPercent holds the current set point in amps. It is
-                    // written with the current culture, whereas TEC values use en-US.
-                    sw.WriteLine("slc {0}", currentPercent);
+                    // written with en-US, like the TEC values.
+                    sw.WriteLine("slc {0}", currentPercent.ToString(new CultureInfo("en-US")));
 
                     sw.WriteLine();
                     sw.WriteLine("% Laser Power Set Point (mW).");
-                    sw.WriteLine("slp {0}", powerPercent);
+                    sw.WriteLine("slp {0}", powerPercent.ToString(new CultureInfo("en-US")));
 
                     sw.WriteLine();
                     sw.WriteLine("% Laser Autostart Warm Up Current Set Point (A).");
-                    sw.WriteLine("sawuc {0}", warmUpCurrent);
+                    sw.WriteLine("sawuc {0}", warmUpCurrent.ToString(new CultureInfo("en-US")));
 
                     sw.WriteLine();
                     sw.WriteLine("% Laser Warm Up Delay setting (s).");
-                    sw.WriteLine("swud {0}", warmUpTime);
+                    sw.WriteLine("swud {0}", warmUpTime.ToString(new CultureInfo("en-US")));
 
                     sw.WriteLine();
                     sw.WriteLine("% TEC delta setting (C).");
@@ -2086,17 +2086,17 @@ namespace SelraTo.Laser
                     sw.WriteLine("% TEC Temperature Set Points (C).");
                     for (int ii = 0; ii < tecs.Length; ii++)
                     {
-                        // Set points and max drive are formatted with the current culture. On a
-                        // locale that uses a decimal comma, these lines would carry a comma.
+                        // Set points and max drive are formatted with en-US, so these lines
+                        // carry a "." whatever the PC locale is.
                         sw.WriteLine("stec" +
-                            (ii + 1) + "t {0}", tecs[ii].SetPoint);
+                            (ii + 1) + "t {0}", tecs[ii].SetPoint.ToString(new CultureInfo("en-US")));
                     }
 
                     sw.WriteLine();
                     sw.WriteLine("% TEC Max Drive (%).");
                     for (int ii = 0; ii < tecs.Length; ii++)
                     {
-                        sw.WriteLine("st" + (ii + 1) + "md {0}", tecs[ii].MaxDrive);
+                        sw.WriteLine("st" + (ii + 1) + "md {0}", tecs[ii].MaxDrive.ToString(new CultureInfo("en-US")));
                     }
 
                     sw.WriteLine();
