@@ -158,13 +158,13 @@ namespace SelraTo.Laser
             lock(_sendQLock)
             {
                 _sendQ.Enqueue(cmd);
-            }
             
-            // Only a command that lands in an empty queue is sent at once; the others wait for the
-            // reply to the one ahead of them.
-            if (_sendQ.Count == 1)
-            {
-                SendString(cmd.Sendstring);
+                // Only a command that lands in an empty queue is sent at once; the others wait for the
+                // reply to the one ahead of them.
+                if (_sendQ.Count == 1)
+                {
+                    SendString(cmd.Sendstring);
+                }
             }
         }
 
@@ -231,11 +231,15 @@ namespace SelraTo.Laser
                         // Each complete line is taken as the reply to the command at the head of
                         // the queue; the command is dequeued before its handlers run and the next
                         // one is then sent.
+                        if (_sendQ.Count == 0)
+                            continue;
                         _sendQ.Peek().Resp = txtrec;
+                        CommandResponse done = _sendQ.Dequeue();
+                        bool sendNext = _sendQ.Count > 0;
                         if (ResponseReceived!=null)
-                            ResponseReceived(null, new SerialEvent(_sendQ.Dequeue()));
+                            ResponseReceived(null, new SerialEvent(done));
 
-                        if (_sendQ.Count > 0)
+                        if (sendNext && _sendQ.Count > 0)
                             SendString(_sendQ.Peek().Sendstring);
                     }
                 }
