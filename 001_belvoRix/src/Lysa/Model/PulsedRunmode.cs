@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using belvoRix.Logic;
 
@@ -41,7 +42,7 @@ namespace belvoRix.Lysa.Model
                 if (value <= MaxPulseFrequencySetpoint)
                 {
                     _pulseFrequencySetpoint = value;
-                    _laser.SendCommand(CommandId.SetPulseFrequency, _pulseFrequencySetpoint.ToString());
+                    _laser.SendCommand(CommandId.SetPulseFrequency, _pulseFrequencySetpoint.ToString(CultureInfo.InvariantCulture));
                 }
             }
         }
@@ -61,7 +62,7 @@ namespace belvoRix.Lysa.Model
             get => _pulseLengthSetpoint;
             set {
                 _pulseLengthSetpoint = value;
-                _laser.SendCommand(CommandId.SetPulseLength, _pulseLengthSetpoint.ToString());
+                _laser.SendCommand(CommandId.SetPulseLength, _pulseLengthSetpoint.ToString(CultureInfo.InvariantCulture));
             }
         }
 
@@ -71,7 +72,7 @@ namespace belvoRix.Lysa.Model
                 if (value <= MaxCurrentSetpoint)
                 {
                     _highCurrentSetpoint = value;
-                    _laser.SendCommand(CommandId.SetPulseCurrentHigh, _highCurrentSetpoint.ToString());
+                    _laser.SendCommand(CommandId.SetPulseCurrentHigh, _highCurrentSetpoint.ToString(CultureInfo.InvariantCulture));
                 }
             }
         }
@@ -82,7 +83,7 @@ namespace belvoRix.Lysa.Model
                 // Unlike the high setpoint, an oversized low value is clamped to the maximum
                 // instead of being rejected.
                 _lowCurrentSetpoint = Math.Min(value, MaxCurrentSetpoint);
-                _laser.SendCommand(CommandId.SetPulseCurrentLow, _lowCurrentSetpoint.ToString());
+                _laser.SendCommand(CommandId.SetPulseCurrentLow, _lowCurrentSetpoint.ToString(CultureInfo.InvariantCulture));
             }
         }
 
