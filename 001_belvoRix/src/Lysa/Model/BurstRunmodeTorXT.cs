@@ -54,12 +54,10 @@ namespace belvoRix.Lysa.Model
             }
             set
             {
-                // The value goes to the device unchanged. The cache then stores the display key
-                // for that value, not the device word, so the getter matches it again only after
-                // the next settings__values refresh.
+                // The value goes to the device unchanged. The cache stores its upper-case device
+                // word when it is a known mode (display key or device word), else "None".
                 _laser.SetDeviceProperty(CommandPath.laser1__burst__trigger__mode, value);
-                string key = AvailableModes.SingleOrDefault((KeyValuePair<string, string> x) => x.Value == value).Key;
-                _selectedMode = key ?? "None";
+                _selectedMode = AvailableModes.ContainsValue(value.ToUpper()) ? value.ToUpper() : "None";
             }
         }
 
