@@ -122,10 +122,10 @@ namespace belvoRix.Lysa.ViewController
 
             _modesDropdown.SelectedItem = _runmode.SelectedMode;
 
-            // Pulse count and manual trigger apply only to the "PoD" mode; a null SelectedItem
-            // would throw here.
-            _pulseNumberSetpointControl.Enabled = _modesDropdown.SelectedItem.ToString() == "PoD";
-            _trigButton.Enabled = _modesDropdown.SelectedItem.ToString() == "PoD";
+            // Pulse count and manual trigger apply only to the "PoD" mode; both are disabled if no
+            // item is selected.
+            _pulseNumberSetpointControl.Enabled = Convert.ToString(_modesDropdown.SelectedItem) == "PoD";
+            _trigButton.Enabled = Convert.ToString(_modesDropdown.SelectedItem) == "PoD";
 
             _highCurrentSetpointControl.Update();
             _pulseNumberSetpointControl.Update();
@@ -158,6 +158,9 @@ namespace belvoRix.Lysa.ViewController
 
         private void _comboBox_SelectedValueChanged(object sender, EventArgs e)
         {
+            if (_modesDropdown.SelectedItem == null)
+                return;
+
             _runmode.SelectedMode = _modesDropdown.SelectedItem.ToString();
         }
 

@@ -169,6 +169,9 @@ namespace belvoRix.Lysa.ViewController
 
         private void ComboBox_SelectedValueChanged(object sender, EventArgs e)
         {
+            if (_analogModulatorsDropdown.SelectedItem == null)
+                return;
+
             // Removes the display spaces, so the value written back matches the runmode's own
             // names.
             _runmode.AnalogModulator = _analogModulatorsDropdown.SelectedItem.ToString().Replace(" ", "");
