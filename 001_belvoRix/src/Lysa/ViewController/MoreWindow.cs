@@ -594,7 +594,8 @@ namespace belvoRix.Lysa.ViewController
         /// </summary>
         private void _firmwareVersionValueLabel_DoubleClick(object sender, EventArgs e)
         {
-            Clipboard.SetText(_firmwareVersionValueLabel.Text);
+            if (!string.IsNullOrEmpty(_firmwareVersionValueLabel.Text))
+                Clipboard.SetText(_firmwareVersionValueLabel.Text);
         }
 
         private void _macroValueLabel_DoubleClick(object sender, EventArgs e)
