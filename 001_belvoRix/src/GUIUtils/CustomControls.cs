@@ -115,7 +115,7 @@ namespace belvoRix.GUIUtils
         /// </summary>
         public void HighlightIfNotEqualTo(string backingValue)
         {
-            if (Text.TrimEnd('0', '.') != backingValue.TrimEnd('0', '.'))
+            if (CustomNumericUpDown.TrimFraction(Text) != CustomNumericUpDown.TrimFraction(backingValue))
                 Highlight();
             else
                 Unhighlight();

@@ -32,7 +32,7 @@ namespace belvoRix.GUIUtils
             }
         }
 
-        private static string TrimFraction(string value)
+        internal static string TrimFraction(string value)
         {
             return value.IndexOf('.') >= 0 ? value.TrimEnd('0').TrimEnd('.') : value;
         }
