@@ -193,8 +193,8 @@ namespace belvoRix.GUI
         }
 
         /// <summary>
-        /// Only login-dependent fields are set here; trigger checkboxes follow the next set-point
-        /// reply.
+        /// Only login-dependent fields are set here; trigger checkboxes are also re-gated once a
+        /// laser is set.
         /// </summary>
         void UpdateGuiAccordingToLoginState() 
         {
@@ -202,6 +202,11 @@ namespace belvoRix.GUI
             cbAutoStart.Enabled = isLoggedIn;
             warmupCurrentField.Enabled = isLoggedIn;
             warmupTimeField.Enabled = isLoggedIn;
+            if (_laser != null)
+            {
+                cbKeySwitch.Enabled = _laser.AutoStart & isLoggedIn;
+                cbDirectInput.Enabled = _laser.AutoStart & !(cbKeySwitch.Checked) & isLoggedIn;
+            }
         }
 
         /// <summary>
@@ -209,6 +214,7 @@ namespace belvoRix.GUI
         /// </summary>
         private void lbAutostartState_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (_laser == null) return;
             if (_laser.HasMappedAutostartStateStereotypes)
             {
               lbAutostartState.SelectedIndex = ((int)_laser.AutostartStateStereotype);
@@ -315,6 +321,16 @@ namespace belvoRix.GUI
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                if (_laser != null)
+                    _laser.LaserUpdatedEvent -= Laser_Updated;
+                if (_session != null)
+                {
+                    _session.LoggedIn -= LoginState_Changed;
+                    _session.LoggedOut -= LoginState_Changed;
+                }
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

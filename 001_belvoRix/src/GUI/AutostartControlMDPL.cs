@@ -282,8 +282,8 @@ namespace belvoRix.GUI
         }
 
         /// <summary>
-        /// Only auto-start and the two warm-up fields follow login here; the trigger boxes also
-        /// depend on auto-start and change on laser updates.
+        /// Auto-start and the two warm-up fields follow login here; the trigger boxes also depend
+        /// on auto-start, so they are re-gated here only once a laser is set.
         /// </summary>
         private void UpdateGuiAccordingToLoginState()
         {
@@ -292,6 +292,11 @@ namespace belvoRix.GUI
             cbAutoStart.Enabled = loggedOn;
             warmupCurrentField.Enabled = loggedOn;
             warmUpTimeField.Enabled = loggedOn;
+            if (_laser != null)
+            {
+                cbKeySwitch.Enabled = _laser.AutoStart && loggedOn;
+                cbDirectInput.Enabled = (_laser.AutoStart && !cbKeySwitch.Checked) && loggedOn;
+            }
         }
 
         protected override void Dispose(bool disposing)

@@ -129,6 +129,11 @@ namespace belvoRix.GUI
             bool loggedIn = _session?.IsLoggedIn ?? false;
             cbAutoStart.Enabled = loggedIn;
             tbWarmupTime.Enabled = loggedIn;
+            if (_laser != null)
+            {
+                this.cbKeySwitch.Enabled = _laser.AutoStart && loggedIn;
+                this.cbDirectInput.Enabled = _laser.AutoStart && loggedIn;
+            }
         }
 
         void UpdateAutoStartState()
@@ -182,7 +187,7 @@ namespace belvoRix.GUI
         {
             // Any user click is reverted to the laser's stage id, so the list reads as a display
             // only. Assigning an out-of-range id here throws.
-            if (_laser.AutostartStateId < lbAutostartState.Items.Count)
+            if (_laser != null && _laser.AutostartStateId < lbAutostartState.Items.Count)
             this.lbAutostartState.SelectedIndex = _laser.AutostartStateId;
         }
 

@@ -159,7 +159,7 @@ namespace belvoRix.GUI
     {
       // Any selection change snaps back to the laser's stage, making the list read-only;
       // reassigning the same index does not raise the event again.
-      if (_laser.AutostartStateId < lbAutostartState.Items.Count)
+      if (_laser != null && _laser.AutostartStateId < lbAutostartState.Items.Count)
       lbAutostartState.SelectedIndex = _laser.AutostartStateId;
     }
 

@@ -167,6 +167,18 @@ namespace belvoRix.GUI
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                if (_laser != null)
+                {
+                    _laser.LaserUpdatedEvent -= UpdateGui;
+                }
+                if (_session != null)
+                {
+                    _session.LoggedIn -= LoginState_Changed;
+                    _session.LoggedOut -= LoginState_Changed;
+                }
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
