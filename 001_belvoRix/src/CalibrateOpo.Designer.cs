@@ -6,6 +6,8 @@ namespace belvoRix
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && _laser != null)
+                _laser.LaserUpdatedEvent -= UpdateGui;
             if (disposing && (components != null))
             {
                 components.Dispose();

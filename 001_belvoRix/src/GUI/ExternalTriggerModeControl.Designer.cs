@@ -15,6 +15,11 @@ namespace belvoRix.GUI
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing && laser != null)
+            {
+                laser.LaserUpdatedEvent -= UpdateGui;
+                laser.LaserLogInOutEvent -= HandleLogin;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

@@ -48,6 +48,7 @@ namespace belvoRix.GUI
 
             _laser = laser;
             _laser.LaserUpdatedEvent += OnLaserUpdated;
+            Disposed += (s, e) => laser.LaserUpdatedEvent -= OnLaserUpdated;
         }
 
         private void OnLaserUpdated(object sender, LaserUpdatedEvent e)

@@ -433,6 +433,8 @@ namespace belvoRix.GUI
         private void LysaLevel1Control_Disposed(object sender, EventArgs e)
         {
             _laser.LaserUpdatedEvent -= OnLaserCommandResponse;
+            _session.LoggedIn -= HandleLoginEvent;
+            _session.LoggedOut -= HandleLogoutEvent;
             Cleanup();
         }
 

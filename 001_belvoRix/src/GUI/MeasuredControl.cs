@@ -71,6 +71,7 @@ namespace belvoRix.GUI
             this._laser = laser;
             // Calling this twice subscribes twice, so each update refreshes the labels twice.
             this._laser.LaserUpdatedEvent += this.OnLaserUpdated;
+            this.Disposed += (s, e) => laser.LaserUpdatedEvent -= this.OnLaserUpdated;
         }
        public delegate void OnLaserUpdatedInvokable(object objSender, LaserUpdatedEvent dataReceivedEventArgs);
         private void OnLaserUpdated(object sender, LaserUpdatedEvent e)

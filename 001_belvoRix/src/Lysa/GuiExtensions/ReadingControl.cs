@@ -97,13 +97,14 @@ namespace belvoRix.Lysa.GuiExtensions
         }
         
         /// <summary>
-        /// Subscribes to the laser event; no unsubscribe exists here, so calling this twice
+        /// Subscribes to the laser event until this control is disposed; calling this twice
         /// attaches the handler twice.
         /// </summary>
         public void SetupWith(Laser laser, ValueDelegate valueDelegate)
         {
             _laser = laser;
             _laser.GetCommandCompletedEventHandler += OnLaserGetCommandResponse;
+            Disposed += (s, e) => laser.GetCommandCompletedEventHandler -= OnLaserGetCommandResponse;
             _valueDelegate = valueDelegate;
         }
 

@@ -6,6 +6,12 @@ namespace belvoRix.Lysa.ViewController
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                _session.LoggedIn -= OnLogIn;
+                _session.LoggedOut -= OnLogOut;
+                _laser.GetCommandCompletedEventHandler -= OnLaserCommandResponse;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

@@ -125,6 +125,10 @@ namespace belvoRix.Lysa.ViewController
     {
       if (disposing)
       {
+        if (_laser != null)
+        {
+          _laser.GetCommandCompletedEventHandler -= this.OnLaserGetCommandResponse;
+        }
         if (components != null)
         {
           components.Dispose();

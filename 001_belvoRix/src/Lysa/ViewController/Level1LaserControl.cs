@@ -732,6 +732,7 @@ namespace belvoRix.Lysa.ViewController
 
         private void LysaLevel1Control_Disposed(object sender, EventArgs e)
         {
+            _laser.GetCommandCompletedEventHandler -= OnLaserGetCommandResponse;
             Cleanup();
         }
 

@@ -32,6 +32,7 @@ namespace belvoRix.Lysa.ViewController
             _runmode.GetCommandResponseEventHandler += this.OnGetCommandResponse;
             _session.LoggedIn += this.OnLogIn;
             _session.LoggedOut += this.OnLogOut;
+            this.Disposed += this.OnDisposed;
 
             if (session.IsLoggedIn)
             {
@@ -44,6 +45,13 @@ namespace belvoRix.Lysa.ViewController
         }
 
         ~Level2ConstantReprateRunmodeControl()
+        {
+            _runmode.GetCommandResponseEventHandler -= this.OnGetCommandResponse;
+            _session.LoggedIn -= this.OnLogIn;
+            _session.LoggedOut -= this.OnLogOut;
+        }
+
+        private void OnDisposed(object sender, EventArgs e)
         {
             _runmode.GetCommandResponseEventHandler -= this.OnGetCommandResponse;
             _session.LoggedIn -= this.OnLogIn;

@@ -6,6 +6,11 @@ namespace belvoRix.Lysa.ViewController
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && _session != null)
+            {
+                _session.LoggedIn -= LoginState_Changed;
+                _session.LoggedOut -= LoginState_Changed;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
