@@ -176,6 +176,12 @@ namespace Tests
                 Enter(low, "10");
                 Assert.True(Ui.WaitUntil(() => sim.SetAndReadBack("slth 10", "glth?") && low.Text == "10.0"));
                 Assert.Null(Ui.Find<TextBox>(modulation, "tbMaxLowCurrent"));   // logged out
+
+                // A state id past the autostart list's end: a click on the list is taken back.
+                sim.Set("asid", "12");
+                Assert.True(Ui.WaitUntil(() => laser.AutostartStateId == 12));
+                var states = Ui.All<ListBox>(form).Single(l => l.Name == "lbAutostartState");
+                states.SelectedIndex = states.SelectedIndex == 0 ? 1 : 0;
                 form.Close();
             });
         }

@@ -176,6 +176,12 @@ namespace Tests
                         Assert.True(Ui.WaitUntil(() => { panel.Laser.GetSetPoints(); return tb.Text == shown; }), command + ": " + tb.Text);
                     }
                     Enter("_pulseFrequencySetpointTextBox", "2000", "sif 2000", "if", "2000");
+                    // Text that is no number is not sent; the box shows the run mode's value again.
+                    var frequency = F<TextBox>(pulsed, "_pulseFrequencySetpointTextBox");
+                    frequency.Text = "1.2.3";
+                    Raise(frequency, "OnKeyUp", new KeyEventArgs(Keys.Return));
+                    Assert.Equal("2000", frequency.Text);
+                    Assert.False(sim.Received("sif 1.2.3"));
                     Enter("_pulseLengthSetpointTextBox", "20", "slpl 20", "lpl", "20");
                     Enter("_highCurrentSetpointTextBox", "3", "slpch 3", "lpch", "3.00");
                     Enter("_lowCurrentSetpointTextBox", "0.5", "slpcl 0.5", "lpcl", "0.50");
