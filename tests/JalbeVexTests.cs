@@ -22,7 +22,7 @@ namespace Tests
         static MainForm0681 Connect(SimLaser sim, bool login = false) => FormDriver.Connect<MainForm0681>(sim, login ? Password : null);
 
         [Fact]
-        public void Job1_ConnectFillsTheWindowAndDisconnectResetsIt()
+        public void ConnectFillsTheWindowAndDisconnectResetsIt()
         {
             using (var sim = SimLaser.Start("dpl"))
             {
@@ -52,7 +52,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job1_OtherGenerationIsRefused()
+        public void OtherGenerationIsRefused()
         {
             using (var sim = SimLaser.Start("gen5"))
             {
@@ -69,7 +69,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job2_LaserSetPointsOnOffLedsAndClearFault()
+        public void LaserSetPointsOnOffLedsAndClearFault()
         {
             using (var sim = SimLaser.Start("dpl"))
             {
@@ -105,7 +105,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job3_TecTabAndAutostart()
+        public void TecTabAndAutostart()
         {
             using (var sim = SimLaser.Start("dpl"))
             {
@@ -143,7 +143,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job4_SaveCmdCmdFileAndRefresh()
+        public void SaveCmdCmdFileAndRefresh()
         {
             string file = Path.Combine(Path.GetTempPath(), "jalbevex_cmd.txt");
             File.Delete(file);
@@ -170,7 +170,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job4_LoginAndLogout()
+        public void LoginAndLogout()
         {
             using (var sim = SimLaser.Start("dpl"))
             {
@@ -196,7 +196,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job4_ToolsWindows()
+        public void ToolsWindows()
         {
             using (var sim = SimLaser.Start("dpl"))
             {

@@ -20,7 +20,7 @@ namespace Tests
         static MainForm Connect(SimLaser sim, bool login = false) => FormDriver.Connect<MainForm>(sim, login ? "1960" : null);
 
         [Fact]
-        public void Job1_ConnectFillsTheWindowAndDisconnectResetsIt()
+        public void ConnectFillsTheWindowAndDisconnectResetsIt()
         {
             using (var sim = SimLaser.Start("gen5"))
             {
@@ -47,7 +47,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job1_UnsupportedGenerationIsRefused()
+        public void UnsupportedGenerationIsRefused()
         {
             using (var sim = SimLaser.Start("dpl"))
             {
@@ -64,7 +64,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job2_LaserSetPointsOnOffAndClearFault()
+        public void LaserSetPointsOnOffAndClearFault()
         {
             using (var sim = SimLaser.Start("gen5"))
             {
@@ -99,7 +99,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job3_TecRowsEnableRunSetPointAndFaults()
+        public void TecRowsEnableRunSetPointAndFaults()
         {
             using (var sim = SimLaser.Start("gen4"))
             {
@@ -120,7 +120,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job4_Autostart()
+        public void Autostart()
         {
             using (var sim = SimLaser.Start("gen5"))
             {
@@ -148,7 +148,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job5_SaveCmdCmdFileAndRefresh()
+        public void SaveCmdCmdFileAndRefresh()
         {
             string file = Path.Combine(Path.GetTempPath(), "selrato_cmd.txt");
             File.Delete(file);
@@ -175,7 +175,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job6_LoginAndLogout()
+        public void LoginAndLogout()
         {
             using (var sim = SimLaser.Start("gen5"))
             {
@@ -202,7 +202,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job7_ToolsWindows()
+        public void ToolsWindows()
         {
             using (var sim = SimLaser.Start("gen5"))
             {
