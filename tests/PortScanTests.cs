@@ -57,6 +57,17 @@ namespace Tests
                 Assert.Equal("0532-05-01", Text(panel, "lbModelNumberWrite"));
                 Assert.Contains("Samba", Text(panel, "lbLaserCommercialName"));
 
+                // A reply lost on the way costs only its command: the queue moves on after the
+                // timeout, so the next scan's serial number check is answered and the laser stays.
+                int scans = gen5.ReceivedCommands().Count(c => c == "sn?");
+                Assert.True(Ui.WaitUntil(() => gen5.ReceivedCommands().Count(c => c == "sn?") > scans, 5000));
+                gen5.Set("mute", "ra?");
+                Assert.True(Ui.WaitUntil(() => gen5.Get("mute") == "", 5000));
+                int sent = gen5.ReceivedCommands().Length;
+                Ui.Pump(5000);
+                Assert.Same(panel, Panels(form, gen5.Port).Single());
+                Assert.Contains("ra?", gen5.ReceivedCommands().Skip(sent));
+
                 string mldPort = mld.Port;
                 mld.Dispose();
                 mld = null;

@@ -68,21 +68,21 @@ namespace belvoRix
         private Label label8;
 
         /// <summary>
-        /// The handler is subscribed only when GetSwModulation is available. Without it, none of
-        /// the Get replies below reach this panel.
+        /// The handler is subscribed whatever commands are available, so the Get replies below
+        /// reach this panel.
         /// </summary>
         public ModulationModeLevel2InternalControl(belvoRix.Logic.Lasers.Laser laser, bool loggedIn)
         {
             this.InitializeComponent();
             this._laser = laser;
+            if (this._laser != null)
+            {
+                // Subscribe before sending the Get requests, because their answers arrive only
+                // through this event.
+                this._laser.LaserUpdatedEvent += new EventHandler<LaserUpdatedEvent>(this.UpdateGui);
+            }
             if (this._laser.CommandAvailable(CommandId.GetSwModulation, loggedIn))
             {
-                if (this._laser != null)
-                {
-                    // Subscribe before sending the Get requests, because their answers arrive only
-                    // through this event.
-                    this._laser.LaserUpdatedEvent += new EventHandler<LaserUpdatedEvent>(this.UpdateGui);
-                }
                 this._laser.GetSofwareModulationState();
                 this._laser.GetSoftwareModulationPeriod();
                 this._laser.GetSoftwareModulationOn();

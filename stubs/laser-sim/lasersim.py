@@ -12,8 +12,8 @@
 # for sub-laser N of a multiline), "get KEY". Keys are the state keys below (e.g. tec1f = TEC1
 # fault code, lfault = laser fault, ilk = interlock closed, kss = key switch on, amb = ambient, baud,
 # phase = off|wait_tec|wait_key|warmup|completed|on|fault|aborted, asid = an autostart id reported
-# in place of the phase's). The .ctl/.log files stay out of
-# /dev because Mono lists every /dev/ttyUSB* file as a serial port.
+# in place of the phase's, mute = a command whose next reply is lost). The .ctl/.log
+# files stay out of /dev because Mono lists every /dev/ttyUSB* file as a serial port.
 import os, re, select, signal, socket, sys, termios, time, tty
 
 KNOWN = set("""? @cob0 @cob1 @cobas @cobas? @cobasdr @cobasdr? @cobasks? @cobasky @cobasky? @cobasp
@@ -446,8 +446,12 @@ def serve(profile, link):
                         continue
                     log.write(line.rstrip() + '\n')
                     log.flush()
+                    reply = sim.answer(line) + '\r\n'
+                    if sim.dev.s.get('mute') == line.strip():   # its reply is lost on the way, once
+                        sim.dev.s['mute'] = ''
+                        continue
                     try:
-                        os.write(master, (sim.answer(line) + '\r\n').encode())
+                        os.write(master, reply.encode())
                     except BlockingIOError:
                         pass
     finally:

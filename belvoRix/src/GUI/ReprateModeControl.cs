@@ -18,11 +18,11 @@ namespace belvoRix.GUI
             {
                 laser = l;
                 laser.LaserUpdatedEvent += new EventHandler<LaserUpdatedEvent>(UpdateGui);
-            }
 
-            // Shows the cached values at once instead of waiting for a reply event.
-            tbRepRate.Text = laser.LaserRepetitionRate.ToString("0.00", new CultureInfo("en-US"));
-            tbSetRepRate.Text = laser.LaserRepetitionRateSetPoint.ToString("0.00", new CultureInfo("en-US"));
+                // Shows the cached values at once instead of waiting for a reply event.
+                tbRepRate.Text = laser.LaserRepetitionRate.ToString("0.00", new CultureInfo("en-US"));
+                tbSetRepRate.Text = laser.LaserRepetitionRateSetPoint.ToString("0.00", new CultureInfo("en-US"));
+            }
         }
 
         public delegate void UpdateSerialData(object objSender, LaserUpdatedEvent dataReceivedEventArgs);

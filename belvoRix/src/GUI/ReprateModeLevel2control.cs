@@ -28,12 +28,12 @@ namespace belvoRix.GUI
             if (laser != null)
             {
                 laser.LaserUpdatedEvent += UpdateGui;
-            }
 
-            // These show the cached values until the first update arrives. "en-US" fixes the
-            // decimal point to '.', matching the parse in tbSetRepRate_KeyPress.
-            lblReadRepRate.Text = laser.LaserRepetitionRate.ToString("0.00", new System.Globalization.CultureInfo("en-US"));
-            tbSetRepRate.Text = laser.LaserRepetitionRateSetPoint.ToString("0.00", new System.Globalization.CultureInfo("en-US"));
+                // These show the cached values until the first update arrives. "en-US" fixes the
+                // decimal point to '.', matching the parse in tbSetRepRate_KeyPress.
+                lblReadRepRate.Text = laser.LaserRepetitionRate.ToString("0.00", new System.Globalization.CultureInfo("en-US"));
+                tbSetRepRate.Text = laser.LaserRepetitionRateSetPoint.ToString("0.00", new System.Globalization.CultureInfo("en-US"));
+            }
 
         }
 
@@ -120,7 +120,7 @@ namespace belvoRix.GUI
 
         protected void unsubscribeToEvents()
         {
-            laser.LaserUpdatedEvent -= UpdateGui;
+            if (laser != null) laser.LaserUpdatedEvent -= UpdateGui;
         }
 
         protected override void Dispose(bool disposing)

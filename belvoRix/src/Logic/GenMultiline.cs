@@ -519,7 +519,7 @@ namespace belvoRix.Logic
                     
                     sw.WriteLine();
                     sw.WriteLine("% Set max laser diode current.");
-                    sw.WriteLine("smlc {0}", MaxLaserCurrent);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "smlc {0}", MaxLaserCurrent));
 
                     sw.WriteLine();
                     sw.WriteLine("% Laser PID settings.");
@@ -527,23 +527,23 @@ namespace belvoRix.Logic
 
                     sw.WriteLine();
                     sw.WriteLine("% Maximum laser power (mW).");
-                    sw.WriteLine("smlp {0}", MaxLaserPower);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "smlp {0}", MaxLaserPower));
 
                     sw.WriteLine();
                     sw.WriteLine("% Laser Current Set Point (mA).");
-                    sw.WriteLine("slc {0}", LaserCurrentSetPoint);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "slc {0}", LaserCurrentSetPoint));
 
                     sw.WriteLine();
                     sw.WriteLine("% Laser Power Set Point (mW).");
-                    sw.WriteLine("slp {0}", LaserPowerSetPoint);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "slp {0}", LaserPowerSetPoint));
 
                     sw.WriteLine();
                     sw.WriteLine("% Laser Autostart Warm Up Current Set Point (mA).");
-                    sw.WriteLine("sawuc {0}", WarmUpCurrent);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "sawuc {0}", WarmUpCurrent));
 
                     sw.WriteLine();
                     sw.WriteLine("% Laser Warm Up Delay setting (s).");
-                    sw.WriteLine("swud {0}", WarmUpTime);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "swud {0}", WarmUpTime));
 
                     sw.WriteLine();
                     sw.WriteLine("% TEC delta setting (C).");
@@ -564,7 +564,7 @@ namespace belvoRix.Logic
                     sw.WriteLine();
                     sw.WriteLine("% TEC Max Drive (%).");
                     for (int i = 0; i < tecsCopy.Length; i++)
-                        sw.WriteLine("st" + (i + 1) + "md {0}", tecsCopy[i].MaxDrive);
+                        sw.WriteLine(string.Format(new CultureInfo("en-US"), "st" + (i + 1) + "md {0}", tecsCopy[i].MaxDrive));
                     
                     sw.WriteLine();
                     sw.WriteLine("% TEC Enabled States.");

@@ -311,11 +311,20 @@ namespace belvoRix.Logic
 
         private void timerComm_Tick (object sender, EventArgs e)
         {
-            // A timeout wakes the waiter without setting a reply, so it sees an empty result.
-            if (_sendQ.Count > 0)
-                _sendQ.First.Value.SignalResponse ();
+            lock (_serialLock)
+            {
+                // A timeout wakes the waiter without setting a reply, so it sees an empty result;
+                // the command is dropped and the next one in the queue is sent.
+                if (_sendQ.Count > 0)
+                {
+                    _sendQ.First.Value.SignalResponse ();
+                    _sendQ.RemoveFirst ();
+                }
 
-            timerComm.Stop ();                  // disable timer
+                timerComm.Stop ();                  // disable timer
+                if (_sendQ.Count > 0)
+                    SendString (_sendQ.First.Value.Sendstring);
+            }
 
             SerialPortClosed?.Invoke(null, new SerialPortClosed(serialPort.PortName));
         }
@@ -348,7 +357,11 @@ namespace belvoRix.Logic
 
                 lock (_serialLock)
                 {
+                    // When it was the command on the wire, the next one in the queue is sent.
+                    bool sent = _sendQ.Count > 0 && _sendQ.First.Value == cmdResp;
                     _sendQ.Remove (cmdResp);
+                    if (sent && _sendQ.Count > 0)
+                        SendString (_sendQ.First.Value.Sendstring);
                 }
             }
             // An empty string means every attempt failed.

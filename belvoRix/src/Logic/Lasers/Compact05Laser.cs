@@ -572,31 +572,31 @@ namespace belvoRix.Logic.Lasers
                     sw.WriteLine("%----------------------------------------------------------------");
                     sw.WriteLine();
                     sw.WriteLine("% Set max laser diode current.");
-                    sw.WriteLine("smlc {0}", MaxLaserCurrent);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "smlc {0}", MaxLaserCurrent));
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser PID settings.");
-                    sw.WriteLine("slpid {0} {1}", LdKp, LdKi);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "slpid {0} {1}", LdKp, LdKi));
                     sw.WriteLine();
 
                     sw.WriteLine("% Maximum laser power (mW).");
-                    sw.WriteLine("smlp {0}", MaxLaserPower);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "smlp {0}", MaxLaserPower));
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser Current Set Point (mA).");
-                    sw.WriteLine("slc {0}", LaserCurrentSetPoint);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "slc {0}", LaserCurrentSetPoint));
                     sw.WriteLine();
                     
                     sw.WriteLine("% Laser Power Set Point (mW).");
-                    sw.WriteLine("slp {0}", LaserPowerSetPoint);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "slp {0}", LaserPowerSetPoint));
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser Autostart Warm Up Current Set Point (mA).");
-                    sw.WriteLine("sawuc {0}", WarmUpCurrent);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "sawuc {0}", WarmUpCurrent));
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser Warm Up Delay setting (s).");
-                    sw.WriteLine("swud {0}", WarmUpTime);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "swud {0}", WarmUpTime));
                     sw.WriteLine();
 
                     sw.WriteLine("% TEC delta setting (C).");
@@ -613,12 +613,12 @@ namespace belvoRix.Logic.Lasers
                     
                     sw.WriteLine("% TEC Temperature Set Points (C).");
                     for (int i = 0; i < tmptecs.Length; i++)
-                        sw.WriteLine("stec" + (i + 1) + "t {0}", tmptecs[i].SetPoint);
+                        sw.WriteLine(string.Format(new CultureInfo("en-US"), "stec" + (i + 1) + "t {0}", tmptecs[i].SetPoint));
                     sw.WriteLine();
 
                     sw.WriteLine("% TEC Max Drive (%).");
                     for (int i = 0; i < tmptecs.Length; i++)
-                        sw.WriteLine("st" + (i + 1) + "md {0}", tmptecs[i].MaxDrive);
+                        sw.WriteLine(string.Format(new CultureInfo("en-US"), "st" + (i + 1) + "md {0}", tmptecs[i].MaxDrive));
                     sw.WriteLine();
 
                     sw.WriteLine("% TEC Enabled States.");

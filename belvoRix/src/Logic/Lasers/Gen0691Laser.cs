@@ -556,7 +556,7 @@ namespace belvoRix.Logic.Lasers
             this.cmdDict.Add(CommandId.ReadTec1Curr, new CommandInfo(":itec1?", "Read Tec 1 current.", true, true));
             this.cmdDict.Add(CommandId.ReadTec2Curr, new CommandInfo(":itec2?", "Read Tec 2 current.", true, true));
             this.cmdDict.Add(CommandId.ReadTec3Curr, new CommandInfo(":itec3?", "Read Tec 3 current.", true, true));
-            this.cmdDict.Add(CommandId.ReadTecldCurr, new CommandInfo(":itec´ld?", "Read Tec Ld current.", true, true));
+            this.cmdDict.Add(CommandId.ReadTecldCurr, new CommandInfo(":itecld?", "Read Tec Ld current.", true, true));
 
             this.cmdDict.Add(CommandId.WriteTec1Ctrl, new CommandInfo(":tec1ctrl", "Set Tec 1 Control.", true, true));
             this.cmdDict.Add(CommandId.WriteTec2Ctrl, new CommandInfo(":tec2ctrl", "Set Tec 2 Control.", true, true));
@@ -650,31 +650,31 @@ namespace belvoRix.Logic.Lasers
                     writer.WriteLine("% Set max laser diode current.");
                     // Commands are written so that limits come before the setpoints they bound:
                     // max current, PID, max power, then the current and power setpoints.
-                    writer.WriteLine("smlc {0}", this.MaxLaserCurrent);
+                    writer.WriteLine(string.Format(new CultureInfo("en-US"), "smlc {0}", this.MaxLaserCurrent));
                     writer.WriteLine();
 
                     writer.WriteLine("% Laser PID settings.");
-                    writer.WriteLine("slpid {0} {1}", this.LdKp, this.LdKi);
+                    writer.WriteLine(string.Format(new CultureInfo("en-US"), "slpid {0} {1}", this.LdKp, this.LdKi));
                     writer.WriteLine();
 
                     writer.WriteLine("% Maximum laser power (mW).");
-                    writer.WriteLine("smlp {0}", this.MaxLaserPower);
+                    writer.WriteLine(string.Format(new CultureInfo("en-US"), "smlp {0}", this.MaxLaserPower));
                     writer.WriteLine();
 
                     writer.WriteLine("% Laser Current Set Point (mA).");
-                    writer.WriteLine("slc {0}", this.LaserCurrentSetPoint);
+                    writer.WriteLine(string.Format(new CultureInfo("en-US"), "slc {0}", this.LaserCurrentSetPoint));
                     writer.WriteLine();
 
                     writer.WriteLine("% Laser Power Set Point (mW).");
-                    writer.WriteLine("slp {0}", this.LaserPowerSetPoint);
+                    writer.WriteLine(string.Format(new CultureInfo("en-US"), "slp {0}", this.LaserPowerSetPoint));
                     writer.WriteLine();
 
                     writer.WriteLine("% Laser Autostart Warm Up Current Set Point (mA).");
-                    writer.WriteLine("sawuc {0}", this.WarmUpCurrent);
+                    writer.WriteLine(string.Format(new CultureInfo("en-US"), "sawuc {0}", this.WarmUpCurrent));
                     writer.WriteLine();
 
                     writer.WriteLine("% Laser Warm Up Delay setting (s).");
-                    writer.WriteLine("swud {0}", this.WarmUpTime);
+                    writer.WriteLine(string.Format(new CultureInfo("en-US"), "swud {0}", this.WarmUpTime));
                     writer.WriteLine();
 
                     writer.WriteLine("% TEC delta setting (C).");
@@ -700,7 +700,7 @@ namespace belvoRix.Logic.Lasers
                     {
                         // Produces "stec1t", "stec2t" and so on, which match the
                         // SetTecNTemperature mnemonics.
-                        writer.WriteLine("stec" + (index + 1) + "t {0}", cloneTecs[index].SetPoint);
+                        writer.WriteLine(string.Format(new CultureInfo("en-US"), "stec" + (index + 1) + "t {0}", cloneTecs[index].SetPoint));
                     }
                     writer.WriteLine();
 
@@ -709,7 +709,7 @@ namespace belvoRix.Logic.Lasers
                     for (int index = 0; index < cloneTecs.Length; ++index)
                     {
                         // Produces "st1md" and so on, matching the max-drive setter mnemonics.
-                        writer.WriteLine("st" + (index + 1) + "md {0}", cloneTecs[index].MaxDrive);
+                        writer.WriteLine(string.Format(new CultureInfo("en-US"), "st" + (index + 1) + "md {0}", cloneTecs[index].MaxDrive));
                     }
                     writer.WriteLine();
 

@@ -369,7 +369,7 @@ namespace belvoRix.Logic.Lasers
                 cmdDict.Add(CommandId.ReadTec1Curr,          new CommandInfo(":itec1?",     "Read Tec 1 current.",                                     true, true));
                 cmdDict.Add(CommandId.ReadTec2Curr,          new CommandInfo(":itec2?",     "Read Tec 2 current.",                                     true, true));
                 cmdDict.Add(CommandId.ReadTec3Curr,          new CommandInfo(":itec3?",     "Read Tec 3 current.",                                     true, true));
-                cmdDict.Add(CommandId.ReadTecldCurr,         new CommandInfo(":itec´ld?",   "Read Tec Ld current.",                                    true, true));
+                cmdDict.Add(CommandId.ReadTecldCurr,         new CommandInfo(":itecld?",   "Read Tec Ld current.",                                    true, true));
                 cmdDict.Add(CommandId.WriteTec1Ctrl,         new CommandInfo(":tec1ctrl",   "Set Tec 1 Control.",                                      true, true));
                 cmdDict.Add(CommandId.WriteTec2Ctrl,         new CommandInfo(":tec2ctrl",   "Set Tec 2 Control.",                                      true, true));
                 cmdDict.Add(CommandId.WriteTec3Ctrl,         new CommandInfo(":tec3ctrl",   "Set Tec 3 Control.",                                      true, true));
@@ -457,31 +457,31 @@ namespace belvoRix.Logic.Lasers
 
                     atxFile.WriteLine();
                     atxFile.WriteLine("% Set max laser diode current.");
-                    atxFile.WriteLine("smlc {0}", this.MaxLaserCurrent);
+                    atxFile.WriteLine(string.Format(new CultureInfo("en-US"), "smlc {0}", this.MaxLaserCurrent));
                     atxFile.WriteLine();
 
                     atxFile.WriteLine("% Laser PID settings.");
-                    atxFile.WriteLine("slpid {0} {1}", this.LdKp, this.LdKi);
+                    atxFile.WriteLine(string.Format(new CultureInfo("en-US"), "slpid {0} {1}", this.LdKp, this.LdKi));
                     atxFile.WriteLine();
 
                     atxFile.WriteLine("% Maximum laser power (mW).");
-                    atxFile.WriteLine("smlp {0}", this.MaxLaserPower);
+                    atxFile.WriteLine(string.Format(new CultureInfo("en-US"), "smlp {0}", this.MaxLaserPower));
                     atxFile.WriteLine();
 
                     atxFile.WriteLine("% Laser Current Set Point (mA).");
-                    atxFile.WriteLine("slc {0}", this.LaserCurrentSetPoint);
+                    atxFile.WriteLine(string.Format(new CultureInfo("en-US"), "slc {0}", this.LaserCurrentSetPoint));
                     atxFile.WriteLine();
 
                     atxFile.WriteLine("% Laser Power Set Point (mW).");
-                    atxFile.WriteLine("slp {0}", this.LaserPowerSetPoint);
+                    atxFile.WriteLine(string.Format(new CultureInfo("en-US"), "slp {0}", this.LaserPowerSetPoint));
                     atxFile.WriteLine();
 
                     atxFile.WriteLine("% Laser Autostart Warm Up Current Set Point (mA).");
-                    atxFile.WriteLine("sawuc {0}", this.WarmUpCurrent);
+                    atxFile.WriteLine(string.Format(new CultureInfo("en-US"), "sawuc {0}", this.WarmUpCurrent));
                     atxFile.WriteLine();
 
                     atxFile.WriteLine("% Laser Warm Up Delay setting (s).");
-                    atxFile.WriteLine("swud {0}", this.WarmUpTime);
+                    atxFile.WriteLine(string.Format(new CultureInfo("en-US"), "swud {0}", this.WarmUpTime));
                     atxFile.WriteLine();
 
                     atxFile.WriteLine("% TEC delta setting (C).");
@@ -502,16 +502,15 @@ namespace belvoRix.Logic.Lasers
                     atxFile.WriteLine("% TEC Temperature Set Points (C).");
                     for (int i = 0; i < tecs.Length; ++i)
                     {
-                        // The temperature goes through WriteLine's format, which uses the current
-                        // culture, unlike the en-US values above.
-                        atxFile.WriteLine("stec" + (i+1) + "t {0}", tecs[i].SetPoint);
+                        // The temperature is formatted with en-US, like the values above.
+                        atxFile.WriteLine(string.Format(new CultureInfo("en-US"), "stec" + (i+1) + "t {0}", tecs[i].SetPoint));
                     }
                     atxFile.WriteLine();
 
                     atxFile.WriteLine("% TEC Max Drive (%).");
                     for (int i = 0; i < tecs.Length; ++i)
                     {
-                        atxFile.WriteLine("st" + (i+1) + "md {0}", tecs[i].MaxDrive);
+                        atxFile.WriteLine(string.Format(new CultureInfo("en-US"), "st" + (i+1) + "md {0}", tecs[i].MaxDrive));
                     }
                     atxFile.WriteLine();
 

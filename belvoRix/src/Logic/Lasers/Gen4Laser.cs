@@ -449,37 +449,37 @@ namespace belvoRix.Logic.Lasers
                     sw.WriteLine();
 
                     sw.WriteLine("% Set max laser diode current.");
-                    sw.WriteLine("smlc {0}", MaxLaserCurrent);
+                    sw.WriteLine(string.Format(CultureInfo.CreateSpecificCulture("en-US"), "smlc {0}", MaxLaserCurrent));
 
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser PID settings.");
-                    sw.WriteLine("slpid {0} {1}", LdKp, LdKi);
+                    sw.WriteLine(string.Format(CultureInfo.CreateSpecificCulture("en-US"), "slpid {0} {1}", LdKp, LdKi));
 
                     sw.WriteLine();
 
                     sw.WriteLine("% Maximum laser power (mW).");
-                    sw.WriteLine("smlp {0}", MaxLaserPower);
+                    sw.WriteLine(string.Format(CultureInfo.CreateSpecificCulture("en-US"), "smlp {0}", MaxLaserPower));
 
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser Current Set Point (A).");
-                    sw.WriteLine("slc {0}", LaserCurrentSetPoint);
+                    sw.WriteLine(string.Format(CultureInfo.CreateSpecificCulture("en-US"), "slc {0}", LaserCurrentSetPoint));
 
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser Power Set Point (mW).");
-                    sw.WriteLine("slp {0}", LaserPowerSetPoint);
+                    sw.WriteLine(string.Format(CultureInfo.CreateSpecificCulture("en-US"), "slp {0}", LaserPowerSetPoint));
 
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser Autostart Warm Up Current Set Point (A).");
-                    sw.WriteLine("sawuc {0}", WarmUpCurrent);
+                    sw.WriteLine(string.Format(CultureInfo.CreateSpecificCulture("en-US"), "sawuc {0}", WarmUpCurrent));
 
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser Warm Up Delay setting (s).");
-                    sw.WriteLine("swud {0}", WarmUpTime);
+                    sw.WriteLine(string.Format(CultureInfo.CreateSpecificCulture("en-US"), "swud {0}", WarmUpTime));
 
                     sw.WriteLine();
 
@@ -503,7 +503,7 @@ namespace belvoRix.Logic.Lasers
 
                     for (int i = 0; i < tecs.Length; i++)
                     {
-                        sw.WriteLine("stec" + (i + 1) + "t {0}", tecs[i].SetPoint);
+                        sw.WriteLine(string.Format(CultureInfo.CreateSpecificCulture("en-US"), "stec" + (i + 1) + "t {0}", tecs[i].SetPoint));
                     }
 
                     sw.WriteLine();
@@ -512,7 +512,7 @@ namespace belvoRix.Logic.Lasers
 
                     for (int i = 0; i < tecs.Length; i++)
                     {
-                        sw.WriteLine("st" + (i + 1) + "md {0}", tecs[i].MaxDrive);
+                        sw.WriteLine(string.Format(CultureInfo.CreateSpecificCulture("en-US"), "st" + (i + 1) + "md {0}", tecs[i].MaxDrive));
                     }
 
                     sw.WriteLine();

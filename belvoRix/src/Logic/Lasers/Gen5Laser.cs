@@ -382,15 +382,15 @@ namespace belvoRix.Logic.Lasers
                     sw.WriteLine();
 
                     sw.WriteLine("% Set max laser diode current.");
-                    sw.WriteLine("smlc {0}", MaxLaserCurrent);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "smlc {0}", MaxLaserCurrent));
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser PID settings.");
-                    sw.WriteLine("slpid {0} {1}", LdKp, LdKi);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "slpid {0} {1}", LdKp, LdKi));
                     sw.WriteLine();
 
                     sw.WriteLine("% Maximum laser power (mW).");
-                    sw.WriteLine("smlp {0}", MaxLaserPower);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "smlp {0}", MaxLaserPower));
                     sw.WriteLine();
 
                     sw.WriteLine("% ADC channel mapping.");
@@ -404,19 +404,19 @@ namespace belvoRix.Logic.Lasers
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser Current Set Point (A).");
-                    sw.WriteLine("slc {0}", LaserCurrentSetPoint);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "slc {0}", LaserCurrentSetPoint));
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser Power Set Point (mW).");
-                    sw.WriteLine("slp {0}", LaserPowerSetPoint);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "slp {0}", LaserPowerSetPoint));
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser Autostart Warm Up Current Set Point (A).");
-                    sw.WriteLine("sawuc {0}", WarmUpCurrent);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "sawuc {0}", WarmUpCurrent));
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser Warm Up Delay setting (s).");
-                    sw.WriteLine("swud {0}", WarmUpTime);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "swud {0}", WarmUpTime));
                     sw.WriteLine();
 
                     sw.WriteLine("% TEC delta setting (C).");
@@ -439,14 +439,14 @@ namespace belvoRix.Logic.Lasers
                     {
                         // Produces stec1t … stec4t, matching SetTec1Temperature …
                         // SetTec4Temperature.
-                        sw.WriteLine("stec" + (i + 1).ToString() + "t {0}", gTecs[i].SetPoint);
+                        sw.WriteLine(string.Format(new CultureInfo("en-US"), "stec" + (i + 1).ToString() + "t {0}", gTecs[i].SetPoint));
                     }
                     sw.WriteLine();
 
                     sw.WriteLine("% TEC Max Drive (%).");
                     for (int i = 0; i < gTecs.Length; ++i)
                     {
-                        sw.WriteLine("st" + (i + 1).ToString() + "md {0}", gTecs[i].MaxDrive);
+                        sw.WriteLine(string.Format(new CultureInfo("en-US"), "st" + (i + 1).ToString() + "md {0}", gTecs[i].MaxDrive));
                     }
                     sw.WriteLine();
 

@@ -756,26 +756,26 @@ namespace belvoRix.Logic.Lasers
                     sw.WriteLine();
 
                     sw.WriteLine("% Set max laser diode current.");
-                    sw.WriteLine("smlc {0}", this.MaxLaserCurrent);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "smlc {0}", this.MaxLaserCurrent));
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser PID settings.");
-                    sw.WriteLine("slpid {0} {1}", this.LdKp, this.LdKi);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "slpid {0} {1}", this.LdKp, this.LdKi));
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser Repetition rate PID settings.");
                     // Only heads with repetition rate commands (Odin, OdinNb, Tor) take this line back.
                     if (cmdDict.ContainsKey(CommandId.SetLaserRepetitionRatePid))
-                        sw.WriteLine("slrpid {0} {1}", this.LdRKp, this.LdRKi);
+                        sw.WriteLine(string.Format(new CultureInfo("en-US"), "slrpid {0} {1}", this.LdRKp, this.LdRKi));
                     sw.WriteLine();
 
                     sw.WriteLine("% Maximum laser power (mW).");
-                    sw.WriteLine("smlp {0}", this.MaxLaserPower);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "smlp {0}", this.MaxLaserPower));
                     sw.WriteLine();
 
                     sw.WriteLine("% Maximum laser repetition rate.");
                     if (cmdDict.ContainsKey(CommandId.SetMaxLaserRepetitionRate))
-                        sw.WriteLine("smlf {0}", this.LaserRepetitionRateMax);
+                        sw.WriteLine(string.Format(new CultureInfo("en-US"), "smlf {0}", this.LaserRepetitionRateMax));
                     sw.WriteLine();
 
                     sw.WriteLine("% ADC channel mapping.");
@@ -790,24 +790,24 @@ namespace belvoRix.Logic.Lasers
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser Current Set Point (A).");
-                    sw.WriteLine("slc {0}", this.LaserCurrentSetPoint);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "slc {0}", this.LaserCurrentSetPoint));
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser Power Set Point (mW).");
-                    sw.WriteLine("slp {0}", this.LaserPowerSetPoint);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "slp {0}", this.LaserPowerSetPoint));
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser Autostart Warm Up Current Set Point (A).");
-                    sw.WriteLine("sawuc {0}", this.WarmUpCurrent);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "sawuc {0}", this.WarmUpCurrent));
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser Warm Up Delay setting (s).");
-                    sw.WriteLine("swud {0}", this.WarmUpTime);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "swud {0}", this.WarmUpTime));
                     sw.WriteLine();
 
                     sw.WriteLine("% TEC delta setting (C).");
                     // These values are formatted with en-US, giving a period as the decimal
-                    // separator. Values passed straight to WriteLine follow the current culture.
+                    // separator, as are the values written with string.Format above and below.
                     sw.WriteLine("stdt {0}", this.TecsDeltaTemperature.ToString(new CultureInfo("en-US")));
                     sw.WriteLine();
 
@@ -821,14 +821,14 @@ namespace belvoRix.Logic.Lasers
                     sw.WriteLine("% TEC Temperature Set Points (C).");
                     for (int i = 0; i < tecs.Length; i++)
                     {
-                        sw.WriteLine("stec" + (i + 1).ToString() + "t {0}", tecs[i].SetPoint);
+                        sw.WriteLine(string.Format(new CultureInfo("en-US"), "stec" + (i + 1).ToString() + "t {0}", tecs[i].SetPoint));
                     }
                     sw.WriteLine();
 
                     sw.WriteLine("% TEC Max Drive (%).");
                     for (int i = 0; i < tecs.Length; i++)
                     {
-                        sw.WriteLine("st" + (i + 1).ToString() + "md {0}", tecs[i].MaxDrive);
+                        sw.WriteLine(string.Format(new CultureInfo("en-US"), "st" + (i + 1).ToString() + "md {0}", tecs[i].MaxDrive));
                     }
                     sw.WriteLine();
 

@@ -462,34 +462,34 @@ namespace belvoRix.Logic.Lasers
                     cmdFile.WriteLine("%----------------------------------------------------------------");
                     cmdFile.WriteLine();
                     cmdFile.WriteLine("% Set max laser diode current.");
-                    cmdFile.WriteLine("smlc {0}", MaxLaserCurrent);
+                    cmdFile.WriteLine(string.Format(new CultureInfo("en-US"), "smlc {0}", MaxLaserCurrent));
                     cmdFile.WriteLine();
                     cmdFile.WriteLine("% Laser PID settings.");
-                    cmdFile.WriteLine("slpid {0} {1}", LdKp, LdKi);
+                    cmdFile.WriteLine(string.Format(new CultureInfo("en-US"), "slpid {0} {1}", LdKp, LdKi));
                     cmdFile.WriteLine();
                     cmdFile.WriteLine("% Maximum laser power (mW).");
-                    cmdFile.WriteLine("smlp {0}", MaxLaserPower);
+                    cmdFile.WriteLine(string.Format(new CultureInfo("en-US"), "smlp {0}", MaxLaserPower));
                     cmdFile.WriteLine();
                     cmdFile.WriteLine("% Laser Current Set Point (mA).");
-                    cmdFile.WriteLine("slc {0}", LaserCurrentSetPoint);
+                    cmdFile.WriteLine(string.Format(new CultureInfo("en-US"), "slc {0}", LaserCurrentSetPoint));
                     cmdFile.WriteLine();
                     cmdFile.WriteLine("% Laser Power Set Point (mW).");
-                    cmdFile.WriteLine("slp {0}", LaserPowerSetPoint);
+                    cmdFile.WriteLine(string.Format(new CultureInfo("en-US"), "slp {0}", LaserPowerSetPoint));
                     cmdFile.WriteLine();
                     cmdFile.WriteLine("% TEC delta setting (C).");
                     // The en-US culture keeps the decimal point a dot, for example 0.5 rather than
                     // 0,5 under a comma-decimal locale, so the device can parse the value. Temp
-                    // and MaxDrive are formatted with the current culture instead.
+                    // and MaxDrive are formatted with en-US too.
                     cmdFile.WriteLine("stdt {0}", TecsDeltaTemperature.ToString(new CultureInfo("en-US")));
                     cmdFile.WriteLine();
                     cmdFile.WriteLine("% TEC PID Settings.");
                     cmdFile.WriteLine("spidtec {0} {1} {2}", ts[0].Kp.ToString(new CultureInfo("en-US")), ts[0].Ki.ToString(new CultureInfo("en-US")), ts[0].Kd.ToString(new CultureInfo("en-US")));
                     cmdFile.WriteLine();
                     cmdFile.WriteLine("% TEC Temperature Set Point (C).");
-                    cmdFile.WriteLine("stect {0}", ts[0].SetPoint);
+                    cmdFile.WriteLine(string.Format(new CultureInfo("en-US"), "stect {0}", ts[0].SetPoint));
                     cmdFile.WriteLine();
                     cmdFile.WriteLine("% TEC Max Drive (%).");
-                    cmdFile.WriteLine("stmd {0}", ts[0].MaxDrive);
+                    cmdFile.WriteLine(string.Format(new CultureInfo("en-US"), "stmd {0}", ts[0].MaxDrive));
                     cmdFile.WriteLine();
                     cmdFile.WriteLine("% TEC Enabled States.");
                     // Becomes etec or dtec, matching the enable and disable commands.

@@ -482,30 +482,30 @@ namespace belvoRix.Logic.Lasers {
                     streamWriter.WriteLine("%----------------------------------------------------------------");
                     streamWriter.WriteLine();
                     streamWriter.WriteLine("% Set max laser diode current.");
-                    streamWriter.WriteLine("smlc {0}", MaxLaserCurrent);
+                    streamWriter.WriteLine(string.Format(new System.Globalization.CultureInfo("en-US"), "smlc {0}", MaxLaserCurrent));
                     streamWriter.WriteLine();
                     streamWriter.WriteLine("% Laser PID settings.");
-                    streamWriter.WriteLine("slpid {0} {1}", LdKp, LdKi);
+                    streamWriter.WriteLine(string.Format(new System.Globalization.CultureInfo("en-US"), "slpid {0} {1}", LdKp, LdKi));
                     streamWriter.WriteLine();
                     streamWriter.WriteLine("% Maximum laser power (mW).");
-                    streamWriter.WriteLine("smlp {0}", MaxLaserPower);
+                    streamWriter.WriteLine(string.Format(new System.Globalization.CultureInfo("en-US"), "smlp {0}", MaxLaserPower));
                     streamWriter.WriteLine();
                     streamWriter.WriteLine("% Laser Current Set Point (mA).");
-                    streamWriter.WriteLine("slc {0}", LaserCurrentSetPoint);
+                    streamWriter.WriteLine(string.Format(new System.Globalization.CultureInfo("en-US"), "slc {0}", LaserCurrentSetPoint));
                     streamWriter.WriteLine();
                     streamWriter.WriteLine("% Laser Power Set Point (mW).");
-                    streamWriter.WriteLine("slp {0}", LaserPowerSetPoint);
+                    streamWriter.WriteLine(string.Format(new System.Globalization.CultureInfo("en-US"), "slp {0}", LaserPowerSetPoint));
                     streamWriter.WriteLine();
                     streamWriter.WriteLine("% Laser Autostart Warm Up Current Set Point (mA).");
-                    streamWriter.WriteLine("sawuc {0}", WarmUpCurrent);
+                    streamWriter.WriteLine(string.Format(new System.Globalization.CultureInfo("en-US"), "sawuc {0}", WarmUpCurrent));
                     streamWriter.WriteLine();
                     streamWriter.WriteLine("% Laser Warm Up Delay setting (s).");
-                    streamWriter.WriteLine("swud {0}", WarmUpTime);
+                    streamWriter.WriteLine(string.Format(new System.Globalization.CultureInfo("en-US"), "swud {0}", WarmUpTime));
                     streamWriter.WriteLine();
                     streamWriter.WriteLine("% TEC delta setting (C).");
                     // The en-US culture makes the decimal point a '.' whatever the system locale
-                    // is. The values written without it, such as the TEC set points, use the
-                    // current culture instead.
+                    // is. The other values, such as the TEC set points, are formatted with it
+                    // too.
                     streamWriter.WriteLine("stdt {0}", TecsDeltaTemperature.ToString(new System.Globalization.CultureInfo("en-US")));
                     streamWriter.WriteLine();
                     streamWriter.WriteLine("% TEC PID Settings.");
@@ -515,12 +515,12 @@ namespace belvoRix.Logic.Lasers {
                     streamWriter.WriteLine();
                     streamWriter.WriteLine("% TEC Temperature Set Points (C).");
                     for (int i = 0; i < tecs.Length; i++) {
-                        streamWriter.WriteLine("stec" + (i + 1).ToString() + "t {0}", tecs[i].SetPoint);
+                        streamWriter.WriteLine(string.Format(new System.Globalization.CultureInfo("en-US"), "stec" + (i + 1).ToString() + "t {0}", tecs[i].SetPoint));
                     }
                     streamWriter.WriteLine();
                     streamWriter.WriteLine("% TEC Max Drive (%).");
                     for (int i = 0; i < tecs.Length; i++) {
-                        streamWriter.WriteLine("st" + (i + 1).ToString() + "md {0}", tecs[i].MaxDrive);
+                        streamWriter.WriteLine(string.Format(new System.Globalization.CultureInfo("en-US"), "st" + (i + 1).ToString() + "md {0}", tecs[i].MaxDrive));
                     }
                     streamWriter.WriteLine();
                     streamWriter.WriteLine("% TEC Enabled States.");

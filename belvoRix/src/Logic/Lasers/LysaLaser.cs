@@ -368,25 +368,25 @@ namespace belvoRix.Logic.Lasers
                     sw.WriteLine();
 
                     sw.WriteLine("% Set max laser diode current.");
-                    sw.WriteLine("smlc {0}",  MaxLaserCurrent);
+                    sw.WriteLine(string.Format(new System.Globalization.CultureInfo("en-US"), "smlc {0}",  MaxLaserCurrent));
                     sw.WriteLine();
                     sw.WriteLine("% Laser PID settings.");
-                    sw.WriteLine("slpid {0} {1}", LdKp, LdKi);
+                    sw.WriteLine(string.Format(new System.Globalization.CultureInfo("en-US"), "slpid {0} {1}", LdKp, LdKi));
                     sw.WriteLine();
                     sw.WriteLine("% Maximum laser power (mW).");
-                    sw.WriteLine("smlp {0}",  MaxLaserPower);
+                    sw.WriteLine(string.Format(new System.Globalization.CultureInfo("en-US"), "smlp {0}",  MaxLaserPower));
                     sw.WriteLine();
                     sw.WriteLine("% Laser Current Set Point (mA).");
-                    sw.WriteLine("slc {0}", LaserCurrentSetPoint);
+                    sw.WriteLine(string.Format(new System.Globalization.CultureInfo("en-US"), "slc {0}", LaserCurrentSetPoint));
                     sw.WriteLine();
                     sw.WriteLine("% Laser Power Set Point (mW).");
-                    sw.WriteLine("slp {0}", LaserPowerSetPoint);
+                    sw.WriteLine(string.Format(new System.Globalization.CultureInfo("en-US"), "slp {0}", LaserPowerSetPoint));
                     sw.WriteLine();
                     sw.WriteLine("% Laser Autostart Warm Up Current Set Point (mA).");
-                    sw.WriteLine("sawuc {0}", WarmUpCurrent);
+                    sw.WriteLine(string.Format(new System.Globalization.CultureInfo("en-US"), "sawuc {0}", WarmUpCurrent));
                     sw.WriteLine();
                     sw.WriteLine("% Laser Warm Up Delay setting (s).");
-                    sw.WriteLine("swud {0}", WarmUpTime);
+                    sw.WriteLine(string.Format(new System.Globalization.CultureInfo("en-US"), "swud {0}", WarmUpTime));
                     sw.WriteLine();
                     sw.WriteLine("% TEC delta setting (C).");
                     sw.WriteLine("stdt {0}", TecsDeltaTemperature.ToString(new System.Globalization.CultureInfo("en-US")));
@@ -405,14 +405,14 @@ namespace belvoRix.Logic.Lasers
                     sw.WriteLine("% TEC Temperature Set Points (C).");
                     for (int num = 0; num < tecs.Length; num++)
                     {
-                        sw.WriteLine("stec" + (num + 1) + "t {0}", tecs[num].SetPoint);
+                        sw.WriteLine(string.Format(new System.Globalization.CultureInfo("en-US"), "stec" + (num + 1) + "t {0}", tecs[num].SetPoint));
                     }
 
                     sw.WriteLine();
                     sw.WriteLine("% TEC Max Drive (%).");
                     for (int num = 0; num < tecs.Length; num++)
                     {
-                        sw.WriteLine("st" + (num + 1) + "md {0}", tecs[num].MaxDrive);
+                        sw.WriteLine(string.Format(new System.Globalization.CultureInfo("en-US"), "st" + (num + 1) + "md {0}", tecs[num].MaxDrive));
                     }
 
                     sw.WriteLine();

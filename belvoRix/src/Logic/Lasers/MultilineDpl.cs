@@ -305,34 +305,33 @@ namespace belvoRix.Logic.Lasers
                     sr.WriteLine();
 
                     sr.WriteLine("% Set max laser diode current.");
-                    // These values use the current culture's format. Only the TEC values below
-                    // force en-US, so on a comma-decimal system a fractional value would be
-                    // written with a comma.
-                    sr.WriteLine("smlc {0}", MaxLaserCurrent);
+                    // These values are formatted with en-US, like the TEC values below, so a
+                    // fractional value is written with a dot on a comma-decimal system too.
+                    sr.WriteLine(string.Format(new CultureInfo("en-US"), "smlc {0}", MaxLaserCurrent));
                     sr.WriteLine();
 
                     sr.WriteLine("% Laser PID settings.");
-                    sr.WriteLine("slpid {0} {1}", LdKp, LdKi);
+                    sr.WriteLine(string.Format(new CultureInfo("en-US"), "slpid {0} {1}", LdKp, LdKi));
                     sr.WriteLine();
 
                     sr.WriteLine("% Maximum laser power (mW).");
-                    sr.WriteLine("smlp {0}", MaxLaserPower);
+                    sr.WriteLine(string.Format(new CultureInfo("en-US"), "smlp {0}", MaxLaserPower));
                     sr.WriteLine();
 
                     sr.WriteLine("% Laser Current Set Point (mA).");
-                    sr.WriteLine("slc {0}", LaserCurrentSetPoint);
+                    sr.WriteLine(string.Format(new CultureInfo("en-US"), "slc {0}", LaserCurrentSetPoint));
                     sr.WriteLine();
 
                     sr.WriteLine("% Laser Power Set Point (mW).");
-                    sr.WriteLine("slp {0}", LaserPowerSetPoint);
+                    sr.WriteLine(string.Format(new CultureInfo("en-US"), "slp {0}", LaserPowerSetPoint));
                     sr.WriteLine();
 
                     sr.WriteLine("% Laser Autostart Warm Up Current Set Point (mA).");
-                    sr.WriteLine("sawuc {0}", WarmUpCurrent);
+                    sr.WriteLine(string.Format(new CultureInfo("en-US"), "sawuc {0}", WarmUpCurrent));
                     sr.WriteLine();
 
                     sr.WriteLine("% Laser Warm Up Delay setting (s).");
-                    sr.WriteLine("swud {0}", WarmUpTime);
+                    sr.WriteLine(string.Format(new CultureInfo("en-US"), "swud {0}", WarmUpTime));
                     sr.WriteLine();
 
                     sr.WriteLine("% TEC delta setting (C).");
@@ -354,14 +353,14 @@ namespace belvoRix.Logic.Lasers
                     for (int i = 0; i < tecs.Length; ++i)
                     {
                         // Builds names such as stec1t and st1md from the 1-based TEC number.
-                        sr.WriteLine("stec" + (i + 1).ToString() + "t {0}", tecs[i].SetPoint);
+                        sr.WriteLine(string.Format(new CultureInfo("en-US"), "stec" + (i + 1).ToString() + "t {0}", tecs[i].SetPoint));
                     }
                     sr.WriteLine();
 
                     sr.WriteLine("% TEC Max Drive (%).");
                     for (int i = 0; i < tecs.Length; ++i)
                     {
-                        sr.WriteLine("st" + (i + 1).ToString() + "md {0}", tecs[i].MaxDrive);
+                        sr.WriteLine(string.Format(new CultureInfo("en-US"), "st" + (i + 1).ToString() + "md {0}", tecs[i].MaxDrive));
                     }
                     sr.WriteLine();
 

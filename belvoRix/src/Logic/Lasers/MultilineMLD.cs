@@ -409,10 +409,10 @@ namespace belvoRix.Logic.Lasers
                     file.WriteLine("spidtec {0} {1} {2}", l_tecs[0].Kp.ToString(new System.Globalization.CultureInfo("en-US")), l_tecs[0].Ki.ToString(new System.Globalization.CultureInfo("en-US")), l_tecs[0].Kd.ToString(new System.Globalization.CultureInfo("en-US")));
                     file.WriteLine();
                     file.WriteLine("% TEC Temperature Set Point (C).");
-                    file.WriteLine("stect {0}", l_tecs[0].SetPoint);
+                    file.WriteLine(string.Format(new System.Globalization.CultureInfo("en-US"), "stect {0}", l_tecs[0].SetPoint));
                     file.WriteLine();
                     file.WriteLine("% TEC Max Drive (%).");
-                    file.WriteLine("stmd {0}", l_tecs[0].MaxDrive);
+                    file.WriteLine(string.Format(new System.Globalization.CultureInfo("en-US"), "stmd {0}", l_tecs[0].MaxDrive));
                     file.WriteLine();
                     file.WriteLine("% TEC Enabled States.");
                     // Writes "etec" when the TEC is enabled and "dtec" when it is disabled.

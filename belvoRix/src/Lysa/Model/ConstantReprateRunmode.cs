@@ -73,6 +73,7 @@ namespace belvoRix.Lysa.Model
             {
                 case CommandPath.status__values:
                     ReprateReading = (SupportsReprateReading() ? _laser.GetDeviceProperty(CommandPath.laser1__reprate__reading).ToFrequency(_laser.FrequencyUnit) : null);
+                    CurrentReading = _laser.GetDeviceProperty(CommandPath.laser1__current__reading).ToCurrent(_laser.CurrentUnit);
                     break;
                 case CommandPath.settings__values:
                     _reprateSetpoint = _laser.GetDeviceProperty(CommandPath.laser1__constantreprate__reprate__setpoint).ToFrequency(_laser.FrequencyUnit);

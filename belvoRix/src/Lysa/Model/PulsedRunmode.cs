@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using belvoRix.Infrastructure;
 using belvoRix.Logic;
 
 namespace belvoRix.Lysa.Model
@@ -116,6 +117,14 @@ namespace belvoRix.Lysa.Model
         
         protected override void OnGetCommandResponse(CommandPath context)
         {
+            switch (context)
+            {
+                // The maxima that the frequency and current set points above are checked against.
+                case CommandPath.settings__values:
+                    _maxPulseFrequencySetpoint = _laser.GetDeviceProperty(CommandPath.laser1__reprate__setpoint__max).ToDouble();
+                    _maxCurrentSetpoint = _laser.GetDeviceProperty(CommandPath.laser1__current__setpoint__max).ToDouble();
+                    break;
+            }
             base.OnGetCommandResponse(context);
         }
     }

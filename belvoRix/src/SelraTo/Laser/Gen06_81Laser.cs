@@ -455,7 +455,7 @@ namespace SelraTo.Laser
             LaserCommon.cmdDict.Add(CommandId.ReadTec1Curr, new CommandInfo(":itec1?", "Read Tec 1 current.", true, true));
             LaserCommon.cmdDict.Add(CommandId.ReadTec2Curr, new CommandInfo(":itec2?", "Read Tec 2 current.", true, true));
             LaserCommon.cmdDict.Add(CommandId.ReadTec3Curr, new CommandInfo(":itec3?", "Read Tec 3 current.", true, true));
-            LaserCommon.cmdDict.Add(CommandId.ReadTecldCurr, new CommandInfo(":itec´ld?", "Read Tec Ld current.", true, true));
+            LaserCommon.cmdDict.Add(CommandId.ReadTecldCurr, new CommandInfo(":itecld?", "Read Tec Ld current.", true, true));
             LaserCommon.cmdDict.Add(CommandId.WriteTec1Ctrl, new CommandInfo(":tec1ctrl", "Set Tec 1 Control.", true, true));
             LaserCommon.cmdDict.Add(CommandId.WriteTec2Ctrl, new CommandInfo(":tec2ctrl", "Set Tec 2 Control.", true, true));
             LaserCommon.cmdDict.Add(CommandId.WriteTec3Ctrl, new CommandInfo(":tec3ctrl", "Set Tec 3 Control.", true, true));
@@ -537,37 +537,36 @@ namespace SelraTo.Laser
                     sw.WriteLine("% Set max laser diode current.");
                     // Each setting line is a command name followed by its value, so the file can
                     // be replayed command by command.
-                    sw.WriteLine("smlc {0}", this.MaxLaserCurrent);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "smlc {0}", this.MaxLaserCurrent));
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser PID settings.");
-                    sw.WriteLine("slpid {0} {1}", this.LdKp, this.LdKi);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "slpid {0} {1}", this.LdKp, this.LdKi));
                     sw.WriteLine();
 
                     sw.WriteLine("% Maximum laser power (mW).");
-                    sw.WriteLine("smlp {0}", this.MaxLaserPower);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "smlp {0}", this.MaxLaserPower));
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser Current Set Point (A).");
-                    sw.WriteLine("slc {0}", this.LaserCurrentSetPoint);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "slc {0}", this.LaserCurrentSetPoint));
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser Power Set Point (mW).");
-                    sw.WriteLine("slp {0}", this.LaserPowerSetPoint);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "slp {0}", this.LaserPowerSetPoint));
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser Autostart Warm Up Current Set Point (A).");
-                    sw.WriteLine("sawuc {0}", this.WarmUpCurrent);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "sawuc {0}", this.WarmUpCurrent));
                     sw.WriteLine();
 
                     sw.WriteLine("% Laser Warm Up Delay setting (s).");
-                    sw.WriteLine("swud {0}", this.WarmUpTime);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "swud {0}", this.WarmUpTime));
                     sw.WriteLine();
 
                     sw.WriteLine("% TEC delta setting (C).");
                     // Float values formatted with en-US always use '.' as the decimal separator;
-                    // values written with plain {0} follow the current culture and may get ','
-                    // instead.
+                    // every value in this file is written that way.
                     sw.WriteLine("stdt {0}", this.TecsDeltaTemperature.ToString(new CultureInfo("en-US")));
                     sw.WriteLine();
 
@@ -588,7 +587,7 @@ namespace SelraTo.Laser
                     {
                         // Produces commands such as "stec1t 25" for TEC1, matching the
                         // stec1t..stec3t dictionary entries.
-                        sw.WriteLine("stec" + (i + 1) + "t {0}", tecs[i].SetPoint);
+                        sw.WriteLine(string.Format(new CultureInfo("en-US"), "stec" + (i + 1) + "t {0}", tecs[i].SetPoint));
                     }
 
                     sw.WriteLine();
@@ -596,7 +595,7 @@ namespace SelraTo.Laser
                     for (int i = 0; i < tecs.Length; i++)
                     {
                         // Produces "st1md", "st2md", "st3md", matching the max-drive set commands.
-                        sw.WriteLine("st" + (i + 1) + "md {0}", tecs[i].MaxDrive);
+                        sw.WriteLine(string.Format(new CultureInfo("en-US"), "st" + (i + 1) + "md {0}", tecs[i].MaxDrive));
                     }
 
                     sw.WriteLine();

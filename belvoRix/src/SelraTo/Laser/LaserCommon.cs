@@ -2036,15 +2036,15 @@ namespace SelraTo.Laser
 
                     sw.WriteLine();
                     sw.WriteLine("% Set max laser diode current.");
-                    sw.WriteLine("smlc {0}", maxLaserCurrent);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "smlc {0}", maxLaserCurrent));
 
                     sw.WriteLine();
                     sw.WriteLine("% Laser PID settings.");
-                    sw.WriteLine("slpid {0} {1}", ldKp, ldKi);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "slpid {0} {1}", ldKp, ldKi));
 
                     sw.WriteLine();
                     sw.WriteLine("% Maximum laser power (mW).");
-                    sw.WriteLine("smlp {0}", maxLaserPower);
+                    sw.WriteLine(string.Format(new CultureInfo("en-US"), "smlp {0}", maxLaserPower));
 
                     sw.WriteLine();
                     sw.WriteLine("% Laser Current Set Point (A).");
