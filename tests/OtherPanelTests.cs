@@ -107,6 +107,12 @@ namespace Tests
                 tabs.ContextMenu.MenuItems[0].PerformClick();
                 Assert.Equal(2, tabs.TabCount);
                 Ui.Pump(500);
+
+                // The closed form's tabs no longer hear their sub-lasers.
+                more.Close();
+                var field = typeof(belvoRix.Logic.Lasers.Laser).GetField("LaserUpdatedEvent", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                foreach (var line in panel.Laser.getMultilineLasers().Values)
+                    Assert.DoesNotContain(((Delegate)field.GetValue(line)).GetInvocationList(), h => h.Target is Control c && c.IsDisposed);
                 CloseAll(form);
             }
         }

@@ -6,6 +6,10 @@ namespace belvoRix.GUI
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && laser != null)
+            {
+                laser.LaserUpdatedEvent -= UpdateGui;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

@@ -13,6 +13,10 @@ namespace belvoRix.GUI
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing && laser != null)
+            {
+                laser.LaserUpdatedEvent -= UpdateGui;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
